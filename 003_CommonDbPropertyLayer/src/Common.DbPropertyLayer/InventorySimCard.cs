@@ -1,0 +1,17 @@
+using System;
+
+namespace Common.DbPropertyLayer
+{
+    public class InventorySimCard
+    {
+        public virtual int Id { get; set; }
+        public virtual string Operator { get; set; }
+        public virtual string SerialNumber { get; set; }
+        public virtual DateTime PurchasedDate { get; set; }
+        public virtual DateTime? DeployDate { get; set; }
+        public virtual int StatusId { get; set; }
+        public virtual bool IsDeleted { get; set; }
+        public virtual int? TerminalNodeId { get; set; }
+        public virtual long? BankId { get; set; }
+    }
+}

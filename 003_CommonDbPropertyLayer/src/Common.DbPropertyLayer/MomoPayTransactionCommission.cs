@@ -1,0 +1,11 @@
+namespace Common.DbPropertyLayer
+{
+    public class MomoPayTransactionCommission
+    {
+        public long Id { get; set; }
+
+        public long TransactionId { get; set; }
+
+        public decimal CommissionAmount { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common.DbPropertyLayer
+{
+    public class SearchConfParameter : ConfParameter
+    {
+        public string BankName { get; set; }
+        public virtual int TotalCount { get; set; }
+    }
+}

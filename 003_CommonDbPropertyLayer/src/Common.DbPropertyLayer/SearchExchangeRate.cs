@@ -1,0 +1,8 @@
+namespace Common.DbPropertyLayer
+{
+    public class SearchExchangeRate:ExchangeRate
+    {
+        public virtual int TotalCount { get; set; }
+
+    }
+}

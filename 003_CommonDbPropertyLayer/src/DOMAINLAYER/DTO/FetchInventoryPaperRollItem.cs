@@ -1,0 +1,7 @@
+namespace Common.DbPropertyLayer
+{
+    public class FetchInventoryPaperRollItem : InventoryItemsPaperRoll
+    {
+        public string BankName { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.DbPropertyLayer
+{
+    public class FetchInventorySimCardItem : InventorySimCard
+    {
+        public string BankName { get; set; }
+    }
+}

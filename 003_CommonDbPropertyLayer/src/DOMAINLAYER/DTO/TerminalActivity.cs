@@ -1,0 +1,9 @@
+namespace Common.DbPropertyLayer
+{
+    public class TerminalActvity : Terminal
+    {
+        public int TransactionsCount { get; set; }
+        public decimal TransactionsAmount { get; set; }
+
+    }
+}

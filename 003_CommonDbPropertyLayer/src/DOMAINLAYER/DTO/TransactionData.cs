@@ -1,0 +1,7 @@
+namespace Common.DbPropertyLayer
+{
+    public class TransactionData : Transaction
+    {
+        public virtual string Currency { get; set; }
+    }
+}

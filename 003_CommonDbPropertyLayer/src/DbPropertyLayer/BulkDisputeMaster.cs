@@ -1,0 +1,17 @@
+using System;
+
+namespace Common.DbPropertyLayer
+{
+    public class BulkDisputeMaster
+    {
+        public virtual int Id { get; set; }
+        public virtual string FileName { get; set; }
+        public virtual string FilePath { get; set; }
+        public virtual int Status { get; set; }
+        public virtual DateTime CreateDate { get; set; }
+        public virtual DateTime? LastUpdateDate { get; set; }
+        public virtual int UserId { get; set; }
+        public virtual long BankId { get; set; }
+        public virtual int RecordsCount { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace Common.DbPropertyLayer
+{
+    public class BulkR2PMaster
+    {
+        public virtual long Id { get; set; }
+        public virtual string FileName { get; set; }
+        public virtual string FilePath { get; set; }
+        public virtual int? Status { get; set; }
+        public virtual DateTime? CreateDate { get; set; }
+        public virtual DateTime? UpdateDate { get; set; }
+        public virtual int UserId { get; set; }
+        public virtual int MerchantRefId { get; set; }
+        public virtual int R2PCount { get; set; }
+    }
+}

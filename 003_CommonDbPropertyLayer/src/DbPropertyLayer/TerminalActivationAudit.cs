@@ -1,0 +1,14 @@
+using System;
+
+namespace Common.DbPropertyLayer
+{
+    /// <summary>
+    ///  To log all the enable/disable activities
+    /// </summary>
+    public class TerminalActivationAudit
+    {
+        public virtual int NodeId { get; set; }
+        public virtual bool IsActive { get; set; }
+        public virtual DateTime AuditDate { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Common.DbPropertyLayer
+{
+    public class TerminalMerchantHeartBeat : TerminalMerchant
+    {
+        public virtual DateTime? LastBeatTime { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using Framework.Definitions.Transform;
+
+namespace Common.Message.UserMessages
+{
+    public class SessionKeepAliveReq : TransformRequestBase
+    {
+        public SessionKeepAliveReq()
+        {
+        }
+    }
+}

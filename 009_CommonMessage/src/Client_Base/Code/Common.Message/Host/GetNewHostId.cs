@@ -1,0 +1,24 @@
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+using Framework.Definitions;
+
+namespace Common.Message.HostMessages
+{
+    #region GetNewHostId
+
+    [DataContract]
+    public class GetNewHostIdReq : Framework.Definitions.Transform.TransformRequestBase
+    {
+        [DataMember]
+        public long BankId { get; set; }
+    }
+
+    [DataContract]
+    public class GetNewHostIdRes : Framework.Definitions.Transform.TransformResponseBase
+    {
+        [DataMember]
+        public int HostId { get; set; }
+
+    }
+    #endregion
+}

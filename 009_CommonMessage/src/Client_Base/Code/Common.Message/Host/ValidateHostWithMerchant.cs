@@ -1,0 +1,21 @@
+using Framework.Definitions;
+using System;
+
+namespace Common.Message.HostMessages
+{
+	#region  ValidateHostWithMerchant
+
+	public class ValidateHostWithMerchantReq : Framework.Definitions.Transform.TransformRequestBase
+	{
+		public int BankId { get; set; }
+
+        public int HostRefId { get; set; }
+    }
+
+	public class ValidateHostWithMerchantRes : Framework.Definitions.Transform.TransformResponseBase
+    {
+        public Boolean isAttachedToMerchant { get; set; }
+    }
+	#endregion
+
+}

@@ -1,0 +1,7 @@
+namespace Common.Message.IntegrationMessages.Identity
+{
+    public class CheckTokenRequest : IdentityIntegrationRequestBase
+    {
+        public string AuthToken { get; set; }
+    }
+}

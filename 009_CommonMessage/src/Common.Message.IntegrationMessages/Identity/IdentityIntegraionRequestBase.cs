@@ -1,0 +1,6 @@
+namespace Common.Message.IntegrationMessages.Identity
+{
+    public class IdentityIntegrationRequestBase
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Framework.Definitions.Transform;
+using System.Runtime.Serialization;
+
+namespace Common.Message.AppVersionMessages
+{
+    [DataContract]
+    public class FetchAllAppVersionReq : TransformRequestBase
+    {
+        [DataMember]
+        public long BankId { get; set; }
+    }
+}

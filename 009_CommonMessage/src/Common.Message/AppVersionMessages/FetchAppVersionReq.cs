@@ -1,0 +1,12 @@
+using Framework.Definitions.Transform;
+using System.Runtime.Serialization;
+
+namespace Common.Message.AppVersionMessages
+{
+    [DataContract]
+    public class FetchAppVersionReq : TransformRequestBase
+    {
+        [DataMember]
+        public int AppVersionId { get; set; }
+    }
+}

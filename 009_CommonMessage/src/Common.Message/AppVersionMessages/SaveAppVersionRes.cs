@@ -1,0 +1,12 @@
+using Framework.Definitions.Transform;
+using System.Runtime.Serialization;
+
+namespace Common.Message.AppVersionMessages
+{
+    [DataContract]
+    public class SaveAppVersionRes : TransformResponseBase
+    {
+        [DataMember]
+        public long AppVesionId { get; set; }
+    }
+}

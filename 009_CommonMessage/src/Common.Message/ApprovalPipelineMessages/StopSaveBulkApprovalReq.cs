@@ -1,0 +1,12 @@
+using Framework.Definitions.Transform;
+using System.Runtime.Serialization;
+
+namespace Common.Message.ApprovalPipelineMessages
+{
+    [DataContract]
+    public class StopSaveBulkApprovalReq : TransformRequestBase
+    {
+        [DataMember]
+        public long  BulkApprovalMasterId { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using Framework.Definitions.Transform;
+using System.Runtime.Serialization;
+
+namespace Common.Message.ApprovalPipelineMessages
+{
+    [DataContract]
+    public class StopSaveBulkApprovalRes : TransformResponseBase
+    {
+    }
+}

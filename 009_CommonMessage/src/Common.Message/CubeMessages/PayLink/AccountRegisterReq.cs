@@ -1,0 +1,26 @@
+#region Dependencies
+using Framework.Definitions.Cube;
+using Common.Constants;
+using System.Runtime.Serialization;
+
+#endregion Dependencies
+
+namespace Common.Message.CubeMessages.PayLink
+{
+    [DataContract]
+    public class AccountRegisterReq : CubeRequestBase
+    {
+        [DataMember]
+        public string UserName { get; set; }
+
+        [DataMember]
+        public string Password { get; set; }
+
+        [DataMember]
+        public RolesEnum RoleType { get; set; }
+
+        [DataMember]
+        public string ClearPassword { get; set; }
+
+    }
+}

@@ -1,0 +1,15 @@
+#region Dependencies
+using Framework.Definitions.Cube;
+using System.Runtime.Serialization;
+
+#endregion Dependencies
+
+namespace Common.Message.CubeMessages.PayLink
+{
+    [DataContract]
+    public class CheckTokenReq : CubeRequestBase
+    {
+        [DataMember]
+        public string AuthToken { get; set; }
+    }
+}

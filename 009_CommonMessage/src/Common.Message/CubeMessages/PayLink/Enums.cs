@@ -1,0 +1,11 @@
+namespace Common.Message.CubeMessages
+{
+    public enum TransactionEntryMode
+    {
+        Manual, 
+        Magnetic, 
+        Chip, 
+        UnKnown, 
+        FallbackMagnetic
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common.Message.CubeMessages.PayLink
+{
+   public class MerchantToken
+    {
+        public string MID { get; set; }
+        public string TID { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using Framework.Definitions.Cube;
+using Newtonsoft.Json;
+using Common.Constants;
+using Common.Message.IntegrationMessages.MOMOPay;
+
+namespace Common.Message.CubeMessages.PayLink
+{
+    public class MoMoPayDoResetPasswordRes : CubeResponseBase
+    {
+        public string Message { get; set; }
+
+        public bool Success { get; set; }
+    }
+}

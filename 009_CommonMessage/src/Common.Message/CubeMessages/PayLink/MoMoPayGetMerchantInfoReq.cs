@@ -1,0 +1,18 @@
+#region Dependencies
+using Framework.Definitions.Cube;
+using System.Runtime.Serialization;
+
+#endregion Dependencies
+
+namespace Common.Message.CubeMessages.PayLink
+{
+    [DataContract]
+    public class MoMoPayGetMerchantInfoReq : CubeRequestBase
+    {
+        [DataMember]
+        public string MobileNumber { get; set; }
+
+        [DataMember]
+        public string ReferenceNumber { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+#region Dependencies
+using Framework.Definitions.Cube;
+using System.Runtime.Serialization;
+#endregion Dependencies
+
+namespace Common.Message.CubeMessages.PayLink
+{
+    [DataContract]
+    public class MomoPayTransferAfterDeliveryServiceRes : PayLinkResponseBase
+    {
+    }
+}

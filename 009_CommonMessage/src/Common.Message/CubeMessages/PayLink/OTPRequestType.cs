@@ -1,0 +1,9 @@
+namespace Common.Message.CubeMessages.PayLink
+{
+    public enum OtpType
+    {
+        None = 0,
+        CashIn,
+        CashOut,        
+    }
+}

@@ -1,0 +1,10 @@
+namespace Common.Message.IntegrationMessages.BraroniaTokenization
+{
+	public enum BraroNiaTokenPaymentMethod
+	{
+		CARD,
+		WALLET,
+		BACC,
+		CARDTOKEN
+	}
+}

@@ -1,0 +1,30 @@
+using Framework.Definitions.Transform;
+using System.Runtime.Serialization;
+
+namespace Common.Message.MerchantMessages
+{
+    [DataContract]
+    public class FetchMerchantReq : TransformRequestBase
+    {
+        [DataMember]
+        public int MerchantRefId { get; set; }
+
+        [DataMember]
+        public string AcquirerId { get; set; }
+
+        [DataMember]
+        public decimal MerchantId { get; set; }
+
+        [DataMember]
+        public string MerchantName { get; set; }
+
+        [DataMember]
+        public long BankId { get; set; }
+
+        [DataMember]
+        public bool AggregatorServices { get; set; }
+
+        [DataMember]
+        public bool IncludeDeleted { get; set; }
+    }
+}

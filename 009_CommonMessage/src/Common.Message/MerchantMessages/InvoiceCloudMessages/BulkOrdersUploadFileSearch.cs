@@ -1,0 +1,9 @@
+using Common.DbPropertyLayer;
+
+namespace Common.Message.MerchantMessages.InvoiceCloudMessages
+{
+    public class BulkOrdersUploadFileSearch : BulkOrderFile
+    {
+        public int TotalCount { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Runtime.Serialization;
+
+namespace Common.Message.MerchantMessages
+{
+    [DataContract]
+    public class SearchBulkMerchantMasterReq:SearchRequestBase
+    {
+        [DataMember]
+        public long BankId { get; set; }
+        [DataMember]
+        public long Id { get; set; }
+
+        [DataMember]
+        public int? Status { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using Framework.Definitions.Transform;
+using System.Runtime.Serialization;
+
+namespace Common.Message.TransactionMessages
+{
+    [DataContract]
+    public class FetchLogSendEmailReq : TransformRequestBase
+    {
+        [DataMember]
+        public long? TxnId { get; set; }
+
+        [DataMember]
+        public string Email { get; set; }
+
+    }
+}

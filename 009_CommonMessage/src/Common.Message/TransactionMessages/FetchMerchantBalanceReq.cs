@@ -1,0 +1,24 @@
+using Framework.Definitions.Transform;
+using Common.DbPropertyLayer;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace Common.Message.TransactionMessages
+{
+    [DataContract]
+    public class FetchMerchantBalanceReq : TransformRequestBase
+    {
+        [DataMember]
+        public long MerchantRefId { get; set; }
+
+        [DataMember]
+        public long BankId { get; set; }
+
+        [DataMember]
+        public List<AMSTransactions> AMSTransactions { get; set; }
+
+        [DataMember]
+        public long? ParentId { get; set; }
+
+    }
+}

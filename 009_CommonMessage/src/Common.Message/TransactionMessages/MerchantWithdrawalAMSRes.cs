@@ -1,0 +1,11 @@
+using Framework.Definitions.Transform;
+using System.Runtime.Serialization;
+
+namespace Common.Message.TransactionMessages
+{
+     [DataContract]
+     public class MerchantWithdrawalAMSRes : TransformResponseBase
+    {
+       
+    }
+}

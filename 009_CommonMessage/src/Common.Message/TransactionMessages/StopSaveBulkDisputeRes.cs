@@ -1,0 +1,12 @@
+using Framework.Definitions.Transform;
+using System.Runtime.Serialization;
+
+namespace Common.Message.TransactionMessages
+{
+    [DataContract]
+    public class StopSaveBulkDisputeRes : TransformResponseBase
+    {
+
+    }
+
+}

@@ -1,0 +1,23 @@
+using System.Runtime.Serialization;
+
+namespace Common.Message.IntegrationMessages.CyberSource
+{
+    [DataContract]
+    public class CheckEnrollmentReq : CyberSourceReq
+    {
+        [DataMember(EmitDefaultValue = false)]
+        public ClientReferenceInformation clientReferenceInformation { get; set; }
+
+        [DataMember(EmitDefaultValue = false)]
+        public PaymentInformation paymentInformation { get; set; }
+
+        [DataMember(EmitDefaultValue = false)]
+        public OrderInformation orderInformation { get; set; }
+
+        [DataMember(EmitDefaultValue = false)]
+        public ConsumerAuthenticationInformation consumerAuthenticationInformation { get; set; }
+
+        [DataMember(EmitDefaultValue = false)]
+        public MerchantDescriptor merchantDescriptor { get; set; }
+    }
+}

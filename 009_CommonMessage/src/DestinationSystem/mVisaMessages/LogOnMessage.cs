@@ -1,0 +1,13 @@
+using Framework.Definitions.Transform;
+
+namespace Common.Message.mVisaMessages
+{
+    public class mVisaLogonReq
+    : TransformRequestBase
+    {
+    }
+    public class mVisaLogonRes
+        : TransformResponseBase
+    {
+    }
+}

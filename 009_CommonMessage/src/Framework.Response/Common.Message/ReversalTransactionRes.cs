@@ -1,0 +1,11 @@
+using Framework.Definitions;
+using System.Runtime.Serialization;
+
+namespace Common.Message.Framework.core
+{
+    [DataContract]
+    public class ReversalTransactionRes : ResponseBase
+    {
+        public bool Success { get; set; }
+    }
+}

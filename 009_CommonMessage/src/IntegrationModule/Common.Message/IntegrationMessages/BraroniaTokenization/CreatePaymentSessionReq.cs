@@ -1,0 +1,14 @@
+using Common.Message.IntegrationMessages.Tokenization;
+using System.Runtime.Serialization;
+
+namespace Common.Message.IntegrationMessages.BraroniaTokenization
+{
+    [DataContract]
+    public class CreatePaymentSessionReq : BraroniaTokenizationIntegrationRequestBase
+    {
+        [DataMember]
+        public string CustomerId { get; set; }
+        [DataMember]
+        public decimal Amount { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Common.Message.IntegrationMessages.BraroniaTokenization
+{
+    public class CreatePaymentSessionRes : BraroniaTokenizationIntegrationResponseBase
+    {
+        public Guid SessionId { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Message.IntegrationMessages.PayInterface
+{
+    public class BenefitSuccessRes : PayInterfaceIntegrationResponseBase
+    {
+      
+    }
+}

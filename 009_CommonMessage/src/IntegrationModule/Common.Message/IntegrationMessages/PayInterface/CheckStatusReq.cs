@@ -1,0 +1,8 @@
+namespace Common.Message.IntegrationMessages.PayInterface
+{
+    public class CheckStatusReq : PayInterfaceIntegrationRequestBase
+    {
+        public string OrderKey { get; set; }
+
+    }
+}

@@ -1,0 +1,10 @@
+using System.Runtime.Serialization;
+
+namespace Common.Message.CubeMessages.PayLink
+{
+    [DataContract]
+    public class CancelOrderRes : PayLinkResponseBase
+    {
+        
+    }
+}

@@ -1,0 +1,10 @@
+using Newtonsoft.Json;
+using System.Runtime.Serialization;
+
+namespace Common.Message.CubeMessages.PayLink
+{
+    [DataContract]
+    public class CheckMobilePayOTPRes : PayLinkResponseBase
+    {
+    }
+}

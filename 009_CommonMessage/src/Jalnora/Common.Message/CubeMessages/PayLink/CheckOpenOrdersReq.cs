@@ -1,0 +1,9 @@
+using System.Runtime.Serialization;
+
+namespace Common.Message.CubeMessages.PayLink
+{
+    [DataContract]
+    public class CheckOpenOrdersReq : PayLinkRequestBase
+    {
+    }
+}

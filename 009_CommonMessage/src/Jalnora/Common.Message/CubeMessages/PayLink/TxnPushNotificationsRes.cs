@@ -1,0 +1,6 @@
+namespace Common.Message.CubeMessages.PayLink
+{
+    public class TxnPushNotificationsRes : PayLinkResponseBase
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System.Runtime.Serialization;
+
+namespace Common.Message.CubeMessages.PayLink
+{
+    [DataContract]
+    public class InitiateSamsungPayRes : PayLinkResponseBase
+    {
+        [DataMember]
+        public string ThreeDSUrl { get; set; }
+    }
+}

@@ -1,0 +1,25 @@
+using System.Runtime.Serialization;
+using Common.Constants;
+
+namespace Common.Message.CubeMessages.PayLink
+{
+    public class PushOrderDetailsRes : PayLinkResponseBase
+    {
+        [DataMember]
+        public long OrderId { get; set; }
+        [DataMember]
+        public long AmountTrxn { get; set; }
+        [DataMember]
+        public int Currency { get; set; }
+        [DataMember]
+        public string MerchantReference { get; set; }
+        [DataMember]
+        public PushPaymentOrderEnums.PushOrderTxnType TxnType { get; set; }
+        [DataMember]
+        public string OriginalTxnRef { get; set; }
+        [DataMember]
+        public string MobileNumber { get; set; }
+        [DataMember]
+        public string Email { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using Framework.Definitions.PrivoraBill;
+using System.Runtime.Serialization;
+
+namespace Common.Message.PrivoraBillMessages.InvoiceCloudMessages
+{
+    [DataContract]
+    public class GetOrderDetailsRequest : PrivoraBillRequestBase
+    {
+        [DataMember]
+        public string Id { get; set; }
+        [DataMember]
+        public decimal MerchantId { get; set; }
+
+        [DataMember]
+        public long TerminalId { get; set; }
+    }
+}

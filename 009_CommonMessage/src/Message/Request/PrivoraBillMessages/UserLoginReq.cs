@@ -1,0 +1,19 @@
+using Framework.Definitions.PrivoraBill;
+using System.Runtime.Serialization;
+
+namespace Common.Message.PrivoraBillMessages
+{
+    [DataContract]
+    public class UserLoginReq : PrivoraBillRequestBase
+    {
+        /// <summary>
+        /// sp parameter
+        /// </summary>
+        [DataMember]
+        public string UserName { get; set; }
+        [DataMember]
+        public string Password { get; set; }
+        [DataMember]
+        public bool IsValidCaptcha { get; set; }
+    }
+}

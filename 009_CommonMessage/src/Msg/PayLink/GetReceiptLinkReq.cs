@@ -1,0 +1,11 @@
+namespace Common.Message.CubeMessages.PayLink
+{
+    using System.Runtime.Serialization;
+
+    [DataContract]
+    public class GetReceiptLinkReq : PayLinkRequestBase
+    {
+        [DataMember]
+        public long TransactionId { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Common.Message.CubeMessages.PayLink
+{
+    using System.Runtime.Serialization;
+    [DataContract]
+    public class SaveUserSurveyRes : PayLinkResponseBase
+    {
+
+    }
+}

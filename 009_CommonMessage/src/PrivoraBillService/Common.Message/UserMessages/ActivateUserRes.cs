@@ -1,0 +1,9 @@
+using Framework.Definitions.Transform;
+
+namespace Common.Message.UserMessages
+{
+    public class ActivateUserRes : TransformResponseBase
+    {
+        public int UserId { get; set; }
+    }
+}

@@ -1,0 +1,58 @@
+using Common.DbPropertyLayer;
+using Framework.Definitions.Transform;
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace Common.Message.UserMessages
+{
+    [DataContract]
+    public class RegisterUserReq : TransformRequestBase
+    {
+        [DataMember]
+        public string UserName { get; set; }
+
+        [DataMember]
+        public string Password { get; set; }
+
+        [DataMember]
+        public string ConfirmPassword { get; set; }
+
+        [DataMember]
+        public string UserRole { get; set; }
+
+        [DataMember]
+        public string FullName { get; set; }
+
+        [DataMember]
+        public string Email { get; set; }
+
+        [DataMember]
+        public string Phone { get; set; }
+
+        [DataMember]
+        public bool IsDeleted { get; set; }
+
+        [DataMember]
+        public Int64? BankId { get; set; }
+
+        [DataMember]
+        public Int32? TerminalNodeId { get; set; }
+
+        [DataMember]
+        public Int64? MerchantBranchId { get; set; }
+
+        [DataMember]
+        public Int32? MerchantRefId { get; set; }
+
+        [DataMember]
+        public Int32? NotificationMethod { get; set; }
+
+        [DataMember]
+        public List<int> ApprovalModuleAccessList { get; set; }
+        [DataMember]
+        public DateTime? ExpirationDate { get; set; }
+        [DataMember]
+        public int? CreatedUserID { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+using Framework.Definitions.Transform;
+
+namespace Common.Message.UserMessages
+{
+    public class SessionKeepAliveRes : TransformResponseBase
+    {
+    }
+}

@@ -1,0 +1,19 @@
+using Framework.Definitions.Transform;
+using System.Runtime.Serialization;
+
+namespace Common.Message.UserMessages
+{
+    [DataContract]
+    public class UserLoginReq : TransformRequestBase
+    {
+        [DataMember]
+        public string UserName { get; set; }
+
+        [DataMember]
+        public string Password { get; set; }
+
+        [DataMember]
+        public bool IsValidCaptcha { get; set; }
+    }
+
+}

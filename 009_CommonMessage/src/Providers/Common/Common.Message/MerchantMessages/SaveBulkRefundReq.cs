@@ -1,0 +1,13 @@
+using Framework.Definitions.Transform;
+using System.Runtime.Serialization;
+
+namespace Common.Message.MerchantMessages
+{
+    [DataContract]
+    public class SaveBulkRefundReq:TransformRequestBase
+    {
+        [DataMember]
+        public long BulkRefundMasterId { get; set; }
+      
+    }
+}

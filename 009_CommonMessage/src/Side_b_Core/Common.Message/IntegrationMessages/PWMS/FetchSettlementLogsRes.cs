@@ -1,0 +1,8 @@
+namespace Common.Message.IntegrationMessages.PWMS
+{
+    public class FetchSettlementLogsRes: PWMSIntegrationResponseBase
+    {
+        public string RegisterationLogs { get; set; }
+        public string TransactionLogs { get; set; }
+    }
+}

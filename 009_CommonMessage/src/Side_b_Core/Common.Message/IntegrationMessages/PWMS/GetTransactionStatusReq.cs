@@ -1,0 +1,7 @@
+namespace Common.Message.IntegrationMessages.PWMS
+{
+    public class GetTransactionStatusReq : PWMSIntegrationRequestBase
+    {
+        public int TxnId { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Common.Message.IntegrationMessages.PWMS
+{
+    public class UnRegisterMobileRes : PWMSIntegrationResponseBase
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System.Runtime.Serialization;
+using Framework.Definitions.Transform;
+
+namespace Common.Message.CubeMessages
+{
+    [DataContract]
+    public class ReloadCachinResponse : TransformResponseBase
+    {
+
+    }
+}

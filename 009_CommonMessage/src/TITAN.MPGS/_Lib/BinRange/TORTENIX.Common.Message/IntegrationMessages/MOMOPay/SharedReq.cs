@@ -1,0 +1,9 @@
+using Common.Message.IntegrationMessages;
+
+namespace Common.Message.IntegrationMessages.MOMOPay
+{
+    public class SharedReq : ExternalRequestBase
+    {
+
+    }
+}

@@ -1,0 +1,6 @@
+namespace Common.Message.CubeMessages.PayLink
+{
+    public class UpdateTokenRes : PayLinkResponseBase
+    {
+    }
+}

@@ -1,0 +1,24 @@
+using Common.DbPropertyLayer;
+using Framework.Definitions.Transform;
+using System;
+
+namespace Common.Message.GroupCategoryCodeMessages
+{
+    [Serializable]
+    public class FetchGroupAccountsRes : TransformResponseBase
+    {
+        public CyberSourceAccount CyberSourceAccount { get; set; }
+        public MiGSAccount MiGSAccount { get; set; }
+        public MPGSAccount MPGSAccount { get; set; }
+        public long Id { get; set; }
+        public bool PayLinkEnabled { get; set; }
+        public bool EnForce3DS { get; set; }
+        public bool IsTokenized { get; set; }
+        public int? TokenizationType { get; set; }
+        public bool InvoiceCloudEnable { get; set; }
+        public int SettlementCurrency { get; set; }
+        public bool MomopayEnable { get; set; }
+        public bool Is3ds2 { get; set; }
+        public string NotifyURL { get; set; }
+    }
+}

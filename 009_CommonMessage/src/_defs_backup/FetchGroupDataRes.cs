@@ -1,0 +1,13 @@
+using Framework.Definitions.Transform;
+using System;
+
+namespace Common.Message.GroupCategoryCodeMessages
+{
+    [Serializable]
+    public class FetchGroupDataRes : TransformResponseBase
+    {
+        public string GroupName { get; set; }
+        public long BankId { get; set; }
+        public int AutoSettlementDays { get; set; }
+    }
+}

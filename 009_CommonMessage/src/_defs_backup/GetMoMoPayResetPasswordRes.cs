@@ -1,0 +1,10 @@
+using Framework.Definitions;
+using System.Runtime.Serialization;
+
+namespace Common.Message.MoMoPayManagement
+{
+    [DataContract]
+    public class GetMoMoPayResetPasswordRes : ResponseBase
+    {
+    }
+}

@@ -1,0 +1,33 @@
+using Framework.Definitions.Transform;
+using System;
+using System.Runtime.Serialization;
+
+namespace Common.Message.MoMoPayManagement
+{
+    [DataContract]
+    public class MoMoPayCheckTransferStatusAndSettleTransactionAfterDeliveryReq : TransformRequestBase
+    {
+
+        [DataMember]
+        public Guid ReferenceId { get; set; }
+
+        [DataMember]
+        public long TransactionId { get; set; }
+
+        [DataMember]
+        public int HostId { get; set; }
+
+        [DataMember]
+        public long MerchantRefId { get; set; }
+
+        [DataMember]
+        public long TerminalNodeId { get; set; }
+        [DataMember]
+        public string CallBackURL { get; set; }
+
+        [DataMember]
+        public long TransactionAmount { get; set; }
+        [DataMember]
+        public long? TransactionDeliveryAmount { get; set; }
+    }
+}

@@ -1,0 +1,32 @@
+using Framework.Definitions.Transform;
+using System;
+using System.Runtime.Serialization;
+
+namespace Common.Message.MoMoPayManagement
+{
+    [DataContract]
+    public class MomoPayCheckTransferCommissionAmountStatusReq : TransformRequestBase
+    {
+
+        [DataMember]
+        public Guid ReferenceId { get; set; }
+
+        [DataMember]
+        public long TransactionId { get; set; }
+
+        [DataMember]
+        public long MerchantRefId { get; set; }
+
+        [DataMember]
+        public int HostId { get; set; }
+
+        [DataMember]
+        public long? TransactionCommissionAmount { get; set; }
+
+        [DataMember]
+        public long MasterTransactionId { get; set; }
+
+    }
+
+
+}

@@ -1,0 +1,6 @@
+using Framework.Definitions.Transform;
+
+namespace Common.Message.MoMoPayManagement
+{
+    public class MomoPayCheckTransferCommissionAmountStatusRes : TransformResponseBase { }
+}

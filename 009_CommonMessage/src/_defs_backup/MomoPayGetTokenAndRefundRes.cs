@@ -1,0 +1,8 @@
+using Framework.Definitions;
+
+namespace Common.Message.MoMoPayManagement
+{
+    public class MomoPayGetTokenAndRefundRes : ResponseBase
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using Framework.Definitions.PrivoraBill;
+using System.Runtime.Serialization;
+
+namespace Common.Message.PrivoraBillMessages
+{
+    [DataContract]
+    public class SendEmailRes : PrivoraBillResponseBase
+    {
+    }
+}

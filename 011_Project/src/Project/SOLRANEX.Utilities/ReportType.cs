@@ -1,0 +1,11 @@
+namespace SOLRANEX.Utilities
+{
+    public enum ReportType
+    {
+        Merchant,
+        Transaction,
+        Both
+    };
+
+
+}

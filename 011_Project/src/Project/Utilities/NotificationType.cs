@@ -1,0 +1,9 @@
+namespace SOLRANEX.Utilities
+{
+        public enum NotificationType
+        {
+            ConfirmPaymentOrder,
+            InitiateOrder,
+            SendReceipt
+        }
+}

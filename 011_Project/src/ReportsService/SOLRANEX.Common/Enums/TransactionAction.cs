@@ -1,0 +1,8 @@
+namespace SOLRANEX.Utilities
+{
+    public enum TransactionAction
+    {
+        DR = 0,
+        CR = 1
+    };
+}

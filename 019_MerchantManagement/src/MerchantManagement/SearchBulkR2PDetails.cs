@@ -1,0 +1,45 @@
+using Common.Message.MerchantMessages;
+using Framework.Core;
+using Framework.Manager;
+using SOLRANEX.DBHelper;
+using System;
+using System.Linq;
+
+namespace SOLRANEX.MerchantManagement
+{
+    #region	SearchBulkR2PDetails(Generic Version)
+    public class SearchBulkR2PDetails : SearchBulkR2PDetails<SearchBulkR2PDetailsReq, SearchBulkR2PDetailsRes>
+    {
+    }
+    #endregion
+    public class SearchBulkR2PDetails<T, R> : TransformOperationBase<T, R>
+        where T : SearchBulkR2PDetailsReq, new()
+        where R : SearchBulkR2PDetailsRes, new()
+    {
+        protected override void Execute(T requestParameter, R responseParameter)
+        {
+            double totalCount = 0;
+            responseParameter.BulkR2PDetails = BulkR2PDetailsDBHelper.SearchBulkR2PDetails(requestParameter);
+            responseParameter.BulkR2PMaster = BulkR2PMasterDBHelper.GetBulkR2PMaster(requestParameter.BulkR2PMasterId);
+            if (responseParameter.BulkR2PDetails.Count > 0)
+            {
+                totalCount = responseParameter.BulkR2PDetails.First().TotalCount;
+                string maxAllowedThreads = SysConfigurationManager.GetConfParameterValue(Common.Constants.ConfParameterConstants.ThreadCountBulkR2PSave);
+                double maxThreads = 0;
+                double.TryParse(maxAllowedThreads, out maxThreads);
+
+                if (maxThreads > 0 && totalCount > 1)
+                {
+                    double threadGrps = Math.Round(totalCount / maxThreads + 0.4);
+                    responseParameter.ExepectedExecutionTime = DateTime.Today.AddSeconds(threadGrps * 4).ToString("mm 'Mins',ss 'Seconds'");
+                }
+                else
+                {
+                    responseParameter.ExepectedExecutionTime = DateTime.Today.AddSeconds(totalCount * 4).ToString("mm 'Mins',ss 'Seconds'");
+                }
+            }
+            responseParameter.TotalCount = (int)totalCount;
+
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using System.Runtime.Serialization;
+
+namespace Framework.Definitions.BrainTree
+{
+    [DataContract]
+    public class BrainTreeRequestBase: RequestBase
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+using System.Runtime.Serialization;
+
+namespace Framework.Definitions.Cube
+{
+    [DataContract]
+    public class CubeRequestBase:RequestBase
+    {
+    }
+}

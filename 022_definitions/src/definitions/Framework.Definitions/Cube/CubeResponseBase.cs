@@ -1,0 +1,10 @@
+using System.Runtime.Serialization;
+
+namespace Framework.Definitions.Cube
+{
+    [DataContract]
+    public class CubeResponseBase : ResponseBase
+    {
+
+    }
+}

@@ -1,0 +1,283 @@
+using Common.Constants;
+using Dapper;
+using System;
+using System.Configuration;
+using System.Data.SqlClient;
+using System.Data;
+using System.Linq;
+using System.Collections.Generic;
+
+namespace SOLRANEX.Data
+{
+    public class DataAccessDapper
+    {
+
+        protected static string ConnectionString
+        {
+            get { return ConfigurationManager.ConnectionStrings["Cube2"].ConnectionString; }
+        }
+        protected static string BatchConnectionString
+        {
+            get { return ConfigurationManager.ConnectionStrings["Cube2Batch"].ConnectionString; }
+        }
+        private static IDbConnection db;
+        private static IDbConnection dbBatch;
+        private static readonly int? timeout = 300;
+
+        protected static IDbConnection GetConnection(bool isBatch)
+        {
+            IDbConnection db;
+
+            if (isBatch)
+                db = new SqlConnection(DataAccessDapper.BatchConnectionString);
+            else
+                db = new SqlConnection(DataAccessDapper.ConnectionString);
+
+            return db;
+        }
+
+        static DataAccessDapper()
+        {
+            string isReplication = ConfigurationManager.AppSettings[SOLRANEXConstants.IsReplication];
+            if (isReplication != null && Convert.ToBoolean(isReplication))
+            {
+                DataAccessDapper.db = GetConnection(false);
+                DataAccessDapper.dbBatch = GetConnection(true);
+            }
+            else
+                DataAccessDapper.db = DataAccessDapper.dbBatch = GetConnection(false);
+        }
+
+        public static bool CheckExists(bool isBatch, string spName, DynamicParameters param)
+        {
+            bool result;
+            if (isBatch)
+            {
+                using (var con = GetConnection(false))
+                {
+                    result = con.Query(spName, param, commandTimeout: timeout, commandType: CommandType.StoredProcedure).Any();
+                    con.Close();
+                    return result;
+                }
+            }
+            else
+            {
+                using (var con = GetConnection(false))
+                {
+                    result = con.Query(spName, param, commandTimeout: timeout, commandType: CommandType.StoredProcedure).Any();
+                    con.Close();
+                    return result;
+                }
+            }
+        }
+
+        public static T SelectSingleObject<T>(bool isBatch, string spName, DynamicParameters paramters) where T : new()
+        {
+            T result = default(T);
+
+            if (isBatch)
+            {
+                using (var con = GetConnection(false))
+                {
+                    result = con.QueryFirstOrDefault<T>(spName, paramters, commandTimeout: timeout, commandType: CommandType.StoredProcedure);
+                    con.Close();
+                }
+
+            }
+            else
+            {
+                using (var con = GetConnection(false))
+                {
+                    result = con.QueryFirstOrDefault<T>(spName, paramters, commandTimeout: timeout, commandType: CommandType.StoredProcedure);
+                    con.Close();
+                }
+            }
+            return result == null ? default(T) : result;
+        }
+
+        /// <summary>
+        /// Select all objects
+        /// </summary>
+        /// <typeparam name="T"></typeparam>
+        /// <param name="isBatch"></param>
+        /// <param name="spName"></param>
+        /// <returns></returns>
+        public static List<T> SelectList<T>(bool isBatch, string spName) where T : new()
+        {
+            List<T> result = new List<T>();
+
+            if (isBatch)
+            {
+                using (var con = GetConnection(false))
+                {
+                    result = con.Query<T>(spName, null, commandTimeout: timeout, commandType: CommandType.StoredProcedure).ToList();
+                    con.Close();
+                }
+            }
+            else
+            {
+                using (var con = GetConnection(false))
+                {
+                    result = con.Query<T>(spName, null, commandTimeout: timeout, commandType: CommandType.StoredProcedure).ToList();
+                    con.Close();
+                }
+            }
+            return result;
+        }
+
+
+
+        /// <summary>
+        /// Select all objects
+        /// </summary>
+        /// <typeparam name="T"></typeparam>
+        /// <param name="isBatch"></param>
+        /// <param name="spName"></param>
+        /// <returns></returns>
+        public static List<T> SelectList<T>(bool isBatch, string spName, DynamicParameters paramaters) where T : new()
+        {
+            List<T> result = new List<T>();
+
+            if (isBatch)
+            {
+                using (var con = GetConnection(false))
+                {
+                    result = con.Query<T>(spName, paramaters, commandTimeout: timeout, commandType: CommandType.StoredProcedure).ToList();
+                    con.Close();
+                }
+            }
+            else
+            {
+                using (var con = GetConnection(false))
+                {
+                    result = con.Query<T>(spName, paramaters, commandTimeout: timeout, commandType: CommandType.StoredProcedure).ToList();
+                    con.Close();
+                }
+            }
+            return result;
+        }
+
+
+        /// <summary>
+        /// Executes procedures which returns None
+        /// </summary>
+        /// <param name="isBatch"></param>
+        /// <param name="spName"></param>
+        /// <param name="paramaters"></param>
+        /// <returns></returns>
+        public static bool ExecuteNoneQuery(bool isBatch, string spName, DynamicParameters paramaters)
+        {
+            int rowsReturned = 0;
+            if (isBatch)
+            {
+                using (var con = GetConnection(false))
+                {
+                    rowsReturned = con.Execute(spName, paramaters, commandTimeout: timeout, commandType: CommandType.StoredProcedure);
+                    con.Close();
+                }
+            }
+            else
+            {
+                using (var con = GetConnection(false))
+                {
+                    rowsReturned = con.Execute(spName, paramaters, commandTimeout: timeout, commandType: CommandType.StoredProcedure);
+                    con.Close();
+                }
+            }
+
+            if (rowsReturned > 0)
+                return true;
+            else
+                return false;
+        }
+
+        /// <summary>
+        /// Gets a single value as object. 
+        /// </summary>
+        /// <param name="isBatch"></param>
+        /// <param name="spName"></param>
+        /// <param name="paramaters"></param>
+        /// <returns></returns>
+        public static object ExecuteScalar(bool isBatch, string spName, DynamicParameters paramaters)
+        {
+            object result;
+            if (isBatch)
+            {
+                using (var con = GetConnection(false))
+                {
+                    result = con.ExecuteScalar(spName, paramaters, commandTimeout: timeout, commandType: CommandType.StoredProcedure);
+                    con.Close();
+                    return result;
+                }
+            }
+            else
+            {
+                using (var con = GetConnection(false))
+                {
+                    result = con.ExecuteScalar(spName, paramaters, commandTimeout: timeout, commandType: CommandType.StoredProcedure);
+                    con.Close();
+                    return result;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Async method to get a single value as object. 
+        /// </summary>
+        /// <param name="isBatch"></param>
+        /// <param name="spName"></param>
+        /// <param name="paramaters"></param>
+        /// <returns></returns>
+        public static async System.Threading.Tasks.Task<object> ExecuteScalarAsync(bool isBatch, string spName, DynamicParameters paramaters)
+        {
+            object result;
+            if (isBatch)
+            {
+                using (var con = GetConnection(false))
+                {
+                    result = await con.ExecuteScalarAsync(spName, paramaters, commandTimeout: timeout, commandType: CommandType.StoredProcedure);
+                    con.Close();
+                    return result;
+                }
+            }
+            else
+            {
+                using (var con = GetConnection(false))
+                {
+                    result = await con.ExecuteScalarAsync(spName, paramaters, commandTimeout: timeout, commandType: CommandType.StoredProcedure);
+                    con.Close();
+                    return result;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gets a scalar value for the sp returning single output.
+        /// </summary>
+        /// <param name="isBatch"></param>
+        /// <param name="spName"></param>
+        /// <returns></returns>
+        public static object ExecuteScalar(bool isBatch, string spName)
+        {
+            object result;
+            if (isBatch)
+            {
+                using (var con = GetConnection(false))
+                {
+                    result = con.ExecuteScalar(spName, null, commandTimeout: timeout, commandType: CommandType.StoredProcedure);
+                    con.Close();
+                    return result;
+                }
+            }
+            else
+            {
+                using (var con = GetConnection(false))
+                {
+                    result = con.ExecuteScalar(spName, null, commandTimeout: timeout, commandType: CommandType.StoredProcedure);
+                    con.Close();
+                    return result;
+                }
+            }
+        }
+    }
+}

@@ -56,7 +56,7 @@ namespace Common.Message.IntegrationMessages.MPGS
     {
         public string number { get; set; }
         public Expiry expiry { get; set; }
-        public EmvRequest emvRequest { get; set; }
+        public EmvRequestEmvCaptureReq emvRequest { get; set; }
     }
     public class ProvidedEmvCaptureReq
     {

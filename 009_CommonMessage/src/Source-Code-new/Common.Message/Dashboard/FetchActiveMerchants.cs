@@ -2,6 +2,7 @@ using Framework.Definitions;
 
 namespace Common.Message.DasboardMessages
 {
+    using Framework = global::Framework;
     #region FetchActiveMerchant
 
     public class FetchActiveMerchantReq : Framework.Definitions.Transform.TransformRequestBase

@@ -1,11 +1,12 @@
 using Common.DbPropertyLayer;
 using Framework.Definitions;
-using static Common.Message.DasboardMessages.Dashboard;
+using Common.Message.DasboardMessages.Dashboard;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
 namespace Common.Message.DasboardMessages
 {
+    using Framework = global::Framework;
 	#region FetchActiveTerminals
 
 	[DataContract]

@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 
 namespace Common.Message.DasboardMessages
 {
+    using Framework = global::Framework;
     #region FetchAccountSummary
     [DataContract]
     public class FetchAccountSummaryReq : Framework.Definitions.Transform.TransformRequestBase

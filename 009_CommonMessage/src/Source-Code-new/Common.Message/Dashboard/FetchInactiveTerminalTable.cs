@@ -5,6 +5,7 @@ using System.Xml.Serialization;
 
 namespace Common.Message.DasboardMessages
 {
+    using Framework = global::Framework;
 	#region FetchInactiveTerminalTable
 
 	[DataContract]

@@ -7,6 +7,7 @@ using System.Runtime.Serialization;
 
 namespace Common.Message.DasboardMessages
 {
+    using Framework = global::Framework;
     #region FetchMerchantDashboard
 
     [DataContract]

@@ -5,6 +5,7 @@ using Framework.Definitions;
 
 namespace Common.Message.DasboardMessages
 {
+    using Framework = global::Framework;
 	#region FetchMerchantDashboard
 
     [DataContract]

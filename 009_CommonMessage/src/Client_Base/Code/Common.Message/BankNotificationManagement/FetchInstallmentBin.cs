@@ -6,6 +6,7 @@ using Common.DbPropertyLayer;
 
 namespace Common.Message.InstallmentBinMessages
 {
+    using Framework = global::Framework;
 	#region FetchInstallmentBin
 
 	[DataContract]

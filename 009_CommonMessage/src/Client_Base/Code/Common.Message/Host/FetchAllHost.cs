@@ -6,6 +6,7 @@ using Common.DbPropertyLayer;
 
 namespace Common.Message.HostMessages
 {
+    using Framework = global::Framework;
     #region FetchAllHost
 
     [DataContract]

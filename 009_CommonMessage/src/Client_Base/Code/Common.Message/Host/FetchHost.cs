@@ -7,6 +7,7 @@ using Framework.Definitions;
 
 namespace Common.Message.HostMessages
 {
+    using Framework = global::Framework;
     #region FetchHost
 
     [DataContract]

@@ -4,6 +4,7 @@ using Framework.Definitions;
 
 namespace Common.Message.HostMessages
 {
+    using Framework = global::Framework;
     #region GetNewHostId
 
     [DataContract]

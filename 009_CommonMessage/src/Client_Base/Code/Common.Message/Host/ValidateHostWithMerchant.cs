@@ -3,6 +3,7 @@ using System;
 
 namespace Common.Message.HostMessages
 {
+    using Framework = global::Framework;
 	#region  ValidateHostWithMerchant
 
 	public class ValidateHostWithMerchantReq : Framework.Definitions.Transform.TransformRequestBase

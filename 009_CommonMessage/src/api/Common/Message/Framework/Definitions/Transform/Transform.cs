@@ -6,6 +6,7 @@ using System.Runtime.Serialization;
 
 namespace Common.Message.TerminalMessages
 {
+    using Framework = global::Framework;
     #region SearchInventory Messages
     [DataContract]
     public class SearchInventoryTerminalReq : SearchRequestBase

@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 
 namespace Common.Message.TerminalMessages.InventorySimCard
 {
+    using Framework = global::Framework;
     #region SearchSimCard
     [DataContract]
     public class SearchInventorySimCardRes : Framework.Definitions.Transform.TransformResponseBase

@@ -2,6 +2,7 @@ using System.Runtime.Serialization;
 
 namespace Common.Message.PWMSMessages
 {
+    using Framework = global::Framework;
     [DataContract]
     public class CheckOrderStatusReq : Framework.Definitions.Cube.CubeRequestBase
     {

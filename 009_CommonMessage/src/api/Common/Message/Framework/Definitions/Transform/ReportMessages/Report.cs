@@ -5,6 +5,7 @@ using System.Runtime.Serialization;
 
 namespace Common.Message.ReportMessages
 {
+    using Framework = global::Framework;
     #region Fraud Report
     [DataContract]
     public class FetchFraudReportReq : Framework.Definitions.Transform.TransformRequestBase

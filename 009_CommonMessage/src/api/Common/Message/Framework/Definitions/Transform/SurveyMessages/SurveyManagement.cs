@@ -5,6 +5,7 @@ using System.Runtime.Serialization;
 
 namespace Common.Message.SurveyManagement
 {
+    using Framework = global::Framework;
     #region Save User survey
 
     [DataContract]

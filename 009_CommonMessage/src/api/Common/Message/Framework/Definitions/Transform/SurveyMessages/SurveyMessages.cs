@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 
 namespace Common.Message.SurveyMessages
 {
+    using Framework = global::Framework;
     #region FetchAll Survey Questions
     [DataContract]
     public class FetchAllSurveyQuestionsReq : Framework.Definitions.Transform.TransformRequestBase

@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 
 namespace Common.Message.TahweelMessages
 {
+    using Framework = global::Framework;
     [DataContract]
     public class ForceAdviceReq : Framework.Definitions.Transform.TransformRequestBase
     {

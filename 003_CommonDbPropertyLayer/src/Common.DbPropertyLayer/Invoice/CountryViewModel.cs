@@ -1,0 +1,9 @@
+using System.Runtime.Serialization;
+
+namespace Common.DbPropertyLayer.Invoice
+{
+    [DataContract]
+    public class CountryViewModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System.Runtime.Serialization;
+
+namespace Common.Message.IntegrationMessages.Invoice
+{
+    [DataContract]
+    public class FieldRecBase
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Common.Message.IntegrationMessages.MPGS
+{
+    public class ResponseMagneticRes
+    {
+    }
+}

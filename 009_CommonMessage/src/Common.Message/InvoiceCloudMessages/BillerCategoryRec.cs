@@ -1,0 +1,9 @@
+using System.Runtime.Serialization;
+
+namespace Common.Message.InvoiceCloudMessages
+{
+    [DataContract]
+    public class BillerCategoryRec
+    {
+    }
+}

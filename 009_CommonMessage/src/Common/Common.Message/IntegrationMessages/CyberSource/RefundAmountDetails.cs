@@ -1,0 +1,9 @@
+using System.Runtime.Serialization;
+
+namespace Common.Message.IntegrationMessages.CyberSource
+{
+    [DataContract]
+    public class RefundAmountDetails
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Common.Message.IntegrationMessages.EPG
+{
+    public class Details
+    {
+    }
+}

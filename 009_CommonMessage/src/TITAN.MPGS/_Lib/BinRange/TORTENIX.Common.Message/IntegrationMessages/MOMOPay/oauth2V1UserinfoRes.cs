@@ -1,0 +1,6 @@
+namespace Common.Message.IntegrationMessages.MOMOPay
+{
+    public class oauth2V1UserinfoRes
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Common.Constants
+{
+    public enum PLPaymentMethod
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace SOLRANEX.Host
+{
+    public static class Program
+    {
+        public static void Main(string[] args)
+        {
+        }
+    }
+}

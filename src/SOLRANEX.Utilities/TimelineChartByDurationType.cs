@@ -1,0 +1,9 @@
+using System.Runtime.Serialization;
+
+namespace SOLRANEX.Utilities
+{
+    [DataContract]
+    public class TimelineChartByDurationType
+    {
+    }
+}

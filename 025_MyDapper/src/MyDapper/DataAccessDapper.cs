@@ -4,6 +4,7 @@ using System;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.Data;
+using System.Data.Common;
 using System.Linq;
 using System.Collections.Generic;
 
@@ -28,10 +29,13 @@ namespace SOLRANEX.Data
         {
             IDbConnection db;
 
+            string name = isBatch ? "Cube2Batch" : "Cube2";
+            db = DbProviderFactories.GetFactory(ConfigurationManager.ConnectionStrings[name].ProviderName).CreateConnection();
+
             if (isBatch)
-                db = new SqlConnection(DataAccessDapper.BatchConnectionString);
+                db.ConnectionString = DataAccessDapper.BatchConnectionString;
             else
-                db = new SqlConnection(DataAccessDapper.ConnectionString);
+                db.ConnectionString = DataAccessDapper.ConnectionString;
 
             return db;
         }

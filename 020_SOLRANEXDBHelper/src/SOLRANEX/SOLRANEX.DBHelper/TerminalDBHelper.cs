@@ -2,6 +2,7 @@ using Common.Constants;
 using Common.DbPropertyLayer;
 using Common.Exceptions;
 using Common.Message;
+using TerminalMessages = Common.Message.TerminalMessages;
 using Dapper;
 using Framework.Definitions;
 using SOLRANEX.Data;

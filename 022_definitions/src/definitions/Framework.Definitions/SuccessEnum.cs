@@ -27,6 +27,17 @@ namespace Framework.Definitions
         BusinessError = 1,
         SystemException = 2,
         SystemError = 3,
-        NotAuthorized = 4
+        NotAuthorized = 4,
+        PartiallySucceeded = 5,
+        Successful = Success,
+        SUCCESS = Success,
+        success = Success,
+        NoError = Success,
+        Yes = Success,
+        True = Success,
+        Failure = BusinessError,
+        Fail = BusinessError,
+        No = BusinessError,
+        Error = SystemError
     }
 }

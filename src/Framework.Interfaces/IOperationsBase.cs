@@ -1,0 +1,7 @@
+namespace Framework.Interfaces
+{
+    public interface IOperationsBase<T, R>
+    {
+        R ExecuteOperation(T request);
+    }
+}

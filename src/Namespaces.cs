@@ -12,3 +12,13 @@ namespace Common.Message.PC.RefundManagement { }
 namespace Common.Message.IntegrationMessages.MPayment.ISOQR { }
 namespace Common.Enum { }
 namespace Common.DbPropertyLayer.SystemSettings { }
+namespace Common.Exceptions.Messages.Common { }
+namespace Common.Message.Framework.UserManagement { }
+namespace Common.Message.Framework.AuditLog { }
+namespace Common.Message.AggregatorAccountMessages { }
+namespace Common.Utilities { }
+namespace UtilitiesSOLRANEX { }
+namespace SOLRANEX.Utilities.Static { }
+namespace SOLRANEX.Utilities.Logger { }
+namespace SOLRANEX.Utilities.Helpers.Language { }
+namespace Framework.Message { }

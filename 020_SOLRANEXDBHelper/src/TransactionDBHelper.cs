@@ -8,6 +8,7 @@ using System.Data;
 using Dapper;
 using Common.Exceptions;
 using SOLRANEX.Utilities;
+using TransactionMessages = Common.Message.TransactionMessages;
 
 namespace SOLRANEX.DBHelper
 {

@@ -5,6 +5,7 @@ using SOLRANEX.Data;
 using Dapper;
 using System;
 using System.Collections.Generic;
+using MerchantMessages = Common.Message.MerchantMessages;
 
 namespace SOLRANEX.DBHelper
 {

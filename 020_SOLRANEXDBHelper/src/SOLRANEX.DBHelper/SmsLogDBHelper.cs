@@ -8,6 +8,7 @@ namespace SOLRANEX.DBHelper
     using Common.DbPropertyLayer;
     using Dapper;
     using Common.Constants;
+    using SMSLogMessages = Common.Message.SMSLogMessages;
 
     public class SmsLogDBHelper
     {

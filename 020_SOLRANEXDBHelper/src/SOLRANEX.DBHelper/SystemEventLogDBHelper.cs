@@ -9,6 +9,7 @@ namespace SOLRANEX.DBHelper
     using Dapper;
     using Common.Constants;
     using Framework.Definitions;
+    using SystemLogMessages = Common.Message.SystemLogMessages;
 
     public class SystemEventLogDBHelper
     {

@@ -6,6 +6,7 @@ using Common.DbPropertyLayer;
 using Dapper;
 using Common.Message;
 using System;
+using MerchantMessages = Common.Message.MerchantMessages;
 
 namespace SOLRANEX.DBHelper
 {

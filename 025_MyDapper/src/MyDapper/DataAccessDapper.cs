@@ -283,5 +283,60 @@ namespace SOLRANEX.Data
                 }
             }
         }
+
+        /// <summary>
+        /// Forms called with named arguments: the procedure by name, the AMS context (its tables live in the same
+        /// database), and reads that do not wait for locks (read uncommitted).
+        /// </summary>
+        public static T SelectSingleObject<T>(string procedureName, DynamicParameters dynamicParameters) where T : new()
+        {
+            return SelectSingleObject<T>(false, procedureName, dynamicParameters);
+        }
+
+        public static List<T> SelectList<T>(string procedureName, DynamicParameters dynamicParameters) where T : new()
+        {
+            return SelectList<T>(false, procedureName, dynamicParameters);
+        }
+
+        public static object ExecuteScalar(string procedureName, DynamicParameters dynamicParameters)
+        {
+            return ExecuteScalar(false, procedureName, dynamicParameters);
+        }
+
+        public static T SelectSingleObject<T>(bool contextAMS, string proc, object p) where T : new()
+        {
+            using (var con = GetConnection(false))
+            {
+                T result = con.QueryFirstOrDefault<T>(proc, p, commandTimeout: timeout, commandType: CommandType.StoredProcedure);
+                return result == null ? default(T) : result;
+            }
+        }
+
+        public static List<T> SelectList<T>(bool contextAMS, string proc, object p) where T : new()
+        {
+            using (var con = GetConnection(false))
+                return con.Query<T>(proc, p, commandTimeout: timeout, commandType: CommandType.StoredProcedure).ToList();
+        }
+
+        public static object ExecuteScalar(bool contextAMS, string proc, object p)
+        {
+            using (var con = GetConnection(false))
+                return con.ExecuteScalar(proc, p, commandTimeout: timeout, commandType: CommandType.StoredProcedure);
+        }
+
+        public static T SelectSingleObject<T>(bool isNoLock, string storeProcedure, SqlMapper.IDynamicParameters parameters) where T : new()
+        {
+            return SelectList<T>(isNoLock, storeProcedure, parameters).FirstOrDefault();
+        }
+
+        public static List<T> SelectList<T>(bool isNoLock, string storeProcedure, SqlMapper.IDynamicParameters parameters) where T : new()
+        {
+            using (var con = GetConnection(false))
+            {
+                con.Open();
+                using (var transaction = con.BeginTransaction(isNoLock ? IsolationLevel.ReadUncommitted : IsolationLevel.ReadCommitted))
+                    return con.Query<T>(storeProcedure, parameters, transaction, commandTimeout: timeout, commandType: CommandType.StoredProcedure).ToList();
+            }
+        }
     }
 }

@@ -5,6 +5,7 @@ using Dapper;
 using SOLRANEX.Data;
 using System;
 using System.Collections.Generic;
+using AuditLogMessagess = Common.Message.AuditLogMessagess;
 
 namespace SOLRANEX.DBHelper
 {

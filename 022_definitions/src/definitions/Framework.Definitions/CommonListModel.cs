@@ -25,7 +25,12 @@ namespace Framework.Definitions
         DigitalQRWithDeletedByMerchant,
         AllTerminalByTerminalTypeAndMerchantRefId,
         SaleTransactionByMerchantRefIdAndDate,
-        MerchantCountHavemVisaByBank
+        MerchantCountHavemVisaByBank,
+        TerminalCount,
+        BANKMERCHANTS,
+        DigitalQR,
+        MerchantCountByMVisaAccount,
+        MobileNotificationCount
     }
 
     public enum LookupEntities
@@ -107,7 +112,12 @@ namespace Framework.Definitions
         MerchantSVAWithDeleted,
         AllApproverUserBySuperAdminFinancial,
         AllGovernorate,
-        IssuancePlaceOfficeForGovernorate
+        IssuancePlaceOfficeForGovernorate,
+        terminals,
+        merchantterminals,
+        branchterminals,
+        allbanksterminals,
+        bankterminals
     }
 
 

@@ -4,6 +4,7 @@ using SOLRANEX.Data;
 using System.Collections.Generic;
 using Common.Constants;
 using Dapper;
+using MerchantMessages = Common.Message.MerchantMessages;
 
 namespace SOLRANEX.DBHelper
 {

@@ -1,0 +1,6 @@
+namespace Common.Message
+{
+    public static class Enumerator
+    {
+    }
+}

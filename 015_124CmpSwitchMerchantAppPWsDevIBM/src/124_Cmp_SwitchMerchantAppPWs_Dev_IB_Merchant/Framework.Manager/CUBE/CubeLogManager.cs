@@ -16,6 +16,8 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using static Framework.Manager.Shared;
+using Framework.Definitions;
+using SOLRANEX.Security;
 
 namespace Framework.Manager.CUBE
 {

@@ -1,0 +1,67 @@
+using System;
+using System.Text;
+using System.Threading.Tasks;
+using Framework.Definitions;
+using Framework.Interfaces;
+using Framework.Manager.CUBE;
+
+namespace Framework.Manager
+{
+    /// <summary>
+    /// The logging facade the operations call; it hands on to CubeLogManager.
+    /// </summary>
+    public static class LogManager
+    {
+        private static readonly ILog Logger = new CubeLogManager();
+
+        public static void LogMessage(string eventData, int eventType, int eventSubType, DateTime? dateTime = null, bool enableMSMQ = false)
+        {
+            Logger.LogMessage(eventData, eventType, eventSubType, dateTime, enableMSMQ);
+        }
+
+        public static Task LogMessage(StringBuilder data, string actionName, bool enableMSMQ = false)
+        {
+            return Logger.LogMessage(data, actionName, enableMSMQ);
+        }
+
+        public static long LogCommunicationMessage(string internalRequest = null, string internalResponse = null, string externalRequest = null,
+            string externalResponse = null, long transactionLogId = 0, int? terminalNodeId = null, int? merchantRefId = null,
+            int? messageTypeId = null, int? messageFormatId = null, int batchId = 0, string requestDateTime = null,
+            long communicationLogId = 0, string serviceName = null, string internalRequestLogDateTime = null,
+            string internalResponseLogDateTime = null, string externalRequestLogDateTime = null,
+            string externalResponseLogDateTime = null, int? PWMSId = null, bool enableMSMQ = false)
+        {
+            return Logger.LogCommunicationMessage(internalRequest, internalResponse, externalRequest, externalResponse, transactionLogId,
+                terminalNodeId, merchantRefId, messageTypeId, messageFormatId, batchId, requestDateTime, communicationLogId, serviceName,
+                internalRequestLogDateTime, internalResponseLogDateTime, externalRequestLogDateTime, externalResponseLogDateTime, PWMSId, enableMSMQ);
+        }
+
+        public static long LogCommunicationMessageAsync(string internalRequest = null, string internalResponse = null, string externalRequest = null,
+            string externalResponse = null, long transactionLogId = 0, int? terminalNodeId = null, int? merchantRefId = null,
+            int? messageTypeId = null, int? messageFormatId = null, int batchId = 0, string requestDateTime = null,
+            long communicationLogId = 0, string serviceName = null, string internalRequestLogDateTime = null,
+            string internalResponseLogDateTime = null, string externalRequestLogDateTime = null,
+            string externalResponseLogDateTime = null, int? PWMSId = null, bool enableMSMQ = false)
+        {
+            return Logger.LogCommunicationMessageAsync(internalRequest, internalResponse, externalRequest, externalResponse, transactionLogId,
+                terminalNodeId, merchantRefId, messageTypeId, messageFormatId, batchId, requestDateTime, communicationLogId, serviceName,
+                internalRequestLogDateTime, internalResponseLogDateTime, externalRequestLogDateTime, externalResponseLogDateTime, PWMSId, enableMSMQ);
+        }
+
+        /// <summary>Records an exception; returns its ExceptionLog id, the ticket a caller can quote.</summary>
+        public static long LogException(Exception exception, long communicationLogId = 0, string ip = null)
+        {
+            return Logger.LogException(exception, communicationLogId, false, ip);
+        }
+
+        public static long LogException(string error, Exception innerException, long communicationLogId = 0, string ip = null)
+        {
+            return Logger.LogException(error, innerException, communicationLogId, ip);
+        }
+
+        public static long LogSMS(SMSAPIType api, string toMobileNumber = null, string sms = null, string status = null, long smsLogId = 0, long? bankId = null)
+        {
+            return Logger.LogSMS(api, toMobileNumber, sms, status, smsLogId, bankId);
+        }
+    }
+}

@@ -1,0 +1,56 @@
+namespace Common.Constants
+{
+    /// <summary>
+    /// Keys of the error messages in Resources/ErrorMessages.resx.
+    /// </summary>
+    public enum ErrorMessagesEnum
+    {
+        InvalidRequest,
+        InvalidRequestMessage,
+        InvalidRequestSwitch,
+        GeneralError,
+        General_Error,
+        GeneralException,
+        GeneralFailure,
+        GeneralSysErrorMessage,
+        GeneralSystemError,
+        SystemError,
+        InternalServerError,
+        ExceptionError,
+        TransactionNotFound,
+        RefId_8_Message,
+        RefId_9_Message,
+        BlockedTerminal,
+        FailedStatusResponse,
+        CUBE_ERROR_WRONG_PARAM,
+        CUBE_ERROR_UNKNOWN,
+        SendMessageError,
+        MaintenanceMode,
+        MerchantNotActive,
+        FailedToSendMessageToHost,
+        DigitalMerchantisNotActive,
+        NoMerchantForTerminal,
+        PendingTerminal,
+        InActiveBank,
+        InCorrctLoginInfo,
+        UserLockedOut,
+        DeactivedUser,
+        NewCardUser,
+        BlockedUser,
+        TerminalProfileNotExist,
+        NewTerminal,
+        TerminalMerchantInactive,
+        TerminalLocked,
+        TerminalDisabled,
+        BankInactive,
+        TerminalProfileFailed,
+        TerminalNotFound,
+        FetchTransactionInvalid,
+        FetchTransactionError,
+        InvalidData,
+        FailureRequestMessage,
+        ServerConnectionProblem,
+        InvalidOrderStatus,
+        CommunicationErrorMessage
+    }
+}

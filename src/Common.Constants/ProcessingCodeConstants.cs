@@ -1,0 +1,33 @@
+namespace Common.Constants
+{
+    /// <summary>
+    /// Processing codes: the short numeric codes of wallet (Meeza) and cash messages, and the six-digit ISO 8583
+    /// field 3 values.
+    /// </summary>
+    public static class ProcessingCodeConstants
+    {
+        public const int PC0 = 0;
+        public const int PC1 = 1;
+        public const int PC2 = 2;
+        public const int PC3 = 3;
+        public const int PC4 = 4;
+        public const int PC5 = 5;
+        public const int PC6 = 6;
+        public const int PC7 = 7;
+        public const int PC8 = 8;
+        public const int PC9 = 9;
+        public const int PC13 = 13;
+        public const int PC14 = 14;
+        public const int PC15 = 15;
+        public const string PC000000 = "000000";
+        public const string PC002000 = "002000";
+        public const string PC020000 = "020000";
+        public const string PC200000 = "200000";
+        public const string PC200100 = "200100";
+        public const string PC200200 = "200200";
+        public const string PC200300 = "200300";
+        public const string PC280000 = "280000";
+        public const string PC300000 = "300000";
+        public const string PC970000 = "970000";
+    }
+}

@@ -1,0 +1,6 @@
+namespace SOLRANEX.EntityDBHelper
+{
+    public partial class TransactionChannelType
+    {
+    }
+}

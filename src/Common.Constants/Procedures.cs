@@ -84,6 +84,7 @@ namespace Common.Constants
         public const string solranex_AuditsSelect = "solranex_AuditsSelect";
         public const string solranex_AuditsUpdate = "solranex_AuditsUpdate";
         public const string solranex_BankAllHostsSelectByBankId = "solranex_BankAllHostsSelectByBankId";
+        public const string solranex_BankConfigurationSelect = "solranex_BankConfigurationSelect";
         public const string solranex_BankHostsDelete = "solranex_BankHostsDelete";
         public const string solranex_BankHostsInsert = "solranex_BankHostsInsert";
         public const string solranex_BankHostsSelectByBankId = "solranex_BankHostsSelectByBankId";

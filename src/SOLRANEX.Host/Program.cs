@@ -4,16 +4,23 @@ using System.Configuration;
 using System.ServiceModel;
 using System.ServiceModel.Configuration;
 using System.Threading;
+using Framework.Core;
+using Framework.Manager;
+using Hangfire;
 
 namespace SOLRANEX.Host
 {
     /// <summary>
-    /// The start: opens a WCF ServiceHost for every service that App.config lists, prints the addresses and waits.
+    /// The start: loads configuration and caches, starts the background job server, opens a WCF ServiceHost for
+    /// every service that App.config lists, prints the addresses and waits.
     /// </summary>
     public static class Program
     {
+        private static BackgroundJobServer jobServer;
+
         public static void Main(string[] args)
         {
+            StartServer();
             var hosts = OpenServiceHosts();
             foreach (var host in hosts)
                 foreach (var endpoint in host.Description.Endpoints)
@@ -25,6 +32,23 @@ namespace SOLRANEX.Host
             stopped.WaitOne();
             foreach (var host in hosts)
                 host.Close();
+            jobServer.Dispose();
+        }
+
+        /// <summary>
+        /// The work the web application's start did: configuration parameters and reference data read from the
+        /// database, the host and bank lists of the server, and the server of the background jobs that operations
+        /// enqueue (kept in memory).
+        /// </summary>
+        public static void StartServer()
+        {
+            if (jobServer != null)
+                return;
+            SysConfigurationManager.ReloadAllConfParameters();
+            CacheManager.Instance.Init();
+            MWServer.Instance.InitMWServer(AppDomain.CurrentDomain.BaseDirectory);
+            GlobalConfiguration.Configuration.UseInMemoryStorage();
+            jobServer = new BackgroundJobServer();
         }
 
         public static List<ServiceHost> OpenServiceHosts()

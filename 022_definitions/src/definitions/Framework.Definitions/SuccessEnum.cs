@@ -13,6 +13,8 @@ namespace Framework.Definitions
         ALSARIA = 6,
         NPGSMS = 7,
         MOMOPaySMS = 8,
+        UPGSMS = 9,
+        Smspoh = 10,
     }
 
     public enum SMSAPIStatus

@@ -83,10 +83,9 @@ CREATE TABLE IF NOT EXISTS Terminals (
     PRIMARY KEY (NodeId)
 );
 
--- Seed rows: the terminal types that the code names (Common.DbPropertyLayer.TerminalType).
+-- Seed rows: the terminal types (ids of Common.Constants.TerminalTypes).
 INSERT IGNORE INTO TerminalTypes (Id, TypeName, InvetoryAllowed) VALUES
-    (1, 'POS', 1), (2, 'MiniPOS', 1), (3, 'VirtualTerminal', 0), (4, 'QR', 0), (5, 'DynQR', 0),
-    (6, 'POS_AMAN', 1), (7, 'POS_AMAN_Proprietary_Library', 1);
+    (101, 'MiniPOS', 1), (102, 'POS', 1), (103, 'Web Terminal', 0), (104, 'Digital QR', 0), (105, 'VPOS', 0);
 
 -- Terminals, banks, configuration, lookups and logs
 -- (tables of the Terminal, TerminalMerchant, Bank, ConfParam, Lookup, CommunicationLog, ExceptionLog,

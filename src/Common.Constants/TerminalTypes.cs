@@ -1,20 +1,23 @@
 namespace Common.Constants
 {
+    /// <summary>
+    /// Ids of the terminal types (table TerminalTypes).
+    /// </summary>
     public enum TerminalTypes
     {
-        POS = 1,
-        MiniPOS = 2,
-        Web = 3,
-        InvoicesAndLinks = 4,
-        EcommerceTerminal = 5,
-        TerminalQR = 6,
-        VPOS = 7,
-        Vpos = 8,
-        Mobile = 9,
-        Ordinary = 10,
-        CSoft = 11,
-        Gestures = 12,
-        KasperskyCSoft = 13,
-        IdentityAgent = 14
+        MiniPOS = 101,
+        POS = 102,
+        Web = 103,
+        EcommerceTerminal = 103,
+        TerminalQR = 104,
+        VPOS = 105,
+        Vpos = 105,
+        InvoicesAndLinks = 106,
+        Mobile = 107,
+        Ordinary = 108,
+        CSoft = 109,
+        Gestures = 110,
+        KasperskyCSoft = 111,
+        IdentityAgent = 112
     }
 }

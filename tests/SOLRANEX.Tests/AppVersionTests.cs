@@ -13,7 +13,7 @@ namespace SOLRANEX.Tests
     {
         private readonly AppVersionService service = new AppVersionService();
 
-        private long Save(string versionNo, long? bankId = null, int terminalTypeId = 1)
+        private long Save(string versionNo, long? bankId = null, int terminalTypeId = 102)
         {
             var response = service.Save(new SaveAppVersionReq
             {

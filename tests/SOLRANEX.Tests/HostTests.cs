@@ -20,7 +20,7 @@ namespace SOLRANEX.Tests
                 var factory = new ChannelFactory<IAppVersion>(new BasicHttpBinding(), "http://127.0.0.1:8090/AppVersionService.svc");
                 var client = factory.CreateChannel();
 
-                var saved = client.Save(new SaveAppVersionReq { AppVersion = new ApplicationVersion { VersionNo = "http", VersionGuid = Guid.NewGuid(), TerminalType_Id = 2 } });
+                var saved = client.Save(new SaveAppVersionReq { AppVersion = new ApplicationVersion { VersionNo = "http", VersionGuid = Guid.NewGuid(), TerminalType_Id = 101 } });
                 var fetched = client.Fetch(new FetchAppVersionReq { AppVersionId = (int)saved.AppVesionId });
 
                 Assert.Equal(SuccessEnum.Success, fetched.Success);

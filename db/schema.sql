@@ -803,3 +803,121 @@ CREATE TABLE IF NOT EXISTS CyberSourceAccounts (
     ThirdPartyCertificationNumber TEXT NULL,
     PRIMARY KEY (Id)
 );
+
+-- Reference data that CacheManager keeps in memory
+
+CREATE TABLE IF NOT EXISTS TransactionTypes (
+    TransactionTypeId INT NOT NULL,
+    TransactionType TEXT NULL,
+    ProcessingCode TEXT NULL,
+    MessageTypeID TEXT NULL,
+    IsOffline TINYINT(1) NULL,
+    DisplayName TEXT NULL,
+    DisplayNameAr TEXT NULL,
+    IsRefund TINYINT(1) NOT NULL DEFAULT 0,
+    TransactionChannel INT NOT NULL DEFAULT 0,
+    CommunicationMessageFormatId INT NULL,
+    MessageFormat TEXT NULL,
+    DisplayForReport TINYINT(1) NOT NULL DEFAULT 1,
+    DTFTxnActionCode INT NULL,
+    PRIMARY KEY (TransactionTypeId)
+);
+
+CREATE TABLE IF NOT EXISTS ActionCodeMadas (
+    Code VARCHAR(10) NOT NULL,
+    Description TEXT NULL,
+    IsApproved TINYINT(1) NOT NULL DEFAULT 0,
+    PRIMARY KEY (Code)
+);
+
+CREATE TABLE IF NOT EXISTS BankConfigurations (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    BankId BIGINT NULL,
+    IsEcommerce TINYINT(1) NULL,
+    IsEcommerce_NPS TINYINT(1) NULL,
+    IsEcommerce_ICS TINYINT(1) NULL,
+    Ecommerce_ICS_IsMiGS TINYINT(1) NULL,
+    Ecommerce_ICS_IsBankHost TINYINT(1) NULL,
+    IsPos TINYINT(1) NULL,
+    IsPos_NPS TINYINT(1) NULL,
+    IsPos_ICS TINYINT(1) NULL,
+    Pos_ICS_IsMiGS TINYINT(1) NULL,
+    Pos_ICS_IsBankHost TINYINT(1) NULL,
+    IsDigQR TINYINT(1) NULL,
+    DigQR_IsTahweel TINYINT(1) NULL,
+    DigQR_IsmVisa TINYINT(1) NULL,
+    DigQR_IsMasterPath TINYINT(1) NULL,
+    Ecommerce_HostOrder TEXT NULL,
+    POS_HostOrder TEXT NULL,
+    NPSECommerceAcquirerCode TEXT NULL,
+    ISBinOnus TINYINT(1) NULL,
+    NPSPOSAcquirerCode TEXT NULL,
+    DomesticRoute TINYINT(1) NULL,
+    mVisaBin TEXT NULL,
+    IsDisputeEnabled TINYINT(1) NULL,
+    IsMerchantApp TINYINT(1) NULL,
+    IsMobileSDK TINYINT(1) NULL,
+    LightBoxTopBarColor TEXT NULL,
+    LightBoxButtonPayColor TEXT NULL,
+    AutoResetPassword TINYINT(1) NULL,
+    SupportTicketEmail TEXT NULL,
+    VPOSEnabled TINYINT(1) NULL,
+    PrivoraPay TINYINT(1) NULL,
+    IsApplePay TINYINT(1) NULL,
+    DomainNames TEXT NULL,
+    PartnerMerchantName TEXT NULL,
+    EncryptTo TEXT NULL,
+    mVisaAcquirerCode TEXT NULL,
+    IgnoreDMCardPresent TINYINT(1) NULL,
+    IgnoreDMCardNotPresent TINYINT(1) NULL,
+    IsBenefit TINYINT(1) NULL,
+    LightBoxLogo LONGBLOB NULL,
+    IsEcommerce_NPG TINYINT(1) NULL,
+    NPGECommerceAcquirerCode TEXT NULL,
+    IsRegisterMerchantWithoutApprovalPipeline TINYINT(1) NULL,
+    IsPayShield TINYINT(1) NULL,
+    AllowSendEmailUsingSMTP TINYINT(1) NULL,
+    EnableMomoQRGenerator TINYINT(1) NULL,
+    USSD TEXT NULL,
+    PRIMARY KEY (Id)
+);
+
+CREATE TABLE IF NOT EXISTS MerchantSettlements (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    SettDuration INT NULL,
+    SettBankAccName TEXT NULL,
+    SettBankAccNumber TEXT NULL,
+    SettBankSwiftCode TEXT NULL,
+    SettCurrency TEXT NULL,
+    SettCountry TEXT NULL,
+    SettlementAccountType INT NULL,
+    PRIMARY KEY (Id)
+);
+
+-- Seed rows: currencies (ISO 4217 numeric ids), transaction types (ids of SOLRANEX.Utilities.TransactionTypeLookup)
+-- and the response codes of the hosts.
+INSERT IGNORE INTO Currencies (Id, Describtion, DecimalPlace, DescriptionAr) VALUES
+    (818, 'EGP', 2, 'جنيه'), (840, 'USD', 2, 'دولار'), (978, 'EUR', 2, 'يورو'), (682, 'SAR', 2, 'ريال'),
+    (784, 'AED', 2, 'درهم'), (414, 'KWD', 3, 'دينار');
+INSERT IGNORE INTO TransactionTypes (TransactionTypeId, TransactionType, MessageTypeID, ProcessingCode, DisplayName, DisplayNameAr, IsRefund) VALUES
+    (1, 'Sale', '200', '0', 'Sale', 'بيع', 0), (2, 'Refund', '200', '200000', 'Refund', 'استرداد', 1),
+    (3, 'VoidSale', '200', '20000', 'Void Sale', 'إلغاء بيع', 1), (4, 'VoidRefund', '200', '220000', 'Void Refund', 'إلغاء استرداد', 0),
+    (11, 'Reversal', '400', NULL, 'Reversal', 'عكس', 1), (15, 'mVisaP2M', '600', NULL, 'mVisa P2M', 'دفع mVisa', 0),
+    (16, 'mVisaP2MRefund', '610', NULL, 'mVisa P2M Refund', 'استرداد mVisa', 1), (20, 'Cash', '300', '0', 'Cash', 'نقدي', 0);
+INSERT IGNORE INTO TransactionResponseCodes (Code, Description) VALUES
+    (0, 'Approved'), (5, 'Do not honor'), (12, 'Invalid transaction'), (13, 'Invalid amount'), (14, 'Invalid card number'),
+    (51, 'Insufficient funds'), (54, 'Expired card'), (55, 'Incorrect PIN'), (91, 'Issuer unavailable'), (96, 'System malfunction');
+
+-- Seed rows: the system configuration parameters that logging, SMS, e-mail and the system modes read.
+INSERT INTO ConfParameters (BankId, ParamKey, ParamValue, IsSystem, IsEncrypted, Description)
+SELECT NULL, v.ParamKey, v.ParamValue, 1, 0, v.Description
+FROM (SELECT 'PathToSaveLogs' AS ParamKey, '.run/logs' AS ParamValue, 'Folder of the log files' AS Description
+      UNION ALL SELECT 'SizeOfFileToSaveLogs', '5242880', 'Size in bytes at which a log file is closed'
+      UNION ALL SELECT 'MaxRecordsInCommunicationLogFile', '1000', 'Records a communication log file holds'
+      UNION ALL SELECT 'SaveEventInCSVFile', 'false', 'Write each system event as a row'
+      UNION ALL SELECT 'ActiveSMSApi', 'UPGSMS', 'The SMS API that SendSms uses'
+      UNION ALL SELECT 'UpgSmsSenderName', 'SOLRANEX', 'Sender name of the SMS sent through UPG'
+      UNION ALL SELECT 'UpgSetSenderNameByBank', 'false', 'Take the SMS sender name of the bank'
+      UNION ALL SELECT 'MailFrom', 'noreply@solranex.local', 'Sender of the e-mails'
+      UNION ALL SELECT 'MaintenanceMode', 'false', 'The system refuses calls while true') v
+WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey AND c.BankId IS NULL);

@@ -1,8 +1,19 @@
 #!/usr/bin/env bash
-# The start command: installs what is missing, starts the database, builds, then runs the host in the foreground.
+# The start command: installs what is missing, starts the database and the stand-ins of outside servers, builds,
+# then runs the host in the foreground. Ctrl+C stops the host and the stand-ins.
 set -e
 ROOT="$(cd "$(dirname "$0")/.." && pwd)"
+RUN="$ROOT/.run"
 bash "$ROOT/scripts/setup.sh"
 bash "$ROOT/db/start.sh"
-dotnet build "$ROOT/SOLRANEX.csproj" -c Release -o "$ROOT/.run/host"
-exec mono "$ROOT/.run/host/SOLRANEX.exe"
+dotnet build "$ROOT/SOLRANEX.csproj" -c Release -o "$RUN/host"
+dotnet build "$ROOT/stubs/UpgSms/UpgSms.csproj" -c Release -o "$RUN/stubs/UpgSms"
+dotnet build "$ROOT/stubs/SmtpReceiver/SmtpReceiver.csproj" -c Release -o "$RUN/stubs/SmtpReceiver"
+
+pids=()
+trap 'kill "${pids[@]}" 2>/dev/null || true' EXIT
+mono "$RUN/stubs/UpgSms/UpgSms.exe" http://127.0.0.1:8091/SMS.svc "$RUN/sms-outbox.jsonl" & pids+=($!)
+mono "$RUN/stubs/SmtpReceiver/SmtpReceiver.exe" 127.0.0.1 2525 "$RUN/mail" & pids+=($!)
+
+cd "$ROOT"
+mono "$RUN/host/SOLRANEX.exe"

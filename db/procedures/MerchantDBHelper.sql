@@ -175,3 +175,13 @@ BEGIN
     WHERE md.MerchantID = OldMerchantId OR md.ParentMerchantId = OldMerchantId OR md.AggregatorMerchantId = OldMerchantId;
 END$$
 DELIMITER ;
+
+DROP PROCEDURE IF EXISTS solranex_MerchantSelectCached;
+DELIMITER $$
+CREATE PROCEDURE solranex_MerchantSelectCached()
+BEGIN
+    SELECT m.MerchantRefId, m.MerchantId, m.BankId, ms.SettlementAccountType, m.IsDeleted
+    FROM Merchants m LEFT JOIN MerchantSettlements ms ON ms.Id = m.SettlementId
+    ORDER BY m.MerchantRefId;
+END$$
+DELIMITER ;

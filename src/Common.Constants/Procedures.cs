@@ -699,6 +699,7 @@ namespace Common.Constants
         public const string solranex_MerchantSelectByAcquirerId = "solranex_MerchantSelectByAcquirerId";
         public const string solranex_MerchantSelectByAggregatorId = "solranex_MerchantSelectByAggregatorId";
         public const string solranex_MerchantSelectByMerchantId = "solranex_MerchantSelectByMerchantId";
+        public const string solranex_MerchantSelectCached = "solranex_MerchantSelectCached";
         public const string solranex_MerchantSelectByMerchantName = "solranex_MerchantSelectByMerchantName";
         public const string solranex_MerchantSelectByTerminalNodeId = "solranex_MerchantSelectByTerminalNodeId";
         public const string solranex_MerchantSelectChildIds = "solranex_MerchantSelectChildIds";

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Reflection;
 using System.ServiceModel;
 using System.ServiceModel.Configuration;
 using System.Threading;
@@ -8,7 +9,7 @@ using Framework.Core;
 using Framework.Manager;
 using Hangfire;
 
-namespace SOLRANEX.Host
+namespace SOLRANEX.SelfHost
 {
     /// <summary>
     /// The start: loads configuration and caches, starts the background job server, opens a WCF ServiceHost for
@@ -47,8 +48,23 @@ namespace SOLRANEX.Host
             SysConfigurationManager.ReloadAllConfParameters();
             CacheManager.Instance.Init();
             MWServer.Instance.InitMWServer(AppDomain.CurrentDomain.BaseDirectory);
+            KeepProgramConfiguration();
             GlobalConfiguration.Configuration.UseInMemoryStorage();
             jobServer = new BackgroundJobServer();
+        }
+
+        /// <summary>
+        /// Hangfire's server looks at System.Web's hosting environment. Under Mono, the first look starts System.Web's
+        /// runtime, which puts the configuration of web sites in place of the program's .config: that look is taken
+        /// here, and the program's configuration is put back.
+        /// </summary>
+        private static void KeepProgramConfiguration()
+        {
+            var configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            object programConfiguration = configSystem?.GetValue(null);
+            var shutdownReason = System.Web.Hosting.HostingEnvironment.ShutdownReason;
+            if (programConfiguration != null)
+                configSystem.SetValue(null, programConfiguration);
         }
 
         public static List<ServiceHost> OpenServiceHosts()

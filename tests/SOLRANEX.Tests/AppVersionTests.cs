@@ -6,6 +6,7 @@ using Common.Message.AppVersionMessages;
 using Framework.Definitions;
 using SOLRANEX.Services.Transform;
 using Xunit;
+using static SOLRANEX.Tests.TestDatabase;
 
 namespace SOLRANEX.Tests
 {
@@ -13,9 +14,14 @@ namespace SOLRANEX.Tests
     {
         private readonly AppVersionService service = new AppVersionService();
 
+        public AppVersionTests()
+        {
+            TestServer.Start();
+        }
+
         private long Save(string versionNo, long? bankId = null, int terminalTypeId = 102)
         {
-            var response = service.Save(new SaveAppVersionReq
+            var response = service.Save(WithSession(new SaveAppVersionReq
             {
                 AppVersion = new ApplicationVersion
                 {
@@ -23,10 +29,15 @@ namespace SOLRANEX.Tests
                     UploadDate = DateTime.Now, VersionDate = DateTime.Now, VersionMd5 = "md5", BankId = bankId,
                     TerminalType_Id = terminalTypeId, ApplicationData = new byte[] { 1, 2, 3 }
                 }
-            });
+            }));
             Assert.Equal(SuccessEnum.Success, response.Success);
             Assert.True(response.AppVesionId > 0);
             return response.AppVesionId;
+        }
+
+        private ApplicationVersion Fetch(long id)
+        {
+            return service.Fetch(WithSession(new FetchAppVersionReq { AppVersionId = (int)id })).AppVersion;
         }
 
         [Fact]
@@ -34,7 +45,7 @@ namespace SOLRANEX.Tests
         {
             var id = Save("fetch-" + Guid.NewGuid().ToString("N").Substring(0, 8));
 
-            var response = service.Fetch(new FetchAppVersionReq { AppVersionId = (int)id });
+            var response = service.Fetch(WithSession(new FetchAppVersionReq { AppVersionId = (int)id }));
 
             Assert.Equal(SuccessEnum.Success, response.Success);
             Assert.Equal(id, response.AppVersion.Id);
@@ -45,12 +56,11 @@ namespace SOLRANEX.Tests
         [Fact]
         public void SaveWithAnIdUpdatesTheVersion()
         {
-            var id = Save("before");
-            var version = service.Fetch(new FetchAppVersionReq { AppVersionId = (int)id }).AppVersion;
+            var version = Fetch(Save("before"));
             version.VersionNo = "after";
 
-            Assert.Equal(id, service.Save(new SaveAppVersionReq { AppVersion = version }).AppVesionId);
-            Assert.Equal("after", service.Fetch(new FetchAppVersionReq { AppVersionId = (int)id }).AppVersion.VersionNo);
+            Assert.Equal(version.Id, service.Save(WithSession(new SaveAppVersionReq { AppVersion = version })).AppVesionId);
+            Assert.Equal("after", Fetch(version.Id).VersionNo);
         }
 
         [Fact]
@@ -60,8 +70,8 @@ namespace SOLRANEX.Tests
             var ofBank = Save("bank-version", bankId);
             var other = Save("other-version");
 
-            var all = service.FetchAll(new FetchAllAppVersionReq()).AppVersions.Select(v => (long)v.Id).ToList();
-            var byBank = service.FetchAll(new FetchAllAppVersionReq { BankId = bankId }).AppVersions.Select(v => (long)v.Id).ToList();
+            var all = service.FetchAll(WithSession(new FetchAllAppVersionReq())).AppVersions.Select(v => (long)v.Id).ToList();
+            var byBank = service.FetchAll(WithSession(new FetchAllAppVersionReq { BankId = bankId })).AppVersions.Select(v => (long)v.Id).ToList();
 
             Assert.Contains(ofBank, all);
             Assert.Contains(other, all);
@@ -76,7 +86,7 @@ namespace SOLRANEX.Tests
             Save("3.0", bankId);
             Save("2.0", bankId);
 
-            var response = service.Search(new SearchAppVersionReq { BankId = bankId, SortCol = "VersionNo", SortDir = "desc", DisplayStart = 1, DisplayLength = 2 });
+            var response = service.Search(WithSession(new SearchAppVersionReq { BankId = bankId, SortCol = "VersionNo", SortDir = "desc", DisplayStart = 1, DisplayLength = 2 }));
 
             Assert.Equal(SuccessEnum.Success, response.Success);
             Assert.Equal(3, response.TotalCount);
@@ -87,34 +97,34 @@ namespace SOLRANEX.Tests
         public void AssignAppVersionToTerminalsSetsTheUpdateOnEachTerminal()
         {
             var id = Save("assign");
-            var node = TestDatabase.NewTerminal();
+            var node = NewTerminal();
 
-            var response = service.AssignAppVersionToTerminals(new AssignAppVersionToTerminalsReq
+            var response = service.AssignAppVersionToTerminals(WithSession(new AssignAppVersionToTerminalsReq
             {
                 AppVersionId = (int)id, IsUpdateNow = true, UpdateStartDate = DateTime.Today,
                 UpdateTimeFrom = DateTime.Today.AddHours(1), UpdateTimeTo = DateTime.Today.AddHours(3),
                 Terminals = new List<Terminal> { new Terminal { NodeId = node } }
-            });
+            }));
 
             Assert.Equal(SuccessEnum.Success, response.Success);
-            Assert.Equal(id, TestDatabase.Scalar<long>("SELECT ApplicationVersionId FROM Terminals WHERE NodeId = @node", new { node }));
-            Assert.Equal("03:00:00", TestDatabase.Scalar<TimeSpan>("SELECT UpdateTimeTo FROM Terminals WHERE NodeId = @node", new { node }).ToString());
+            Assert.Equal(id, Scalar<long>("SELECT ApplicationVersionId FROM Terminals WHERE NodeId = @node", new { node }));
+            Assert.Equal(TimeSpan.FromHours(3), Scalar<TimeSpan>("SELECT UpdateTimeTo FROM Terminals WHERE NodeId = @node", new { node }));
         }
 
         [Fact]
         public void AssignRefusesAVersionThatDoesNotExistOrNoTerminal()
         {
-            var missing = service.AssignAppVersionToTerminals(new AssignAppVersionToTerminalsReq
+            var missing = service.AssignAppVersionToTerminals(WithSession(new AssignAppVersionToTerminalsReq
             {
                 AppVersionId = int.MaxValue, Terminals = new List<Terminal> { new Terminal { NodeId = 1 } }
-            });
+            }));
             Assert.Equal(SuccessEnum.BusinessError, missing.Success);
             Assert.Equal(Common.Constants.BusinessExceptionConstants.AppVersionNotExist, missing.Errors.Single());
 
-            var noTerminal = service.AssignAppVersionToTerminals(new AssignAppVersionToTerminalsReq
+            var noTerminal = service.AssignAppVersionToTerminals(WithSession(new AssignAppVersionToTerminalsReq
             {
                 AppVersionId = (int)Save("no-terminal"), Terminals = new List<Terminal>()
-            });
+            }));
             Assert.Equal(SuccessEnum.SystemException, noTerminal.Success);
             Assert.Equal(Common.Constants.BusinessExceptionConstants.SeletedTerminalsCount, noTerminal.Errors.Single());
         }

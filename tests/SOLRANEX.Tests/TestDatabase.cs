@@ -28,6 +28,22 @@ namespace SOLRANEX.Tests
                 return connection.ExecuteScalar<T>(sql, parameters);
         }
 
+        /// <summary>A portal user who is logged in: returns a request base carrying the user's session.</summary>
+        public static T WithSession<T>(T request, long? bankId = null) where T : Framework.Definitions.Transform.TransformRequestBase
+        {
+            var sessionId = System.Guid.NewGuid().ToString();
+            request.CurrentUserId = Scalar<int>("INSERT INTO UserProfiles (UserName, FullName, BankId, Status, IsOnline, CurrentSessionId, UserType) VALUES (@sessionId, 'Test user', @bankId, 1, 1, @sessionId, 'BankAdmin'); SELECT LAST_INSERT_ID();", new { sessionId, bankId });
+            request.SessionId = sessionId;
+            return request;
+        }
+
+        /// <summary>Sets a system configuration parameter and makes the configuration read it.</summary>
+        public static void SetSystemParameter(string key, string value)
+        {
+            Execute("UPDATE ConfParameters SET ParamValue = @value WHERE ParamKey = @key AND BankId IS NULL", new { key, value });
+            Framework.Manager.SysConfigurationManager.ReloadAllConfParameters();
+        }
+
         /// <summary>Inserts a terminal and returns its NodeId.</summary>
         public static int NewTerminal(long? bankId = null)
         {

@@ -27,6 +27,12 @@ namespace SOLRANEX.DBHelper
             return merchant;
         }
 
+        /// <summary>The merchants as the cache keeps them.</summary>
+        public static List<CachedMerchant> GetCachedMerchants()
+        {
+            return DataAccessDapper.SelectList<CachedMerchant>(true, Procedures.solranex_MerchantSelectCached.ToString());
+        }
+
         public static Merchant GetMerchantByMerchantId(decimal merchantId, bool includeDeleted = false)
         {
             DynamicParameters p = new DynamicParameters();

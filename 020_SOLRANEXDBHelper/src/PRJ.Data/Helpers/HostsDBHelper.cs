@@ -8,7 +8,6 @@ using System.Collections.Generic;
 
 namespace SOLRANEX.DBHelper
 {
-    using Host = Common.DbPropertyLayer.Host;
 
     public class HostsDBHelper
     {

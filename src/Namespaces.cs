@@ -22,3 +22,9 @@ namespace SOLRANEX.Utilities.Static { }
 namespace SOLRANEX.Utilities.Logger { }
 namespace SOLRANEX.Utilities.Helpers.Language { }
 namespace Framework.Message { }
+namespace Resources { }
+namespace Common.Mappers { }
+namespace Common.Message.PrefrenceManagement { }
+namespace Common.Message.LoginRegistration { }
+namespace Common.Message.SysPrefManagerMessages { }
+namespace SOLRANEX.SysPrefrenceManagement { }

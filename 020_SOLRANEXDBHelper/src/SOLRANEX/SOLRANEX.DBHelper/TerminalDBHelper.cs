@@ -29,7 +29,7 @@ namespace SOLRANEX.DBHelper
             return result;
         }
 
-        public static Terminal GetTerminal(Int32 nodeId)
+        public static Terminal GetTerminal(long nodeId)
         {
             DynamicParameters parameters = new DynamicParameters();
             parameters.Add("@NodeId", nodeId);

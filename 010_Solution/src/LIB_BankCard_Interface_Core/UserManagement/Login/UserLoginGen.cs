@@ -169,7 +169,7 @@ namespace SOLRANEX.UserManagement
 					{
 						var terminalNodeId = userProfile.TerminalNodeId;
 						var Terminal = TerminalDBHelper.GetTerminal(terminalNodeId.GetValueOrDefault());
-						if (Terminal != null && Terminal.TerminalTypeId == (int)TerminalType.VirtualTerminal && SOLRANEX_App_GlobalResources.EnvironmentName == EnvironmentName.Production.ToString())
+						if (Terminal != null && Terminal.TerminalTypeId == (int)TerminalTypeEnum.VirtualTerminal && SOLRANEX_App_GlobalResources.EnvironmentName == EnvironmentName.Production.ToString())
 						{
 							throw new SOLRANEXBusinessException(UserModuleConstants.InvalidUserNameOrPasswordWhenLogin);
 						}

@@ -1,0 +1,12 @@
+namespace Common.Constants
+{
+    /// <summary>
+    /// Controller, action and title of portal menu items (table Menus).
+    /// </summary>
+    public static class PWMSLogModuleConstants
+    {
+        public const string ActionName = "Index";
+        public const string ControllerName = "PWMSLog";
+        public const string ExceptionControllerName = "Exception";
+    }
+}

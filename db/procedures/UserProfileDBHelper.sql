@@ -64,7 +64,15 @@ BEGIN
     VALUES (UserName, FullName, Email, Phone, LastActivityDate, IsOnline, IFNULL(IsDeleted, 0), BankId,
             TerminalNodeId, IFNULL(Status, 0), UserType, MerchantBranchId, MerchantRefId, NotificationMethod,
             ForceChangePassword, ExpirationDate, FBToken, CurrentSessionId, Lang, CreatedByUserId);
-    SELECT LAST_INSERT_ID();
+    SET @userId = LAST_INSERT_ID();
+    -- The user's type is the user's role.
+    IF UserType IS NOT NULL AND UserType <> '' THEN
+        INSERT IGNORE INTO webpages_Roles (RoleName) VALUES (UserType);
+        DELETE FROM webpages_UsersInRoles WHERE webpages_UsersInRoles.UserId = @userId;
+        INSERT INTO webpages_UsersInRoles (UserId, RoleId)
+        SELECT @userId, r.RoleId FROM webpages_Roles r WHERE r.RoleName = UserType;
+    END IF;
+    SELECT @userId;
 END$$
 
 CREATE PROCEDURE solranex_UserProfileUpdate(IN UserId INT, IN UserName TEXT, IN FullName TEXT, IN Email TEXT,
@@ -81,6 +89,14 @@ BEGIN
         u.ForceChangePassword = ForceChangePassword, u.ExpirationDate = ExpirationDate, u.FBToken = FBToken,
         u.CurrentSessionId = CurrentSessionId, u.Lang = Lang, u.CreatedByUserId = CreatedByUserId
     WHERE u.UserId = UserId;
+    SET @userId = UserId;
+    -- The user's type is the user's role.
+    IF UserType IS NOT NULL AND UserType <> '' THEN
+        INSERT IGNORE INTO webpages_Roles (RoleName) VALUES (UserType);
+        DELETE FROM webpages_UsersInRoles WHERE webpages_UsersInRoles.UserId = @userId;
+        INSERT INTO webpages_UsersInRoles (UserId, RoleId)
+        SELECT @userId, r.RoleId FROM webpages_Roles r WHERE r.RoleName = UserType;
+    END IF;
     SELECT UserId;
 END$$
 

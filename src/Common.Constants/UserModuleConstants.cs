@@ -13,7 +13,7 @@ namespace Common.Constants
         public const string InvalidUserNameOrPasswordWhenLogin = "Invalid user name or password.";
         public const string MerchantBranchNotActive = "The merchant branch is not active.";
         public const string NoMobile = "The user has no mobile number.";
-        public const string OtpMessage = "A verification code was sent to you.";
+        public const string OtpMessage = "Your verification code is {0}.";
         public const string SentEmail = "The verification code could not be sent by e-mail.";
         public const string SentMessage = "The verification code could not be sent by SMS.";
         public const string SetVerificationCode = "Please enter the verification code.";
@@ -36,5 +36,8 @@ namespace Common.Constants
         public const string UserRoleTerminal = "Terminal";
         public const string UserRoleTerminalAdmin = "TerminalAdmin";
         public const string VerifyCode = "Invalid verification code.";
+        public const string PasswordsDoNotMatch = "The password and its confirmation do not match.";
+        public const string UserNameAlreadyExists = "The user name is already used.";
+        public const string UserNotFound = "The user does not exist.";
     }
 }

@@ -65,9 +65,13 @@ namespace Framework.Core
                 Authorize(requestParameter);
                 CheckMode(requestParameter);
                 ValidateRequest(requestParameter);
-                BeforeExecute(requestParameter, responseParameter);
-                Execute(requestParameter, responseParameter);
-                AfterExecute(requestParameter, responseParameter);
+                if (!SubmitForApproval(requestParameter, responseParameter))
+                {
+                    BeforeExecute(requestParameter, responseParameter);
+                    Execute(requestParameter, responseParameter);
+                    AfterExecute(requestParameter, responseParameter);
+                    SaveAudit(requestParameter, responseParameter);
+                }
             }
             catch (Exception ex)
             {
@@ -97,6 +101,17 @@ namespace Framework.Core
         protected virtual long? BankIdOf(T requestParameter)
         {
             return null;
+        }
+
+        /// <summary>Holds the request for a checker's approval instead of running it; true where it did.</summary>
+        protected virtual bool SubmitForApproval(T requestParameter, R responseParameter)
+        {
+            return false;
+        }
+
+        /// <summary>Records what a request that ran changed.</summary>
+        protected virtual void SaveAudit(T requestParameter, R responseParameter)
+        {
         }
 
         protected virtual void ValidateRequest(T requestParameter)

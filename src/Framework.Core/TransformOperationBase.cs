@@ -30,6 +30,7 @@ namespace Framework.Core
         private const int ExportFailed = 3;
 
         private SOLRANEX.EntityDBHelper.UnitOfWork currentUow;
+        private List<DataAudit> changesForAudit;
 
         /// <summary>The logged-in user of the call; null for an anonymous call.</summary>
         protected UserProfile profile;
@@ -67,6 +68,47 @@ namespace Framework.Core
             Execute(requestParameter, responseParameter);
         }
 
+        /// <summary>
+        /// A request whose operation allows the approval pipeline, made by a user who may not approve that kind of
+        /// request, is held in the pipeline (status Waiting) with the fields it changes, for a checker to approve.
+        /// </summary>
+        protected override bool SubmitForApproval(T requestParameter, R responseParameter)
+        {
+            FillPipelineData(requestParameter);
+            if (!IsAllowPipeline && !IsAllowAudit)
+                return false;
+            FillCurrentDataForAudit(requestParameter);
+            changesForAudit = GetChangingForAudit(requestParameter, false, BankIdForAudit);
+            if (!IsAllowPipeline || IsBackgroundTask || profile == null
+                || ApprovalModuleAccessDBHelper.GetApprovalModuleAccessByUserId(profile.UserId).Any(a => a.PipelineOperation == (int)PermisionForApproved))
+                return false;
+
+            responseParameter.PipelineId = ApprovalPipelineDBHelper.SaveApprovalPipeline(new ApprovalPipeline
+            {
+                MakerId = profile.UserId,
+                CreationDate = DateTime.Now,
+                BankId = BankIdForAudit ?? profile.BankId ?? 0,
+                Status = (int)PipelineStatus.Waiting,
+                ActionType = (int)PipelineAction,
+                OperationType = (int)PipelineOperation,
+                SerializedRequest = JsonConvert.SerializeObject(requestParameter),
+                OldDataUpdateSerialized = JsonConvert.SerializeObject(changesForAudit),
+                ParentId = requestParameter.PipelineParentId,
+                MagicField = PipelineMagicField
+            });
+            responseParameter.IsSubmittedForApproval = true;
+            responseParameter.Success = SuccessEnum.Success;
+            if (IsAllowAudit)
+                SaveAuditLogData(requestParameter, profile, responseParameter.PipelineId, true, PipelineMagicField, changesForAudit, BankIdForAudit);
+            return true;
+        }
+
+        protected override void SaveAudit(T requestParameter, R responseParameter)
+        {
+            if (IsAllowAudit && responseParameter.Success == SuccessEnum.Success)
+                SaveAuditLogData(requestParameter, profile, null, false, PipelineMagicField, changesForAudit, BankIdForAudit);
+        }
+
         /// <summary>The fields that a request changes: old value from CurrentDataForAudit, new value from the request.</summary>
         public List<DataAudit> GetChangingForAudit(T requestParameter, bool notAllowLocalization = false, long? bankId = null)
         {
@@ -82,7 +124,8 @@ namespace Framework.Core
                 return;
             foreach (PropertyInfo property in type.GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
-                if (!property.CanRead || property.GetIndexParameters().Length > 0 || property.DeclaringType == typeof(TransformRequestBase))
+                if (!property.CanRead || property.GetIndexParameters().Length > 0 || property.DeclaringType == typeof(TransformRequestBase)
+                    || property.Name.IndexOf("Password", StringComparison.OrdinalIgnoreCase) >= 0)
                     continue;
                 object before = oldValue == null ? null : property.GetValue(oldValue);
                 object after = newValue == null ? null : property.GetValue(newValue);

@@ -18,6 +18,10 @@ using System.Text;
 
 namespace SOLRANEX.UserManagement
 {
+    public class SaveUser : SaveUser<SaveUserReq, SaveUserRes>
+    {
+    }
+
     public class SaveUser<T, R> : TransformOperationBase<T, R>
         where T : SaveUserReq, new()
         where R : SaveUserRes, new()

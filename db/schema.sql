@@ -921,3 +921,149 @@ FROM (SELECT 'PathToSaveLogs' AS ParamKey, '.run/logs' AS ParamValue, 'Folder of
       UNION ALL SELECT 'MailFrom', 'noreply@solranex.local', 'Sender of the e-mails'
       UNION ALL SELECT 'MaintenanceMode', 'false', 'The system refuses calls while true') v
 WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey AND c.BankId IS NULL);
+
+-- Login, menus, approval pipeline and system preferences
+CREATE TABLE IF NOT EXISTS webpages_Membership (
+    UserId INT NOT NULL,
+    CreateDate DATETIME(3) NULL,
+    ConfirmationToken TEXT NULL,
+    IsConfirmed TINYINT(1) NULL,
+    LastPasswordFailureDate DATETIME(3) NULL,
+    PasswordFailuresSinceLastSuccess INT NOT NULL DEFAULT 0,
+    Password TEXT NULL,
+    PasswordChangedDate DATETIME(3) NULL,
+    PasswordSalt TEXT NULL,
+    PasswordVerificationToken TEXT NULL,
+    PasswordVerificationTokenExpirationDate DATETIME(3) NULL,
+    PRIMARY KEY (UserId)
+);
+
+CREATE TABLE IF NOT EXISTS LoginTrials (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    UserId INT NOT NULL,
+    LastLoginDate DATETIME(3) NOT NULL,
+    TrialCount INT NOT NULL DEFAULT 0,
+    PRIMARY KEY (Id),
+    KEY IX_LoginTrials_UserId (UserId)
+);
+
+CREATE TABLE IF NOT EXISTS LoginTrialsDetails (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    UserId INT NOT NULL,
+    DateTime DATETIME(3) NOT NULL,
+    IpAddress TEXT NULL,
+    Notes TEXT NULL,
+    IsUserReset TINYINT(1) NOT NULL DEFAULT 0,
+    PRIMARY KEY (Id),
+    KEY IX_LoginTrialsDetails_UserId (UserId, DateTime)
+);
+
+CREATE TABLE IF NOT EXISTS LoginVerifications (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    UserId INT NOT NULL,
+    Message TEXT NULL,
+    VerifactionCode TEXT NULL,
+    Date DATETIME(3) NOT NULL,
+    Time TIME NOT NULL,
+    ExpiryTime TIME NOT NULL,
+    PRIMARY KEY (Id),
+    KEY IX_LoginVerifications_UserId (UserId)
+);
+
+CREATE TABLE IF NOT EXISTS UserPasswordHistories (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    UserId INT NOT NULL,
+    ChangeDate DATETIME(3) NOT NULL,
+    UserPassword TEXT NULL,
+    PRIMARY KEY (Id),
+    KEY IX_UserPasswordHistories_UserId (UserId)
+);
+
+-- The portal's menu: an item with MenuId is a child of that item; RoleMenus says which items a role sees, in order.
+CREATE TABLE IF NOT EXISTS Menus (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    Controller TEXT NULL,
+    Action TEXT NULL,
+    Area TEXT NULL,
+    ImageUrl TEXT NULL,
+    Title TEXT NULL,
+    MenuId BIGINT NULL,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    PRIMARY KEY (Id),
+    KEY IX_Menus_MenuId (MenuId)
+);
+
+CREATE TABLE IF NOT EXISTS RoleMenus (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    RoleId INT NOT NULL,
+    MenuId BIGINT NOT NULL,
+    `Order` INT NOT NULL DEFAULT 0,
+    PRIMARY KEY (Id),
+    KEY IX_RoleMenus_RoleId (RoleId),
+    KEY IX_RoleMenus_MenuId (MenuId)
+);
+
+CREATE TABLE IF NOT EXISTS SystemPrefrences (
+    Id INT NOT NULL AUTO_INCREMENT,
+    ActivityTransactionThreshold DECIMAL(20,4) NOT NULL DEFAULT 0,
+    ActivityIsCount TINYINT(1) NOT NULL DEFAULT 0,
+    DateFrom DATETIME(3) NULL,
+    DateTo DATETIME(3) NULL,
+    BankId BIGINT NULL,
+    PRIMARY KEY (Id),
+    KEY IX_SystemPrefrences_BankId (BankId)
+);
+
+-- The operations (PipelineOperations) whose pipelines an approver may check.
+CREATE TABLE IF NOT EXISTS ApprovalModuleAccesses (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    PipelineOperation INT NOT NULL,
+    UserId INT NOT NULL,
+    PRIMARY KEY (Id),
+    KEY IX_ApprovalModuleAccesses_UserId (UserId)
+);
+
+-- Requests held for a checker. The serialized request and the audit of the changes can be large: LONGTEXT.
+CREATE TABLE IF NOT EXISTS ApprovalPipelines (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    MakerId INT NOT NULL,
+    CheckerId INT NULL,
+    CreationDate DATETIME(3) NOT NULL,
+    CheckingDate DATETIME(3) NULL,
+    BankId BIGINT NOT NULL,
+    Status INT NOT NULL,
+    ActionType INT NOT NULL,
+    OperationType INT NOT NULL,
+    RejectReason TEXT NULL,
+    SerializedRequest LONGTEXT NULL,
+    OldDataUpdateSerialized LONGTEXT NULL,
+    ParentId BIGINT NULL,
+    MagicField TEXT NULL,
+    PRIMARY KEY (Id),
+    KEY IX_ApprovalPipelines_BankId (BankId, Status),
+    KEY IX_ApprovalPipelines_MagicField (MagicField(64), OperationType),
+    KEY IX_ApprovalPipelines_ParentId (ParentId)
+);
+
+CREATE TABLE IF NOT EXISTS ApprovalPipelineErrors (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    PipelineId BIGINT NOT NULL,
+    RequestDate DATETIME(3) NOT NULL,
+    CheckerId INT NOT NULL,
+    MessageError TEXT NULL,
+    PRIMARY KEY (Id),
+    KEY IX_ApprovalPipelineErrors_PipelineId (PipelineId)
+);
+
+-- The pipelines (ApprovalId) that a bulk approval (BulkApprovalMasterId) takes in.
+CREATE TABLE IF NOT EXISTS BulkApprovalDetails (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    BulkApprovalMasterId BIGINT NOT NULL,
+    InsertionMessage TEXT NULL,
+    RecordStatus INT NULL,
+    CreateDate DATETIME(3) NULL,
+    UpdateDate DATETIME(3) NULL,
+    ApprovalId DECIMAL(20,4) NOT NULL,
+    PRIMARY KEY (Id),
+    KEY IX_BulkApprovalDetails_Master (BulkApprovalMasterId)
+);

@@ -847,6 +847,8 @@ CREATE TABLE IF NOT EXISTS BankConfigurations (
     DigQR_IsTahweel TINYINT(1) NULL,
     DigQR_IsmVisa TINYINT(1) NULL,
     DigQR_IsMasterPath TINYINT(1) NULL,
+    InsertionDate DATETIME(3) NULL,
+    UpdateDate DATETIME(3) NULL,
     Ecommerce_HostOrder TEXT NULL,
     POS_HostOrder TEXT NULL,
     NPSECommerceAcquirerCode TEXT NULL,
@@ -863,11 +865,13 @@ CREATE TABLE IF NOT EXISTS BankConfigurations (
     SupportTicketEmail TEXT NULL,
     VPOSEnabled TINYINT(1) NULL,
     PrivoraPay TINYINT(1) NULL,
+    HostRefIdForPoints INT NULL,
     IsApplePay TINYINT(1) NULL,
     DomainNames TEXT NULL,
     PartnerMerchantName TEXT NULL,
     EncryptTo TEXT NULL,
     mVisaAcquirerCode TEXT NULL,
+    HostRefIdForNotification INT NULL,
     IgnoreDMCardPresent TINYINT(1) NULL,
     IgnoreDMCardNotPresent TINYINT(1) NULL,
     IsBenefit TINYINT(1) NULL,
@@ -1067,3 +1071,44 @@ CREATE TABLE IF NOT EXISTS BulkApprovalDetails (
     PRIMARY KEY (Id),
     KEY IX_BulkApprovalDetails_Master (BulkApprovalMasterId)
 );
+
+-- Seed rows for a first login on a new database: one bank, its portal administrator (user name admin, password
+-- Admin@12345, mobile 01000000001; the password as the membership stand-in hashes it), the administrator's role
+-- and menu, approval rights, and the configuration parameters of the login.
+INSERT IGNORE INTO Banks (Id, Code, Name, IsActive, InsertionDate) VALUES (1, 'SLX', 'SOLRANEX Bank', 1, NOW(3));
+INSERT IGNORE INTO BankConfigurations (Id, BankId, InsertionDate) VALUES (1, 1, NOW(3));
+INSERT IGNORE INTO UserProfiles (UserId, UserName, FullName, Email, Phone, BankId, Status, UserType, NotificationMethod, ForceChangePassword)
+    VALUES (1, 'admin', 'Portal Administrator', 'admin@solranex.local', '01000000001', 1, 1, 'BankAdminUser', 1, 0);
+INSERT IGNORE INTO webpages_Membership (UserId, CreateDate, IsConfirmed, PasswordFailuresSinceLastSuccess, Password, PasswordChangedDate, PasswordSalt)
+    VALUES (1, NOW(3), 1, 0, 'XzqcLnsdQIaixOb4CRs9X5XXBiuzi7Sm/w/00T7JcwyFsfqJsaHhP19f/Lb08W0u', NOW(3), '');
+INSERT IGNORE INTO webpages_Roles (RoleId, RoleName) VALUES (1, 'BankAdminUser');
+INSERT IGNORE INTO webpages_UsersInRoles (UserId, RoleId) VALUES (1, 1);
+INSERT IGNORE INTO Menus (Id, Controller, Action, Title, MenuId) VALUES
+    (1, '', '', 'User Management', NULL), (2, 'User', 'Index', 'Users', 1), (3, 'ApprovalPipeline', 'Index', 'Approval Pipeline', 1),
+    (4, '', '', 'Terminal Management', NULL), (5, 'AppVersion', 'Index', 'Application Versions', 4);
+INSERT IGNORE INTO RoleMenus (Id, RoleId, MenuId, `Order`) VALUES (1, 1, 1, 1), (2, 1, 2, 2), (3, 1, 3, 3), (4, 1, 4, 4), (5, 1, 5, 5);
+INSERT IGNORE INTO ApprovalModuleAccesses (Id, PipelineOperation, UserId) VALUES
+    (1, 1, 1), (2, 2, 1), (3, 3, 1), (4, 4, 1), (5, 5, 1), (6, 6, 1), (7, 7, 1), (8, 8, 1);
+INSERT INTO ConfParameters (BankId, ParamKey, ParamValue, IsSystem, IsEncrypted, Description)
+SELECT NULL, v.ParamKey, v.ParamValue, 1, 0, v.Description
+FROM (SELECT 'LoginTrialsNumber' AS ParamKey, '3' AS ParamValue, 'Wrong passwords that block a user' AS Description
+      UNION ALL SELECT 'TimeToVaildateUser', '30', 'Minutes within which wrong passwords add up'
+      UNION ALL SELECT 'UsersNotLoginForPastDays', '90', 'Days without login after which a user is dormant'
+      UNION ALL SELECT 'FirstTimeLoginDormantDuration', '90', 'Days a new user may wait before the first login'
+      UNION ALL SELECT 'IsCaptchaEnabled', 'false', 'Ask for a captcha after wrong passwords'
+      UNION ALL SELECT 'TimeToAllowCaptchaForTheNumberOfLoginTrials', '10', 'Minutes counted for the captcha'
+      UNION ALL SELECT 'AllowCaptchaForNumberOfLoginTrials', '3', 'Logins within those minutes that need a captcha'
+      UNION ALL SELECT 'MisuseEnabled', 'false', 'Block a user who logs in too often'
+      UNION ALL SELECT 'BlockUserForMaxNumberOfSuccessLoginTrials', '20', 'Logins that count as misuse'
+      UNION ALL SELECT 'TimeToBlockUserForMaxNumberOfSuccessLoginTrials', '10', 'Minutes counted for misuse'
+      UNION ALL SELECT 'OTPVerificationMethod', 'sms', 'How the login code is sent: sms, email, both or none'
+      UNION ALL SELECT 'UserNamesForcedOTP', '', 'Users who get a real code while codes are simulated'
+      UNION ALL SELECT 'IsOtpSimulation', '0', '1: every login code is 1111 and nothing is sent'
+      UNION ALL SELECT 'OTPSMSMessageTemplate', 'Your SOLRANEX verification code is {0}', 'SMS with the login code'
+      UNION ALL SELECT 'OTPEmailMessageTemplate', 'Your SOLRANEX verification code is <b>{0}</b>', 'E-mail with the login code'
+      UNION ALL SELECT 'OTPEmailSubject', 'SOLRANEX verification code', 'Subject of that e-mail'
+      UNION ALL SELECT 'VerificationCodeExpiryTime', '05:00', 'How long a login code is valid (mm:ss)'
+      UNION ALL SELECT 'UserPasswordExpiryDay', '90', 'Days after which a password must change'
+      UNION ALL SELECT 'MaxNumberOfExportRecords', '10000', 'Rows an export may hold'
+      UNION ALL SELECT 'AccountingAdministratorDefaultCurrency', '818', 'Currency of the accounting administrator') v
+WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey AND c.BankId IS NULL);

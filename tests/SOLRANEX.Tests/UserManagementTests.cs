@@ -104,7 +104,7 @@ namespace SOLRANEX.Tests
             string otp = LastOtpSentTo(user.Phone);
 
             var wrong = service.ValidateOtp(new ValidateOtpReq { UserName = user.UserName, Password = user.Password, HaveOTP = true, VerificationCode = otp == "0000" ? "0001" : "0000" });
-            Execute("UPDATE LoginVerifications SET ExpiryTime = SUBTIME(CURTIME(), '00:10:00') WHERE UserId = (SELECT UserId FROM UserProfiles WHERE UserName = @name)", new { name = user.UserName });
+            Execute("UPDATE LoginVerifications SET Date = DATE_SUB(Date, INTERVAL 1 DAY) WHERE UserId = (SELECT UserId FROM UserProfiles WHERE UserName = @name)", new { name = user.UserName });
             var expired = service.ValidateOtp(new ValidateOtpReq { UserName = user.UserName, Password = user.Password, HaveOTP = true, VerificationCode = otp });
 
             Assert.Equal(SuccessEnum.BusinessError, wrong.Success);

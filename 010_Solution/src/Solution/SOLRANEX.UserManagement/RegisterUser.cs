@@ -55,7 +55,7 @@ namespace SOLRANEX.UserManagement
                 TerminalNodeId = requestParameter.TerminalNodeId,
                 MerchantBranchId = requestParameter.MerchantBranchId,
                 MerchantRefId = requestParameter.MerchantRefId,
-                NotificationMethod = requestParameter.NotificationMethod,
+                NotificationMethod = requestParameter.NotificationMethod ?? (int)UserNotificationType.Default,
                 ExpirationDate = requestParameter.ExpirationDate,
                 UserType = requestParameter.UserRole,
                 Status = (int)Status.Active,

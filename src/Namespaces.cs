@@ -27,4 +27,3 @@ namespace Common.Mappers { }
 namespace Common.Message.PrefrenceManagement { }
 namespace Common.Message.LoginRegistration { }
 namespace Common.Message.SysPrefManagerMessages { }
-namespace SOLRANEX.SysPrefrenceManagement { }

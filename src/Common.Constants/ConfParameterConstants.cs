@@ -58,6 +58,8 @@ namespace Common.Constants
         public const string OTPSMSMessageTemplate = "OTPSMSMessageTemplate";
         public const string OTPVerificationMethod = "OTPVerificationMethod";
         public const string PathToSaveLogs = "PathToSaveLogs";
+        /// <summary>Address of the PWMS wallet host's services.</summary>
+        public const string PWMSUrl = "PWMSUrl";
         public const string PrivoraBillEmail = "PrivoraBillEmail";
         public const string SaveEventInCSVFile = "SaveEventInCSVFile";
         public const string SecureHashEnabled = "SecureHashEnabled";

@@ -27,3 +27,6 @@ namespace Common.Mappers { }
 namespace Common.Message.PrefrenceManagement { }
 namespace Common.Message.LoginRegistration { }
 namespace Common.Message.SysPrefManagerMessages { }
+namespace Common.MwComponent.ConfigAndLoggingHelper { }
+namespace Common.Message.UserProfileManagement { }
+namespace Common.Message.CurrencyManagement { }

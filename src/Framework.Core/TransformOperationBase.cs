@@ -206,6 +206,30 @@ namespace Framework.Core
             return true;
         }
 
+        /// <summary>
+        /// Tells of a new message on a support ticket: an e-mail to the support address of the bank (its bank
+        /// configuration) and to each user of the ticket's merchant who has an e-mail address.
+        /// </summary>
+        protected void SendSupportTicketNotifications(bool isHandled, string requestId, long bankId, string merchantId, string merchantName,
+            string requestMessage, string requestType, string terminalId, bool isFromMerchantApp, string merchantUser, int merchantRefId,
+            int terminalNodeId)
+        {
+            string subject = string.Format("Support ticket {0}: {1}", requestId, requestType);
+            string body = string.Format(
+                "Ticket: {0}<br/>Type: {1}<br/>Merchant: {2} - {3}<br/>Terminal: {4}<br/>From: {5}{6}<br/>Status: {7}<br/><br/>{8}",
+                requestId, requestType, merchantId, merchantName, terminalId, merchantUser, isFromMerchantApp ? " (merchant app)" : string.Empty,
+                isHandled ? "handled" : "open", requestMessage);
+
+            var recipients = new List<string>();
+            BankConfiguration bankConfiguration = CacheManager.Instance.GetBankConfiguration(bankId);
+            if (!string.IsNullOrWhiteSpace(bankConfiguration?.SupportTicketEmail))
+                recipients.Add(bankConfiguration.SupportTicketEmail);
+            recipients.AddRange(UserProfileDBHelper.GetMerchantUserProfiles(merchantRefId)
+                .Where(u => !u.IsDeleted && !string.IsNullOrWhiteSpace(u.Email)).Select(u => u.Email));
+            foreach (string recipient in recipients.Distinct())
+                SendEmail(recipient, subject, body, true, null, null, bankId);
+        }
+
         #region Export
 
         /// <summary>Name of the file that an export of this search writes; null where the search has no export.</summary>

@@ -4,7 +4,10 @@ namespace SOLRANEX.Utilities
     {
         Merchant,
         Transaction,
-        Both
+        Both,
+        FraudMerchant = Merchant,
+        FraudTransaction = Transaction,
+        All = Both
     };
 
 

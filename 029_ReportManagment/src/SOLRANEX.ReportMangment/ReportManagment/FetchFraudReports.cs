@@ -64,7 +64,7 @@ namespace SOLRANEX.ReportMangment
         {
             responseParameter.ReportData = new List<FraudReportData>();
 
-            if (requestParameter.ReportType == ReportType.FraudMerchant || requestParameter.ReportType == ReportType.All)
+            if (requestParameter.ReportType == (int)ReportType.FraudMerchant || requestParameter.ReportType == (int)ReportType.All)
             {
                 // merchant report
                 var merchantReportName = "MerchantFraud" + requestBank.Name;
@@ -73,7 +73,7 @@ namespace SOLRANEX.ReportMangment
                 responseParameter.ReportData.Add(new FraudReportData { FileName = string.Format("{0}{1:yyyMMdd}{2}.txt", merchantReportName, requestParameter.ReportDate.Date, this.ReportCycleNumber), ReportLogs = merchantBatchLogList, ReportType = ReportType.FraudMerchant, ReportDate = requestParameter.ReportDate });
             }
 
-            if (requestParameter.ReportType == ReportType.FraudTransaction || requestParameter.ReportType == ReportType.All)
+            if (requestParameter.ReportType == (int)ReportType.FraudTransaction || requestParameter.ReportType == (int)ReportType.All)
             {
                 // transaction report
                 var transactionReportName = "TransactionFraud" + requestBank.Name;

@@ -1,0 +1,125 @@
+// Stands in for the PWMS wallet host: listens over HTTP, journals every request and hands it to PwmsService.
+using System;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Threading;
+
+namespace Stubs.Pwms
+{
+    public class PwmsHost : IDisposable
+    {
+        private static readonly Encoding Utf8 = new UTF8Encoding(false);
+
+        private readonly HttpListener listener = new HttpListener();
+        private readonly Journal journal;
+        private readonly PwmsService service;
+        private Thread acceptThread;
+        private volatile bool stopping;
+
+        public PwmsHost(string prefix, string journalFile, string secretKey)
+        {
+            Prefix = prefix.EndsWith("/", StringComparison.Ordinal) ? prefix : prefix + "/";
+            journal = new Journal(journalFile);
+            service = new PwmsService(secretKey);
+            listener.Prefixes.Add(Prefix);
+        }
+
+        /// <summary>The address the actions are served under, ending with '/'.</summary>
+        public string Prefix { get; }
+
+        /// <summary>The full path of the file every received request is appended to.</summary>
+        public string JournalFile => journal.File;
+
+        /// <summary>The maintenance and settlement mode the host keeps per bank.</summary>
+        public SystemModes Modes => service.Modes;
+
+        public void Start()
+        {
+            listener.Start();
+            acceptThread = new Thread(AcceptLoop) { IsBackground = true, Name = "PWMS accept" };
+            acceptThread.Start();
+        }
+
+        public void Close()
+        {
+            if (stopping)
+                return;
+            stopping = true;
+            listener.Close();
+            acceptThread?.Join(TimeSpan.FromSeconds(5));
+        }
+
+        public void Dispose()
+        {
+            Close();
+        }
+
+        private void AcceptLoop()
+        {
+            while (!stopping)
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = listener.GetContext();
+                }
+                catch (Exception) when (stopping)
+                {
+                    return;
+                }
+                catch (HttpListenerException)
+                {
+                    continue;
+                }
+                ThreadPool.QueueUserWorkItem(_ => Serve(context));
+            }
+        }
+
+        private void Serve(HttpListenerContext context)
+        {
+            var response = context.Response;
+            try
+            {
+                var request = context.Request;
+                string body;
+                using (var reader = new StreamReader(request.InputStream, request.ContentEncoding ?? Utf8))
+                    body = reader.ReadToEnd();
+
+                string action = PwmsService.ActionName(ActionSegment(request.Url));
+                journal.Append(action, body);
+
+                bool arabic = (request.Headers["Accept-Language"] ?? string.Empty).Trim()
+                    .StartsWith("ar", StringComparison.OrdinalIgnoreCase);
+                var answer = service.Handle(request.HttpMethod, action, body, arabic);
+                Console.WriteLine("PWMS {0} {1}: {2}", request.HttpMethod, action, answer.StatusCode);
+
+                var bytes = Utf8.GetBytes(answer.Json);
+                response.StatusCode = answer.StatusCode;
+                response.ContentType = "application/json; charset=utf-8";
+                response.Headers["Content-Language"] = arabic ? "ar" : "en";
+                response.ContentLength64 = bytes.Length;
+                response.OutputStream.Write(bytes, 0, bytes.Length);
+            }
+            catch (Exception ex)
+            {
+                Console.Error.WriteLine("PWMS stand-in: {0}", ex);
+                try { response.StatusCode = 500; } catch (InvalidOperationException) { }
+            }
+            finally
+            {
+                try { response.Close(); } catch (Exception) { }
+            }
+        }
+
+        /// <summary>The part of the address after the prefix: the action's name.</summary>
+        private string ActionSegment(Uri url)
+        {
+            string basePath = new Uri(Prefix).AbsolutePath;
+            string path = url.AbsolutePath;
+            if (path.StartsWith(basePath, StringComparison.OrdinalIgnoreCase))
+                path = path.Substring(basePath.Length);
+            return Uri.UnescapeDataString(path.Trim('/'));
+        }
+    }
+}

@@ -1112,3 +1112,92 @@ FROM (SELECT 'LoginTrialsNumber' AS ParamKey, '3' AS ParamValue, 'Wrong password
       UNION ALL SELECT 'MaxNumberOfExportRecords', '10000', 'Rows an export may hold'
       UNION ALL SELECT 'AccountingAdministratorDefaultCurrency', '818', 'Currency of the accounting administrator') v
 WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey AND c.BankId IS NULL);
+
+-- Exchange rates, transaction routes, gateway accounts, group category codes and exported files
+-- (tables of the ExchangeRate, TransactionRoute, ShadowBalance, GroupCategoryCode*, and ExportedFilesDownloads
+-- DBHelpers; the gateway accounts MiGSAccounts, MPGSAccounts and CyberSourceAccounts are made above)
+CREATE TABLE IF NOT EXISTS ExchangeRates (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    CurrencyName TEXT NULL,
+    CurrencyCode TEXT NULL,
+    Buy DECIMAL(20,4) NOT NULL DEFAULT 0,
+    Sell DECIMAL(20,4) NOT NULL DEFAULT 0,
+    PRIMARY KEY (Id)
+);
+
+-- A card BIN of a bank goes to the host HostRefId.
+CREATE TABLE IF NOT EXISTS TransactionRoutes (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    BankId BIGINT NOT NULL,
+    HostRefId INT NOT NULL,
+    Bin TEXT NULL,
+    PRIMARY KEY (Id),
+    KEY IX_TransactionRoutes_BankId (BankId)
+);
+
+-- A merchant's balance: RunningCR/RunningDR hold the amounts of transactions still under way.
+CREATE TABLE IF NOT EXISTS ShadowBalances (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    MerchantRefId INT NOT NULL,
+    AccType INT NOT NULL DEFAULT 0,
+    CurrentBalance DECIMAL(20,4) NOT NULL DEFAULT 0,
+    RunningCR DECIMAL(20,4) NOT NULL DEFAULT 0,
+    RunningDR DECIMAL(20,4) NOT NULL DEFAULT 0,
+    BalanceLimit DECIMAL(20,4) NOT NULL DEFAULT 0,
+    RecStatus INT NOT NULL DEFAULT 0,
+    UpdateDate DATETIME(3) NOT NULL DEFAULT CURRENT_TIMESTAMP(3),
+    BookedBalance DECIMAL(20,4) NOT NULL DEFAULT 0,
+    PRIMARY KEY (Id),
+    KEY IX_ShadowBalances_MerchantRefId (MerchantRefId)
+);
+
+-- A bank's groups of merchant category codes, the codes in each group and the gateway accounts of a group.
+CREATE TABLE IF NOT EXISTS GroupCategoryCodes (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    GroupName TEXT NULL,
+    BankId BIGINT NOT NULL,
+    AutoSettlementDays INT NOT NULL DEFAULT 0,
+    PRIMARY KEY (Id),
+    KEY IX_GroupCategoryCodes_BankId (BankId)
+);
+
+CREATE TABLE IF NOT EXISTS GroupCategoryCodeRelations (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    GroupId BIGINT NOT NULL,
+    CategoryCodeId INT NOT NULL,
+    BankId BIGINT NOT NULL,
+    PRIMARY KEY (Id),
+    KEY IX_GroupCategoryCodeRelations_BankId (BankId)
+);
+
+CREATE TABLE IF NOT EXISTS GroupCategoryCodeAccounts (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    GroupId BIGINT NOT NULL,
+    CyberSourceAccountId BIGINT NULL,
+    MIGSAccountId BIGINT NULL,
+    MPGSAccountId BIGINT NULL,
+    PayLinkEnabled TINYINT(1) NOT NULL DEFAULT 0,
+    EnForce3DS TINYINT(1) NOT NULL DEFAULT 0,
+    TokenizationType INT NULL,
+    IsTokenized TINYINT(1) NOT NULL DEFAULT 0,
+    InvoiceCloudEnable TINYINT(1) NOT NULL DEFAULT 0,
+    SettlementCurrency INT NOT NULL DEFAULT 0,
+    MomopayEnable TINYINT(1) NOT NULL DEFAULT 0,
+    NotifyURL TEXT NULL,
+    PRIMARY KEY (Id),
+    KEY IX_GroupCategoryCodeAccounts_GroupId (GroupId)
+);
+
+-- The export files of the portal's searches (Status 1 being written, 2 written, 3 failed), per user.
+CREATE TABLE IF NOT EXISTS ExportedFilesDownloads (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    ExportFileName TEXT NULL,
+    ExportFileFullPath TEXT NULL,
+    UserId INT NOT NULL DEFAULT 0,
+    Status INT NULL,
+    CreateDate DATETIME(3) NULL,
+    UpdateDate DATETIME(3) NULL,
+    PRIMARY KEY (Id),
+    KEY IX_ExportedFilesDownloads_UserId (UserId),
+    KEY IX_ExportedFilesDownloads_ExportFileFullPath (ExportFileFullPath(255))
+);

@@ -1112,3 +1112,142 @@ FROM (SELECT 'LoginTrialsNumber' AS ParamKey, '3' AS ParamValue, 'Wrong password
       UNION ALL SELECT 'MaxNumberOfExportRecords', '10000', 'Rows an export may hold'
       UNION ALL SELECT 'AccountingAdministratorDefaultCurrency', '818', 'Currency of the accounting administrator') v
 WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey AND c.BankId IS NULL);
+
+-- Support tickets, surveys, dashboards, logs, reports and balances
+-- A support ticket (MerchantRequests) is raised for a terminal; BankId and MerchantBranchId are those of the
+-- terminal when the ticket is made. IsHandled: the ticket is closed.
+CREATE TABLE IF NOT EXISTS MerchantRequests (
+    Id INT NOT NULL AUTO_INCREMENT,
+    RequestTypeId INT NOT NULL,
+    RequestDateTime DATETIME(3) NOT NULL,
+    MerchantRefId INT NOT NULL,
+    IsHandled TINYINT(1) NULL,
+    Details TEXT NULL,
+    CloseDate DATETIME(3) NULL,
+    ClosedBy TEXT NULL,
+    Comments TEXT NULL,
+    TerminalNodeId INT NOT NULL,
+    SeverityTypeId INT NULL,
+    CreatorId INT NULL,
+    BankId BIGINT NULL,
+    MerchantBranchId BIGINT NULL,
+    PRIMARY KEY (Id),
+    KEY IX_MerchantRequests_BankId (BankId, IsHandled),
+    KEY IX_MerchantRequests_MerchantRefId (MerchantRefId, IsHandled)
+);
+
+CREATE TABLE IF NOT EXISTS MerchantRequestMessages (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    MessageDetails TEXT NULL,
+    MessageDate DATETIME(3) NOT NULL,
+    UserId INT NULL,
+    MerchantRequestId INT NOT NULL,
+    PRIMARY KEY (Id),
+    KEY IX_MerchantRequestMessages_MerchantRequestId (MerchantRequestId)
+);
+
+-- Surveys: a survey (Surveys) asks questions (QuestionsForSurveys) in an order (SurveyQuestions); a list or
+-- check-box question has its answers (QuestionsAnswerForSurveys). A user's filled survey is a
+-- UserProfileSurveysAnswers row with one detail row per chosen answer or written value.
+CREATE TABLE IF NOT EXISTS Surveys (
+    Id INT NOT NULL AUTO_INCREMENT,
+    Title TEXT NULL,
+    CreateDate DATETIME(3) NOT NULL,
+    IsActive TINYINT(1) NOT NULL DEFAULT 0,
+    PRIMARY KEY (Id)
+);
+
+CREATE TABLE IF NOT EXISTS QuestionsForSurveys (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    QuestionTitle TEXT NULL,
+    QuestionTitleAr TEXT NULL,
+    QuestionType INT NOT NULL,
+    PRIMARY KEY (Id)
+);
+
+CREATE TABLE IF NOT EXISTS QuestionsAnswerForSurveys (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    QuestionsForSurveyId BIGINT NOT NULL,
+    QuestionAnswer TEXT NULL,
+    QuestionAnswerAR TEXT NULL,
+    PRIMARY KEY (Id),
+    KEY IX_QuestionsAnswerForSurveys_Question (QuestionsForSurveyId)
+);
+
+CREATE TABLE IF NOT EXISTS SurveyQuestions (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    SurveyId INT NOT NULL,
+    QuestionId BIGINT NOT NULL,
+    QuestionOrder INT NOT NULL DEFAULT 0,
+    PRIMARY KEY (Id),
+    KEY IX_SurveyQuestions_SurveyId (SurveyId)
+);
+
+CREATE TABLE IF NOT EXISTS UserProfileSurveysAnswers (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    CreateDate DATETIME(3) NOT NULL,
+    UserId INT NOT NULL,
+    SurveyId INT NOT NULL,
+    PRIMARY KEY (Id)
+);
+
+CREATE TABLE IF NOT EXISTS UserProfileSurveysAnswerDetails (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    UserProfileSurveysAnswerId BIGINT NOT NULL,
+    SurveyQuestionId BIGINT NOT NULL,
+    QuestionsAnswerForSurveyId BIGINT NULL,
+    AnswerValue TEXT NULL,
+    PRIMARY KEY (Id),
+    KEY IX_UserProfileSurveysAnswerDetails_Answer (UserProfileSurveysAnswerId)
+);
+
+-- Errors that the Benefit payment page reports.
+CREATE TABLE IF NOT EXISTS BenefitErrors (
+    Id CHAR(36) NOT NULL,
+    PaymentId TEXT NULL,
+    Error TEXT NULL,
+    CreationDate DATETIME(3) NULL,
+    PRIMARY KEY (Id)
+);
+
+-- One row per fraud report cycle of a bank: the day (ReportDate) whose merchants and transactions it reports.
+CREATE TABLE IF NOT EXISTS FraudReports (
+    Id INT NOT NULL AUTO_INCREMENT,
+    InsertionDate DATETIME(3) NOT NULL,
+    BankId BIGINT NULL,
+    ReportDate DATETIME(3) NULL,
+    PRIMARY KEY (Id),
+    KEY IX_FraudReports_BankId (BankId)
+);
+
+-- A merchant's AMS balance (minor units) and the audit of its changes; the audit of the shadow balances.
+CREATE TABLE IF NOT EXISTS AMSBalances (
+    AMSBalanceId BIGINT NOT NULL AUTO_INCREMENT,
+    MerchantRefID INT NOT NULL,
+    Balance BIGINT NOT NULL DEFAULT 0,
+    LastUpdateDate DATETIME(3) NOT NULL,
+    MaxBalanceLimit DECIMAL(20,4) NULL,
+    PRIMARY KEY (AMSBalanceId),
+    KEY IX_AMSBalances_MerchantRefID (MerchantRefID)
+);
+
+CREATE TABLE IF NOT EXISTS AMSBalanceAudits (
+    AuditId BIGINT NOT NULL AUTO_INCREMENT,
+    AuditMessage TEXT NULL,
+    AMSBalanceId BIGINT NULL,
+    CreateDate DATETIME(3) NOT NULL,
+    PRIMARY KEY (AuditId),
+    KEY IX_AMSBalanceAudits_AMSBalanceId (AMSBalanceId)
+);
+
+CREATE TABLE IF NOT EXISTS ShadowBalanceAudits (
+    ShadowBalanceAuditId BIGINT NOT NULL AUTO_INCREMENT,
+    MerchantRefId INT NOT NULL,
+    OriginalTrxnId BIGINT NULL,
+    AuditMessage TEXT NULL,
+    CreateDate DATETIME(3) NOT NULL,
+    MethodId INT NULL,
+    TransactionTypeId INT NULL,
+    PRIMARY KEY (ShadowBalanceAuditId),
+    KEY IX_ShadowBalanceAudits_MerchantRefId (MerchantRefId)
+);

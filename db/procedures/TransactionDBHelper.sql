@@ -1,0 +1,156 @@
+-- TransactionDBHelper (the dashboard's and the terminal activity's procedures). A transaction belongs to the bank of
+-- its terminal (Terminals.BankId) or, without a terminal, of its merchant; to a branch when it names it
+-- (Transactions.MerchantBranchId) or, naming none, when its terminal is the branch's (TerminalMerchants). Approved:
+-- ResponseCode 0; declined: any other or none. Amounts are in minor units. A BankId of 0 takes in every bank.
+DROP PROCEDURE IF EXISTS solranex_TransactionSelectByBank;
+DROP PROCEDURE IF EXISTS solranex_DashboardFetchActiveTerm;
+DROP PROCEDURE IF EXISTS solranex_TransactionsSearchForDashBoard_Indexed;
+DROP PROCEDURE IF EXISTS solranex_DashboardFetch;
+DROP PROCEDURE IF EXISTS solranex_DashboardMerchantFetchTxn;
+DROP PROCEDURE IF EXISTS solranex_DashboardMerchantFetchTerminal;
+DROP PROCEDURE IF EXISTS solranex_DashboardTermFetch;
+DROP PROCEDURE IF EXISTS solranex_DashboardMerchantFetch;
+DELIMITER $$
+-- The bank's transactions from fromDate to toDate (either may be null; a toDate without a time of day takes in that
+-- whole day); isDeletedTerminals (null: any) keeps to transactions of deleted or of not deleted terminals.
+CREATE PROCEDURE solranex_TransactionSelectByBank(IN bankId BIGINT, IN fromDate DATETIME(3), IN toDate DATETIME(3),
+    IN isDeletedTerminals TINYINT(1))
+BEGIN
+    SELECT t.*
+    FROM Transactions t
+    LEFT JOIN Terminals te ON te.NodeId = t.TerminalNodeId
+    LEFT JOIN Merchants m ON m.MerchantRefId = t.MerchantRefId
+    WHERE (IFNULL(bankId, 0) = 0 OR IFNULL(te.BankId, m.BankId) = bankId)
+      AND (fromDate IS NULL OR t.Date >= fromDate)
+      AND (toDate IS NULL OR t.Date < IF(TIME(toDate) = '00:00:00', toDate + INTERVAL 1 DAY, toDate + INTERVAL 1 MICROSECOND))
+      AND (isDeletedTerminals IS NULL OR te.IsDeleted = isDeletedTerminals)
+    ORDER BY t.Date, t.ID;
+END$$
+
+-- Per terminal of the bank (not deleted) that has transactions from StartDate to EndDate: their number and their
+-- amount with tips.
+CREATE PROCEDURE solranex_DashboardFetchActiveTerm(IN StartDate DATETIME(3), IN EndDate DATETIME(3), IN BankId BIGINT)
+BEGIN
+    SELECT t.TerminalNodeId, COUNT(*) AS TotalCount, SUM(IFNULL(t.Amount, 0) + IFNULL(t.TipAmount, 0)) AS TotalAmount
+    FROM Transactions t
+    JOIN Terminals te ON te.NodeId = t.TerminalNodeId
+    WHERE te.IsDeleted = 0 AND (IFNULL(BankId, 0) = 0 OR te.BankId = BankId)
+      AND t.Date >= StartDate AND t.Date <= EndDate
+    GROUP BY t.TerminalNodeId
+    ORDER BY t.TerminalNodeId;
+END$$
+
+-- Transactions from startDate to endDate (a endDate without a time of day takes in that whole day) of the bank, the
+-- merchant, the branch and with the response code given (null: any). One page; TotalAmount is the amount of all
+-- the transactions found.
+CREATE PROCEDURE solranex_TransactionsSearchForDashBoard_Indexed(IN DisplayLength INT, IN DisplayStart INT,
+    IN SortCol VARCHAR(128), IN SortDir VARCHAR(8), IN bankId BIGINT, IN MerchantRefID INT, IN ResponseCode INT,
+    IN startDate DATETIME(3), IN endDate DATETIME(3), IN MerchantBranchId BIGINT)
+BEGIN
+    DROP TEMPORARY TABLE IF EXISTS SearchResult;
+    CREATE TEMPORARY TABLE SearchResult AS
+        SELECT t.ID, t.Date, t.Amount, IFNULL(t.MerchantRefId, 0) AS MerchantRefId, t.ResponseCode, t.TxnTypeId,
+               IF(t.TerminalTypeId > 0, t.TerminalTypeId, IFNULL(te.TerminalTypeId, 0)) AS TerminalTypeId,
+               t.FeeAmount, t.TipAmount, t.IsRefund, t.IsCaptured, t.MerchantId, t.TerminalId,
+               IFNULL(t.TransactionMethodId, 0) AS TransactionMethodId,
+               SUM(IFNULL(t.Amount, 0)) OVER () AS TotalAmount
+        FROM Transactions t
+        LEFT JOIN Terminals te ON te.NodeId = t.TerminalNodeId
+        LEFT JOIN Merchants m ON m.MerchantRefId = t.MerchantRefId
+        WHERE (IFNULL(bankId, 0) = 0 OR IFNULL(te.BankId, m.BankId) = bankId)
+          AND (IFNULL(MerchantRefID, 0) = 0 OR t.MerchantRefId = MerchantRefID)
+          AND (IFNULL(MerchantBranchId, 0) = 0 OR t.MerchantBranchId = MerchantBranchId
+               OR (t.MerchantBranchId IS NULL AND EXISTS (SELECT 1 FROM TerminalMerchants tm
+                   WHERE tm.NodeId = t.TerminalNodeId AND tm.MerchantBranchId = MerchantBranchId)))
+          AND (ResponseCode IS NULL OR t.ResponseCode = ResponseCode)
+          AND (startDate IS NULL OR t.Date >= startDate)
+          AND (endDate IS NULL OR t.Date < IF(TIME(endDate) = '00:00:00', endDate + INTERVAL 1 DAY, endDate + INTERVAL 1 MICROSECOND));
+    CALL solranex_PageResult(SortCol, IF(IFNULL(SortCol, '') = '', 'desc', SortDir), DisplayStart, DisplayLength, 'Date');
+END$$
+
+-- The bank's approved (IsApproved) or declined transactions from StartDate to EndDate, per day: number and amount.
+CREATE PROCEDURE solranex_DashboardFetch(IN StartDate DATETIME(3), IN EndDate DATETIME(3), IN IsApproved TINYINT(1),
+    IN BankId BIGINT)
+BEGIN
+    SELECT CAST(DATE(t.Date) AS DATETIME) AS Date, COUNT(*) AS TotalCount, SUM(IFNULL(t.Amount, 0)) AS TotalAmount
+    FROM Transactions t
+    LEFT JOIN Terminals te ON te.NodeId = t.TerminalNodeId
+    LEFT JOIN Merchants m ON m.MerchantRefId = t.MerchantRefId
+    WHERE (IFNULL(BankId, 0) = 0 OR IFNULL(te.BankId, m.BankId) = BankId)
+      AND t.Date >= StartDate AND t.Date <= EndDate
+      AND (IFNULL(t.ResponseCode, -1) = 0) = IFNULL(IsApproved, 0)
+    GROUP BY DATE(t.Date)
+    ORDER BY DATE(t.Date);
+END$$
+
+-- The merchant's (MerchantRefID) or the branch's (MerchantBranchId) transactions from StartDate to EndDate, approved,
+-- declined or all (IsApproved null), per day: number and amount.
+CREATE PROCEDURE solranex_DashboardMerchantFetchTxn(IN StartDate DATETIME(3), IN EndDate DATETIME(3), IN MerchantRefID INT,
+    IN MerchantBranchId BIGINT, IN IsApproved TINYINT(1))
+BEGIN
+    SELECT CAST(DATE(t.Date) AS DATETIME) AS Date, COUNT(*) AS TotalCount, SUM(IFNULL(t.Amount, 0)) AS TotalAmount
+    FROM Transactions t
+    WHERE (IFNULL(MerchantRefID, 0) = 0 OR t.MerchantRefId = MerchantRefID)
+      AND (IFNULL(MerchantBranchId, 0) = 0 OR t.MerchantBranchId = MerchantBranchId
+           OR (t.MerchantBranchId IS NULL AND EXISTS (SELECT 1 FROM TerminalMerchants tm
+               WHERE tm.NodeId = t.TerminalNodeId AND tm.MerchantBranchId = MerchantBranchId)))
+      AND (IFNULL(MerchantRefID, 0) <> 0 OR IFNULL(MerchantBranchId, 0) <> 0)
+      AND t.Date >= StartDate AND t.Date <= EndDate
+      AND (IsApproved IS NULL OR (IFNULL(t.ResponseCode, -1) = 0) = IsApproved)
+    GROUP BY DATE(t.Date)
+    ORDER BY DATE(t.Date);
+END$$
+
+-- The merchant's or the branch's transactions from StartDate to EndDate, per terminal and hour: number and amount.
+CREATE PROCEDURE solranex_DashboardMerchantFetchTerminal(IN StartDate DATETIME(3), IN EndDate DATETIME(3),
+    IN MerchantRefID INT, IN MerchantBranchId BIGINT)
+BEGIN
+    SELECT CAST(t.TerminalId AS SIGNED) AS TerminalId,
+           CAST(DATE_FORMAT(t.Date, '%Y-%m-%d %H:00:00') AS DATETIME) AS Date,
+           COUNT(*) AS TotalCount, SUM(IFNULL(t.Amount, 0)) AS TotalAmount
+    FROM Transactions t
+    WHERE (IFNULL(MerchantRefID, 0) = 0 OR t.MerchantRefId = MerchantRefID)
+      AND (IFNULL(MerchantBranchId, 0) = 0 OR t.MerchantBranchId = MerchantBranchId
+           OR (t.MerchantBranchId IS NULL AND EXISTS (SELECT 1 FROM TerminalMerchants tm
+               WHERE tm.NodeId = t.TerminalNodeId AND tm.MerchantBranchId = MerchantBranchId)))
+      AND (IFNULL(MerchantRefID, 0) <> 0 OR IFNULL(MerchantBranchId, 0) <> 0)
+      AND t.Date >= StartDate AND t.Date <= EndDate
+    GROUP BY CAST(t.TerminalId AS SIGNED), DATE_FORMAT(t.Date, '%Y-%m-%d %H:00:00')
+    ORDER BY 1, 2;
+END$$
+
+-- The bank's approved (IsApproved) or declined transactions from StartDate to EndDate, per terminal type and day.
+CREATE PROCEDURE solranex_DashboardTermFetch(IN StartDate DATETIME(3), IN EndDate DATETIME(3), IN IsApproved TINYINT(1),
+    IN BankId BIGINT)
+BEGIN
+    SELECT r.TerminalTypeId, r.Date, COUNT(*) AS TotalCount
+    FROM (SELECT IF(t.TerminalTypeId > 0, t.TerminalTypeId, IFNULL(te.TerminalTypeId, 0)) AS TerminalTypeId,
+                 CAST(DATE(t.Date) AS DATETIME) AS Date
+          FROM Transactions t
+          LEFT JOIN Terminals te ON te.NodeId = t.TerminalNodeId
+          LEFT JOIN Merchants m ON m.MerchantRefId = t.MerchantRefId
+          WHERE (IFNULL(BankId, 0) = 0 OR IFNULL(te.BankId, m.BankId) = BankId)
+            AND t.Date >= StartDate AND t.Date <= EndDate
+            AND (IFNULL(t.ResponseCode, -1) = 0) = IFNULL(IsApproved, 0)) r
+    GROUP BY r.Date, r.TerminalTypeId
+    ORDER BY r.Date, r.TerminalTypeId;
+END$$
+
+-- The bank's approved (IsApproved) or declined transactions from StartDate to EndDate, per merchant (its merchant id)
+-- and day: number and amount.
+CREATE PROCEDURE solranex_DashboardMerchantFetch(IN StartDate DATETIME(3), IN EndDate DATETIME(3), IN IsApproved TINYINT(1),
+    IN BankId BIGINT)
+BEGIN
+    SELECT r.MerchantID, r.Date, COUNT(*) AS TotalCount, SUM(r.Amount) AS TotalAmount
+    FROM (SELECT CAST(COALESCE(m.MerchantId, t.MerchantId, 0) AS SIGNED) AS MerchantID, CAST(DATE(t.Date) AS DATETIME) AS Date,
+                 IFNULL(t.Amount, 0) AS Amount
+          FROM Transactions t
+          LEFT JOIN Terminals te ON te.NodeId = t.TerminalNodeId
+          LEFT JOIN Merchants m ON m.MerchantRefId = t.MerchantRefId
+          WHERE (IFNULL(BankId, 0) = 0 OR IFNULL(te.BankId, m.BankId) = BankId)
+            AND t.Date >= StartDate AND t.Date <= EndDate
+            AND (IFNULL(t.ResponseCode, -1) = 0) = IFNULL(IsApproved, 0)) r
+    GROUP BY r.MerchantID, r.Date
+    ORDER BY r.MerchantID, r.Date;
+END$$
+DELIMITER ;

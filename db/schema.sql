@@ -1110,7 +1110,9 @@ FROM (SELECT 'LoginTrialsNumber' AS ParamKey, '3' AS ParamValue, 'Wrong password
       UNION ALL SELECT 'VerificationCodeExpiryTime', '05:00', 'How long a login code is valid (mm:ss)'
       UNION ALL SELECT 'UserPasswordExpiryDay', '90', 'Days after which a password must change'
       UNION ALL SELECT 'MaxNumberOfExportRecords', '10000', 'Rows an export may hold'
-      UNION ALL SELECT 'AccountingAdministratorDefaultCurrency', '818', 'Currency of the accounting administrator') v
+      UNION ALL SELECT 'AccountingAdministratorDefaultCurrency', '818', 'Currency of the accounting administrator'
+      UNION ALL SELECT 'PWMSUrl', 'http://127.0.0.1:8092/pwms/', 'Address of the PWMS wallet host'
+      UNION ALL SELECT 'UpdateSystemModeExternalSecretKey', 'S0lr4n3x-Mode-s3cr3t', 'Key of the HMAC of an outside system mode change') v
 WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey AND c.BankId IS NULL);
 
 -- Exchange rates, transaction routes, gateway accounts, group category codes and exported files

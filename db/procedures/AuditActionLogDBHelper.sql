@@ -1,8 +1,21 @@
 -- AuditActionLogDBHelper: the actions of the users' sessions (AuditActionLogs of Audits), each with its session's user
 -- (the maker) and IP address and, for an action on a request held by the approval pipeline (PipelineId), the user who
 -- checked that request. DestinationName is what the action was taken on.
+DROP PROCEDURE IF EXISTS solranex_AuditActionLogInsert;
 DROP PROCEDURE IF EXISTS solranex_AuditsDetailsSearch;
 DELIMITER $$
+-- One action of a session's audit (AuditID); returns its id.
+CREATE PROCEDURE solranex_AuditActionLogInsert(IN AuditID INT, IN ActionDate DATETIME(3), IN ActionName TEXT,
+    IN ActionValue TEXT, IN PipelineId BIGINT, IN ActionType INT, IN OperationType INT, IN OldDataUpdateSerialized LONGTEXT,
+    IN Destination TEXT, IN BankId BIGINT)
+BEGIN
+    INSERT INTO AuditActionLogs (AuditId, ActionDate, ActionName, ActionValue, PipelineId, ActionType, OperationType,
+                                 OldDataUpdateSerialized, Destination, BankId)
+    VALUES (AuditID, IFNULL(ActionDate, NOW(3)), ActionName, ActionValue, PipelineId, ActionType, OperationType,
+            OldDataUpdateSerialized, Destination, BankId);
+    SELECT LAST_INSERT_ID();
+END$$
+
 -- Filters (a zero, null or empty one is left out):
 --   UserName: part of the session's user name; BankId: actions on that bank or by its users; startDate/endDate bound
 --   the action date (an endDate without a time of day takes in that whole day); RequestFromUserType: the session's

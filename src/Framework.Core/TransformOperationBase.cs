@@ -142,17 +142,30 @@ namespace Framework.Core
             }
         }
 
-        /// <summary>Records in the audit log who did what, with the fields that changed.</summary>
+        /// <summary>Records in the audit log who did what, with the fields that changed: the audit and its action.</summary>
         protected void SaveAuditLogData(T requestParameter, UserProfile userProfile, long? pipelineId, bool isPipeline, string magicField,
             List<DataAudit> changes, long? bankId)
         {
-            AuditsDBHelper.SaveAudit(new Audit
+            int auditId = AuditsDBHelper.SaveAudit(new Audit
             {
                 UserId = userProfile?.UserId ?? 0,
                 UserName = userProfile?.UserName,
                 IpAddress = requestParameter.RequestIp,
                 SessionId = requestParameter.SessionId,
                 Data = JsonConvert.SerializeObject(new { Operation = GetType().Name, PipelineId = pipelineId, IsPipeline = isPipeline, MagicField = magicField, BankId = bankId, Changes = changes })
+            });
+            AuditActionLogDBHelper.SaveAuditActionLog(new AuditactionLog
+            {
+                AuditId = auditId,
+                ActionDate = DateTime.Now,
+                ActionName = GetType().Name,
+                ActionValue = PipelineAction + " " + PipelineOperation,
+                PipelineId = pipelineId,
+                ActionType = (int)PipelineAction,
+                OperationType = (int)PipelineOperation,
+                OldDataUpdateSerialized = JsonConvert.SerializeObject(changes),
+                Destination = magicField,
+                BankId = bankId
             });
         }
 

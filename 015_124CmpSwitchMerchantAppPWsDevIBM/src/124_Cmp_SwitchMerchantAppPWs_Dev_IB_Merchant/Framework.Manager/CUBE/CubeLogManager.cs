@@ -594,13 +594,13 @@ namespace Framework.Manager.CUBE
             }
             else
             {
-                filePath = Path.Combine(path, myFile.ToString());
+                filePath = Path.Combine(path, myFile.Name);
             }
 
             if (File.Exists(filePath))
             {
-                int fileIndex = myFile.ToString().IndexOf("_");
-                fileNumber = Convert.ToInt32(myFile.ToString().Substring(0, fileIndex));
+                int fileIndex = myFile.Name.IndexOf("_");
+                fileNumber = Convert.ToInt32(myFile.Name.Substring(0, fileIndex));
                 long fileSize = new FileInfo(filePath).Length;
                 if (fileSize >= sizeOfFileToSaveLogs)
                 {
@@ -658,8 +658,8 @@ namespace Framework.Manager.CUBE
                 //If the file length reached the max allowed length, write the log in a new file
                 if (logLength >= saveData.SizeOfFileToSaveLogs)
                 {
-                    int fileIndex = saveData.MyFile.ToString().IndexOf("_");
-                    int fileNumber = Convert.ToInt32(saveData.MyFile.ToString().Substring(0, fileIndex)) + 1;
+                    int fileIndex = saveData.MyFile.Name.IndexOf("_");
+                    int fileNumber = Convert.ToInt32(saveData.MyFile.Name.Substring(0, fileIndex)) + 1;
                     bool writeFile = false;
                     byte fileWritingCnt = 0;
                     // if another thread is writing in this file, repeat writing till it finishes writing

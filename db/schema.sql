@@ -1114,6 +1114,9 @@ FROM (SELECT 'LoginTrialsNumber' AS ParamKey, '3' AS ParamValue, 'Wrong password
       UNION ALL SELECT 'PWMSUrl', 'http://127.0.0.1:8092/pwms/', 'Address of the PWMS wallet host'
       UNION ALL SELECT 'UpdateSystemModeExternalSecretKey', 'S0lr4n3x-Mode-s3cr3t', 'Key of the HMAC of an outside system mode change') v
 WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey AND c.BankId IS NULL);
+INSERT INTO ConfParameters (BankId, ParamKey, ParamValue, IsSystem, IsEncrypted, Description)
+SELECT 1, 'DefaultCurrencyCode', '818', 0, 0, 'Currency of the bank'
+WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = 'DefaultCurrencyCode' AND c.BankId = 1);
 
 -- Exchange rates, transaction routes, gateway accounts, group category codes and exported files
 -- (tables of the ExchangeRate, TransactionRoute, ShadowBalance, GroupCategoryCode*, and ExportedFilesDownloads

@@ -72,14 +72,14 @@ BEGIN
     SELECT LAST_INSERT_ID();
 END$$
 
--- FileIndex and FilePrefix are not passed and keep their values.
+-- FileIndex and FilePrefix are not passed and keep their values; so does InsertionDate when it is not given.
 CREATE PROCEDURE solranex_CommunicationLogUpdate(IN Id BIGINT, IN TransactionLogId BIGINT, IN MessageTypeId INT,
     IN MessageFormatId INT, IN BatchId INT, IN InsertionDate DATETIME(3), IN LastUpdateDate DATETIME(3),
     IN RequestDateTime VARCHAR(64), IN ServiceName TEXT, IN MerchantRefId INT, IN TerminalNodeId INT)
 BEGIN
     UPDATE CommunicationLogs cl
     SET cl.TransactionLogId = TransactionLogId, cl.MessageTypeId = MessageTypeId, cl.MessageFormatId = MessageFormatId,
-        cl.BatchId = BatchId, cl.InsertionDate = InsertionDate,
+        cl.BatchId = BatchId, cl.InsertionDate = COALESCE(InsertionDate, cl.InsertionDate),
         cl.LastUpdateDate = LastUpdateDate, cl.RequestDateTime = RequestDateTime,
         cl.ServiceName = ServiceName, cl.MerchantRefId = MerchantRefId, cl.TerminalNodeId = TerminalNodeId
     WHERE cl.Id = Id;

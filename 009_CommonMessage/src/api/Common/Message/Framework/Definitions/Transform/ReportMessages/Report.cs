@@ -29,6 +29,7 @@ namespace Common.Message.ReportMessages
     [DataContract]
     public class FetchFraudReportRes : Framework.Definitions.Transform.TransformResponseBase
     {
+        [DataMember]
         public List<FraudReportData> ReportData { get; set; }
     }
 

@@ -203,6 +203,7 @@ namespace SOLRANEX.Tests
             Assert.Contains("User.UserName", audit.OldDataUpdateSerialized);
             Assert.Equal(audit.AuditLogId, byPipeline.AuditDetailsLog.Single().AuditLogId);
             Assert.Empty(otherOperation.AuditDetailsLog);
+            Assert.Contains("10.9.8.7", File.ReadAllText(new Uri(response.ExportFileUrl).LocalPath));
         }
     }
 }

@@ -1,7 +1,3 @@
-using Common.Exceptions;
-using System.Data.Entity.Infrastructure;
-using System.Data.Entity.Validation;
-using System.Text;
 using System.Threading.Tasks;
 
 namespace SOLRANEX.EntityDBHelper
@@ -83,36 +79,12 @@ namespace SOLRANEX.EntityDBHelper
         public IEFRepository<WalletAccount> WalletAccount { get; private set; }
 
         /// <summary>
-        /// Saves the changes of every repository in one SaveChanges.
+        /// Saves the changes of every repository in one SaveChanges: they all share the context, which the
+        /// repository's SaveAsync saves.
         /// </summary>
-        public async Task Commit()
+        public Task Commit()
         {
-            try
-            {
-                await dbContext.SaveChangesAsync().ConfigureAwait(false);
-            }
-            catch (DbUpdateException ex)
-            {
-                throw new SOLRANEXSystemException(ex.Message, ex);
-            }
-            catch (DbEntityValidationException e)
-            {
-                var errors = new StringBuilder();
-                foreach (var eve in e.EntityValidationErrors)
-                {
-                    errors.AppendFormat("Entity of type \"{0}\" in state \"{1}\" has the following validation errors:",
-                        eve.Entry.Entity.GetType().Name, eve.Entry.State);
-                    errors.AppendLine();
-                    foreach (var ve in eve.ValidationErrors)
-                    {
-                        errors.AppendFormat("- Property: \"{0}\", Error: \"{1}\"",
-                            ve.PropertyName, ve.ErrorMessage);
-                        errors.AppendLine();
-                    }
-                }
-
-                throw new SOLRANEXSystemException(errors.ToString());
-            }
+            return new EFRepository<Merchant>(dbContext).SaveAsync();
         }
     }
 }

@@ -164,7 +164,7 @@ namespace SOLRANEX.Tests
             string key = NewKey();
             SaveNew(key, "before");
             Execute("UPDATE ConfParameters SET ParamValue = 'after' WHERE ParamKey = @key", new { key });
-            long bankId = Scalar<long>("INSERT INTO Banks (Code, Name, IsActive, InsertionDate) VALUES ('TST', 'Reload test bank', 1, NOW(3)); SELECT LAST_INSERT_ID();");
+            long bankId = NewBank("Reload test bank");
             Assert.Equal("before", SysConfigurationManager.GetConfParameterValue(key));
 
             var response = service.ReloadCaching(new ReloadCachinRequest { LoadConfParam = true, LoadMWServer = true });

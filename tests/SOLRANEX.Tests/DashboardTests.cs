@@ -30,8 +30,7 @@ namespace SOLRANEX.Tests
 
         private static long NewBank(int currency = 818)
         {
-            long bankId = Scalar<long>("INSERT INTO Banks (Code, Name, IsActive, InsertionDate) VALUES ('DSH', @name, 1, NOW(3)); SELECT LAST_INSERT_ID();",
-                new { name = "Dashboard bank " + Guid.NewGuid().ToString("N").Substring(0, 8) });
+            long bankId = TestDatabase.NewBank();
             var saved = new ConfParamService().Save(WithSession(new SaveConfParamReq
             {
                 ConfParameter = new ConfParameter { BankId = bankId, ParamKey = ConfParameterConstants.DefaultCurrencyCode, ParamValue = currency.ToString() }

@@ -22,11 +22,6 @@ namespace SOLRANEX.Tests
             TestServer.Start();
         }
 
-        private static string Unique(string prefix)
-        {
-            return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
         private long Save(string name, string code, decimal buy = 1.5m, decimal sell = 2.25m)
         {
             var response = service.Save(WithSession(new SaveExchangeRateReq { ExRate = new ExchangeRate { CurrencyName = name, CurrencyCode = code, Buy = buy, Sell = sell } }));

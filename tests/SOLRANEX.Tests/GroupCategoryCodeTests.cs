@@ -22,12 +22,6 @@ namespace SOLRANEX.Tests
             TestServer.Start();
         }
 
-        private static long NewBank()
-        {
-            string code = "G" + Guid.NewGuid().ToString("N").Substring(0, 6);
-            return Scalar<long>("INSERT INTO Banks (Code, Name, IsActive, InsertionDate) VALUES (@code, @code, 1, NOW(3)); SELECT LAST_INSERT_ID();", new { code });
-        }
-
         /// <summary>Merchant category codes are reference data that the program reads into its cache.</summary>
         private static int[] NewCategoryCodes(int count)
         {

@@ -27,12 +27,6 @@ namespace SOLRANEX.Tests
             return random.Next(10000000, 99999999);
         }
 
-        private static long NewBank()
-        {
-            string code = "B" + Guid.NewGuid().ToString("N").Substring(0, 6);
-            return Scalar<long>("INSERT INTO Banks (Code, Name, IsActive, InsertionDate) VALUES (@code, @code, 1, NOW(3)); SELECT LAST_INSERT_ID();", new { code });
-        }
-
         private static long AssignToBank(int hostRefId, long bankId)
         {
             return Scalar<long>("INSERT INTO BankHosts (HostRefId, BankId, CreateDate) VALUES (@hostRefId, @bankId, NOW(3)); SELECT LAST_INSERT_ID();", new { hostRefId, bankId });

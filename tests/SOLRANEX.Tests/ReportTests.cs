@@ -25,12 +25,6 @@ namespace SOLRANEX.Tests
             TestServer.Start();
         }
 
-        private static long NewBank(out string name)
-        {
-            name = "Fraud" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            return Scalar<long>("INSERT INTO Banks (Code, Name, IsActive, InsertionDate) VALUES ('FRD', @name, 1, NOW(3)); SELECT LAST_INSERT_ID();", new { name });
-        }
-
         private static int NewMerchant(long bankId, DateTime creationDate)
         {
             return Scalar<int>(
@@ -49,7 +43,8 @@ namespace SOLRANEX.Tests
         [Fact]
         public void FetchFraudReportsStartsACycleAndReportsTheDaysMerchantsAndTransactions()
         {
-            long bankId = NewBank(out string bankName);
+            string bankName = "Fraud" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            long bankId = NewBank(bankName);
             DateTime day = DateTime.Today.AddDays(-3);
             int merchant = NewMerchant(bankId, day.AddHours(9));
             long merchantId = Scalar<long>("SELECT MerchantId FROM Merchants WHERE MerchantRefId = @merchant", new { merchant });
@@ -79,7 +74,7 @@ namespace SOLRANEX.Tests
         [Fact]
         public void FetchFraudReportsReportsTheDayAfterTheLastCycle()
         {
-            long bankId = NewBank(out _);
+            long bankId = NewBank();
             DateTime firstDay = DateTime.Today.AddDays(-5);
             service.FetchFraudReports(WithSession(new FetchFraudReportReq { BankId = bankId, ReportDate = firstDay, ReportType = (int)ReportType.FraudMerchant }));
 
@@ -132,7 +127,7 @@ namespace SOLRANEX.Tests
         [Fact]
         public void SearchBalanceManagementSearchesTheAmsOrTheShadowBalanceAudit()
         {
-            long bankId = NewBank(out _);
+            long bankId = NewBank();
             int merchant = NewMerchant(bankId, DateTime.Now);
             long balanceId = Scalar<long>("INSERT INTO AMSBalances (MerchantRefID, Balance, LastUpdateDate) VALUES (@merchant, 100, NOW(3)); SELECT LAST_INSERT_ID();", new { merchant });
             Execute("INSERT INTO AMSBalanceAudits (AuditMessage, AMSBalanceId, CreateDate) VALUES ('limit raised', @balanceId, NOW(3) - INTERVAL 3 DAY), ('balance topped up', @balanceId, NOW(3))", new { balanceId });

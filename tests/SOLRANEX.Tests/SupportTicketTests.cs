@@ -23,11 +23,6 @@ namespace SOLRANEX.Tests
             TestServer.Start();
         }
 
-        private static string Unique(string prefix)
-        {
-            return prefix + Guid.NewGuid().ToString("N").Substring(0, 10);
-        }
-
         private static int NewMerchant()
         {
             return Scalar<int>("INSERT INTO Merchants (MerchantId, MerchantName, BankId) VALUES (FLOOR(RAND() * 900000000) + 100000000, @name, 1); SELECT LAST_INSERT_ID();", new { name = Unique("merchant ") });

@@ -25,11 +25,6 @@ namespace SOLRANEX.Tests
             TestServer.Start();
         }
 
-        private static string Unique(string prefix)
-        {
-            return prefix + Guid.NewGuid().ToString("N").Substring(0, 10);
-        }
-
         private int SaveSurvey(string title, bool isActive = false, DateTime? createDate = null)
         {
             var response = service.Save(WithSession(new SaveSurveyReq { Survey = new Survey { Title = title, IsActive = isActive, CreateDate = createDate ?? DateTime.Now } }));

@@ -37,7 +37,7 @@ namespace SOLRANEX.Tests
         /// <summary>A bank of the Banks table, known to the server, whose settlement mode parameter has the given value.</summary>
         private static long NewBankInSettlementMode(string settlementMode)
         {
-            long bankId = Scalar<long>("INSERT INTO Banks (Code, Name, IsActive, InsertionDate) VALUES ('TST', 'Settlement test bank', 1, NOW(3)); SELECT LAST_INSERT_ID();");
+            long bankId = NewBank("Settlement test bank");
             Execute("INSERT INTO ConfParameters (BankId, ParamKey, ParamValue, IsSystem, IsEncrypted) VALUES (@bankId, 'IsSettlementMode', @settlementMode, 0, 0)", new { bankId, settlementMode });
             MWServer.Instance.InitMWServer(AppDomain.CurrentDomain.BaseDirectory);
             SysConfigurationManager.ReloadAllConfParameters();

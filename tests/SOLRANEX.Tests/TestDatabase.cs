@@ -44,6 +44,19 @@ namespace SOLRANEX.Tests
             Framework.Manager.SysConfigurationManager.ReloadAllConfParameters();
         }
 
+        /// <summary>A name no other test uses: the prefix and part of a new Guid.</summary>
+        public static string Unique(string prefix)
+        {
+            return prefix + System.Guid.NewGuid().ToString("N").Substring(0, 10);
+        }
+
+        /// <summary>Inserts an active bank (no job makes banks) and returns its id.</summary>
+        public static long NewBank(string name = null)
+        {
+            name = name ?? Unique("Bank ");
+            return Scalar<long>("INSERT INTO Banks (Code, Name, IsActive, InsertionDate) VALUES ('TST', @name, 1, NOW(3)); SELECT LAST_INSERT_ID();", new { name });
+        }
+
         /// <summary>Inserts a terminal and returns its NodeId.</summary>
         public static int NewTerminal(long? bankId = null)
         {

@@ -25,12 +25,6 @@ namespace SOLRANEX.Tests
             return random.Next(100000, 999999).ToString() + random.Next(1000, 9999);
         }
 
-        private static long NewBank()
-        {
-            string code = "B" + Guid.NewGuid().ToString("N").Substring(0, 6);
-            return Scalar<long>("INSERT INTO Banks (Code, Name, IsActive, InsertionDate) VALUES (@code, @name, 1, NOW(3)); SELECT LAST_INSERT_ID();", new { code, name = "Bank " + code });
-        }
-
         private static int NewHost(string name)
         {
             int formatId = Scalar<int>("INSERT INTO CommunicationMessageFormats (Name, Label, MessageTypeId) VALUES ('ISO8583', 'ISO 8583', 1); SELECT LAST_INSERT_ID();");

@@ -926,6 +926,52 @@ FROM (SELECT 'PathToSaveLogs' AS ParamKey, '.run/logs' AS ParamValue, 'Folder of
       UNION ALL SELECT 'MaintenanceMode', 'false', 'The system refuses calls while true') v
 WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey AND c.BankId IS NULL);
 
+-- Seed rows: reference data that no job creates. Message types and formats carry the values of
+-- Common.Constants.MessageType and MessageFormat as ids (HostsCommunicator casts them back); a format's message type
+-- is the adapter family it goes through (1 ISOExternal, 3 HTTPExternal).
+INSERT IGNORE INTO CommuncationMessageTypes (Id, Name, Label) VALUES
+    (1, 'ISOExternal', 'ISOExternal'), (2, 'ISOInternal', 'ISOInternal'), (3, 'HTTPExternal', 'HTTPExternal'),
+    (4, 'HTTPInternal', 'HTTPInternal'), (5, 'DukptHTTPInternal', 'DukptHTTPInternal'), (6, 'Clearing', 'Clearing'),
+    (7, 'Initialize', 'Initialize'), (8, 'Settlement', 'Settlement'), (9, 'AutoSettlement', 'AutoSettlement'),
+    (10, 'Reconcile', 'Reconcile'), (11, 'Binary', 'Binary'), (12, 'ASCII', 'ASCII');
+INSERT IGNORE INTO CommunicationMessageFormats (Id, Name, Label, MessageTypeId) VALUES
+    (1, 'ISO8583V87', 'ISO8583V87', 1), (2, 'ISO87APPProd', 'ISO87APPProd', 1), (3, 'CreditCard', 'CreditCard', 1),
+    (4, 'CyberSource', 'CyberSource', 3), (5, 'NPG', 'NPG', 1), (6, 'FD', 'FD', 1), (7, 'Visa', 'Visa', 1),
+    (8, 'MPGSRestApi', 'MPGSRestApi', 3), (9, 'ISO87', 'ISO87', 1), (10, 'ASCII', 'ASCII', 1),
+    (11, 'ISO8583_2', 'ISO8583_2', 1), (12, 'AFS', 'AFS', 1), (13, 'mVisa', 'mVisa', 1),
+    (14, 'MVISABinary', 'MVISABinary', 1), (15, 'H2H', 'H2H', 3), (16, 'MPGS', 'MPGS', 3), (17, 'EPG', 'EPG', 3),
+    (18, 'FDSoapPackagingScheme', 'FDSoapPackagingScheme', 3),
+    (19, 'UPGHTTPPackagingScheme', 'UPGHTTPPackagingScheme', 3),
+    (20, 'EPGHTTPPackagingScheme', 'EPGHTTPPackagingScheme', 3),
+    (21, 'ADCBHTTPPackagingScheme', 'ADCBHTTPPackagingScheme', 3),
+    (22, 'ApplePayPackagingScheme', 'ApplePayPackagingScheme', 3),
+    (23, 'BankNotificationManagementPackagingScheme', 'BankNotificationManagementPackagingScheme', 3),
+    (24, 'BenefitMessageFormatScheme', 'BenefitMessageFormatScheme', 3),
+    (25, 'MOMOPayMessageFormatScheme', 'MOMOPayMessageFormatScheme', 3), (26, 'YellowBird', 'YellowBird', 3),
+    (27, 'MOMOPayNotificationMessageFormatScheme', 'MOMOPayNotificationMessageFormatScheme', 3),
+    (28, 'BestMoneyISO', 'BestMoneyISO', 1), (29, 'EBS', 'EBS', 1), (30, 'OneBitMappings', 'OneBitMappings', 1),
+    (31, 'derived', 'derived', 1), (32, 'Iso', 'Iso', 1), (33, 'VISA', 'VISA', 1),
+    (34, 'MiGSISOPackagingScheme', 'MiGSISOPackagingScheme', 3),
+    (35, 'MPGSHTTPPackagingScheme', 'MPGSHTTPPackagingScheme', 3),
+    (36, 'BeeHTTPPackagingScheme', 'BeeHTTPPackagingScheme', 3),
+    (37, 'CyberSourceHTTPPackagingScheme', 'CyberSourceHTTPPackagingScheme', 3),
+    (38, 'SamsungHTTPPackagingScheme', 'SamsungHTTPPackagingScheme', 3), (39, 'ISO93', 'ISO93', 1),
+    (40, 'ZALSAVIK', 'ZALSAVIK', 1), (41, 'ZENLADEX', 'ZENLADEX', 1), (42, 'EFINANCE', 'EFINANCE', 1),
+    (43, 'SELRELIA', 'SELRELIA', 1), (44, 'BM', 'BM', 1), (45, 'MVISA', 'MVISA', 1), (46, 'NPS', 'NPS', 1),
+    (47, 'MADA', 'MADA', 1), (48, 'VisaP2M', 'VisaP2M', 1), (49, 'ISO8583V93', 'ISO8583V93', 1),
+    (50, 'ISO87BINProd', 'ISO87BINProd', 1), (51, 'ISO8583', 'ISO8583', 1), (52, 'Voucher', 'Voucher', 1);
+-- Merchant category codes (ISO 18245), by their code.
+INSERT IGNORE INTO MerchantCategoryCodes (Id, CatName) VALUES
+    (4121, 'Taxicabs and Limousines'), (4900, 'Utilities'), (5311, 'Department Stores'), (5411, 'Grocery Stores, Supermarkets'),
+    (5541, 'Service Stations'), (5732, 'Electronics Stores'), (5812, 'Eating Places, Restaurants'), (5814, 'Fast Food Restaurants'),
+    (5912, 'Drug Stores and Pharmacies'), (5999, 'Miscellaneous and Specialty Retail Stores'), (7011, 'Hotels, Motels, Resorts'),
+    (8062, 'Hospitals');
+-- Support ticket request types (the terminal requests SaveTicketMessage names) and severities.
+INSERT IGNORE INTO MerchantRequestTypes (Id, RequestName) VALUES
+    (1, 'Paper rolls request'), (2, 'Broken terminal'), (3, 'Offline POS Temrinal'), (4, 'Terminal problem'), (5, 'Forget Password'),
+    (6, 'Other');
+INSERT IGNORE INTO SupportTiecktSeverityTypes (Id, Name) VALUES (1, 'Low'), (2, 'Medium'), (3, 'High'), (4, 'Critical');
+
 -- Login, menus, approval pipeline and system preferences
 CREATE TABLE IF NOT EXISTS webpages_Membership (
     UserId INT NOT NULL,
@@ -1117,6 +1163,9 @@ WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey A
 INSERT INTO ConfParameters (BankId, ParamKey, ParamValue, IsSystem, IsEncrypted, Description)
 SELECT 1, 'DefaultCurrencyCode', '818', 0, 0, 'Currency of the bank'
 WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = 'DefaultCurrencyCode' AND c.BankId = 1);
+INSERT INTO ConfParameters (BankId, ParamKey, ParamValue, IsSystem, IsEncrypted, Description)
+SELECT 1, 'IsSettlementMode', 'false', 0, 0, 'The bank is settling: card transactions wait while true'
+WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = 'IsSettlementMode' AND c.BankId = 1);
 
 -- Exchange rates, transaction routes, gateway accounts, group category codes and exported files
 -- (tables of the ExchangeRate, TransactionRoute, ShadowBalance, GroupCategoryCode*, and ExportedFilesDownloads

@@ -132,6 +132,19 @@ namespace SOLRANEX.Tests
         }
 
         [Fact]
+        public void FetchByKeyReturnsTheSystemParameterOfThatKey()
+        {
+            string key = NewKey();
+            var id = SaveNew(key, "by-key");
+
+            var response = service.Fetch(WithSession(new FetchConfParamReq { ParamKey = key }));
+
+            Assert.Equal(SuccessEnum.Success, response.Success);
+            Assert.Equal(id, response.ConfParam.Id);
+            Assert.Equal("by-key", response.ConfParam.ParamValue);
+        }
+
+        [Fact]
         public void FetchWithoutIdOrKeyIsRefused()
         {
             var response = service.Fetch(WithSession(new FetchConfParamReq()));

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Common.Constants;
 using Common.DbPropertyLayer;
 using Common.Message.HostMessages;
 using Framework.Core;
@@ -35,11 +36,10 @@ namespace SOLRANEX.Tests
         /// <summary>A host as the portal's form sends it: a message format chosen, its message type left to the job.</summary>
         private static Host NewHost(long? bankId = null, int? hostId = null, string name = null)
         {
-            int formatId = Scalar<int>("INSERT INTO CommunicationMessageFormats (Name, Label, MessageTypeId) VALUES ('ISO8583', 'ISO 8583', 7); SELECT LAST_INSERT_ID();");
             return new Host
             {
                 HostId = hostId, HostName = name ?? "host" + Guid.NewGuid().ToString("N").Substring(0, 10), ServerIp1 = "127.0.0.1", ServerPort1 = 9100,
-                CommunicationMessageFormatId = formatId, BankId = bankId
+                CommunicationMessageFormatId = (int)MessageFormat.ISO8583, BankId = bankId
             };
         }
 
@@ -81,7 +81,7 @@ namespace SOLRANEX.Tests
 
             Assert.Equal(SuccessEnum.Success, byRefId.Success);
             Assert.Equal(host.HostName, byRefId.Host.HostName);
-            Assert.Equal(7, byRefId.Host.CommuncationMessageTypeId);
+            Assert.Equal((int)MessageType.ISOExternal, byRefId.Host.CommuncationMessageTypeId);
             Assert.Equal(bins.OrderBy(b => b), byRefId.HostBINsList.Select(b => b.BIN));
             Assert.Equal(id, byName.Host.HostRefId);
             Assert.Equal(host.HostName, MWServer.Instance.HostsFactory.HostsList.Single(h => h.HostRefId == id).HostName);

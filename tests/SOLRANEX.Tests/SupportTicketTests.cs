@@ -142,6 +142,8 @@ namespace SOLRANEX.Tests
             Assert.Equal(merchant, response.MerchantRequest.MerchantRefId);
             Assert.Equal(Scalar<long>("SELECT TerminalId FROM Terminals WHERE NodeId = @node", new { node }), response.MerchantRequest.TerminalId);
             Assert.Equal(Scalar<string>("SELECT MerchantName FROM Merchants WHERE MerchantRefId = @merchant", new { merchant }), response.MerchantRequest.MerchantName);
+            Assert.Equal("Paper rolls request", response.MerchantRequest.RequestTypeName);
+            Assert.Equal("Low", response.MerchantRequest.SeverityTypeName);
             Assert.Equal(new[] { "first", "second" }, response.MerchantRequestMessages.Select(m => m.MessageDetails).ToArray());
         }
 
@@ -214,7 +216,7 @@ namespace SOLRANEX.Tests
             Assert.Equal(SuccessEnum.Success, response.Success);
             Assert.Equal("Still broken", Scalar<string>("SELECT MessageDetails FROM MerchantRequestMessages WHERE Id = @id AND MerchantRequestId = @ticket", new { id = response.MerchantRequestMessageId, ticket = id }));
             string mail = Directory.GetFiles(folder, "*.eml").Select(File.ReadAllText).Single(m => m.Contains("X-Envelope-To: " + email));
-            Assert.Contains("Subject: Support ticket " + id, mail);
+            Assert.Contains("Subject: Support ticket " + id + ": Paper rolls request", mail);
         }
     }
 }

@@ -221,7 +221,8 @@ namespace SOLRANEX.Tests
         [Fact]
         public void UpdateSystemModeExternalWithTheRightHmacTurnsTheBankSettlementModeOnAndTellsPwms()
         {
-            long bankId = NewBankInSettlementMode("false");
+            const long bankId = 1;
+            Assert.Equal("false", SettlementMode(bankId));
             string journal = Path.GetTempFileName();
             try
             {
@@ -238,7 +239,8 @@ namespace SOLRANEX.Tests
             }
             finally
             {
-                RemoveSettlementMode(bankId);
+                Execute("UPDATE ConfParameters SET ParamValue = 'false' WHERE BankId = @bankId AND ParamKey = 'IsSettlementMode'", new { bankId });
+                SysConfigurationManager.ReloadAllConfParameters();
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Common.Constants;
 using Common.DbPropertyLayer;
 using Common.Message.HostMessages;
 using Common.Message.TransactionRouteMessages;
@@ -27,8 +28,7 @@ namespace SOLRANEX.Tests
 
         private static int NewHost(string name)
         {
-            int formatId = Scalar<int>("INSERT INTO CommunicationMessageFormats (Name, Label, MessageTypeId) VALUES ('ISO8583', 'ISO 8583', 1); SELECT LAST_INSERT_ID();");
-            var saved = new HostService().Save(WithSession(new SaveHostReq { Host = new Host { HostName = name, ServerIp1 = "127.0.0.1", ServerPort1 = 9100, CommunicationMessageFormatId = formatId } }));
+            var saved = new HostService().Save(WithSession(new SaveHostReq { Host = new Host { HostName = name, ServerIp1 = "127.0.0.1", ServerPort1 = 9100, CommunicationMessageFormatId = (int)MessageFormat.ISO8583 } }));
             Assert.Equal(SuccessEnum.Success, saved.Success);
             return saved.HostId;
         }

@@ -36,7 +36,7 @@ namespace SOLRANEX.ConfParamaterManagement
             }
             else if (!string.IsNullOrWhiteSpace(requestParameter.ParamKey))
             {
-                responseParameter.ConfParam = ConfParamDBHelper.GetConfParameterByParamKey(0, ConfParameterConstants.MerchantTerminalGroups);
+                responseParameter.ConfParam = ConfParamDBHelper.GetConfParameterByParamKey(0, requestParameter.ParamKey);
                 responseParameter.Success = SuccessEnum.Successful;
             }
         }

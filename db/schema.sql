@@ -936,10 +936,10 @@ INSERT IGNORE INTO CommuncationMessageTypes (Id, Name, Label) VALUES
     (10, 'Reconcile', 'Reconcile'), (11, 'Binary', 'Binary'), (12, 'ASCII', 'ASCII');
 INSERT IGNORE INTO CommunicationMessageFormats (Id, Name, Label, MessageTypeId) VALUES
     (1, 'ISO8583V87', 'ISO8583V87', 1), (2, 'ISO87APPProd', 'ISO87APPProd', 1), (3, 'CreditCard', 'CreditCard', 1),
-    (4, 'CyberSource', 'CyberSource', 3), (5, 'NPG', 'NPG', 1), (6, 'FD', 'FD', 1), (7, 'Visa', 'Visa', 1),
-    (8, 'MPGSRestApi', 'MPGSRestApi', 3), (9, 'ISO87', 'ISO87', 1), (10, 'ASCII', 'ASCII', 1),
+    (5, 'NPG', 'NPG', 1), (6, 'FD', 'FD', 1), (7, 'Visa', 'Visa', 1),
+    (9, 'ISO87', 'ISO87', 1), (10, 'ASCII', 'ASCII', 1),
     (11, 'ISO8583_2', 'ISO8583_2', 1), (12, 'AFS', 'AFS', 1), (13, 'mVisa', 'mVisa', 1),
-    (14, 'MVISABinary', 'MVISABinary', 1), (15, 'H2H', 'H2H', 3), (16, 'MPGS', 'MPGS', 3), (17, 'EPG', 'EPG', 3),
+    (14, 'MVISABinary', 'MVISABinary', 1), (15, 'H2H', 'H2H', 3),
     (18, 'FDSoapPackagingScheme', 'FDSoapPackagingScheme', 3),
     (19, 'UPGHTTPPackagingScheme', 'UPGHTTPPackagingScheme', 3),
     (20, 'EPGHTTPPackagingScheme', 'EPGHTTPPackagingScheme', 3),
@@ -950,7 +950,7 @@ INSERT IGNORE INTO CommunicationMessageFormats (Id, Name, Label, MessageTypeId) 
     (25, 'MOMOPayMessageFormatScheme', 'MOMOPayMessageFormatScheme', 3), (26, 'YellowBird', 'YellowBird', 3),
     (27, 'MOMOPayNotificationMessageFormatScheme', 'MOMOPayNotificationMessageFormatScheme', 3),
     (28, 'BestMoneyISO', 'BestMoneyISO', 1), (29, 'EBS', 'EBS', 1), (30, 'OneBitMappings', 'OneBitMappings', 1),
-    (31, 'derived', 'derived', 1), (32, 'Iso', 'Iso', 1), (33, 'VISA', 'VISA', 1),
+    (31, 'derived', 'derived', 1), (32, 'Iso', 'Iso', 1),
     (34, 'MiGSISOPackagingScheme', 'MiGSISOPackagingScheme', 3),
     (35, 'MPGSHTTPPackagingScheme', 'MPGSHTTPPackagingScheme', 3),
     (36, 'BeeHTTPPackagingScheme', 'BeeHTTPPackagingScheme', 3),

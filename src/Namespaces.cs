@@ -30,3 +30,8 @@ namespace Common.Message.SysPrefManagerMessages { }
 namespace Common.MwComponent.ConfigAndLoggingHelper { }
 namespace Common.Message.UserProfileManagement { }
 namespace Common.Message.CurrencyManagement { }
+namespace SOLRANEX.ISOEngine.Core { }
+namespace SOLRANEX.ISOEngine.Constants { }
+namespace SOLRANEX.ISOEngine.Parser { }
+namespace SOLRANEX.Security.Models { }
+namespace SOLRANEX.Security.HsmEngine.IntegratedHsmComponents { }

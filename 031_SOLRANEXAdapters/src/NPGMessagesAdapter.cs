@@ -6,6 +6,7 @@ using Common.Message.CubeMessages;
 using Common.Constants;
 using Common.Message.IntegrationMessages.UPG;
 using SOLRANEX.ISOEngine;
+using ISOFields = SOLRANEX.ISOEngine.ISOFields;
 
 using Common.Exceptions;
 using SOLRANEX.Utilities;

@@ -1,15 +1,19 @@
 namespace Common.Constants
 {
+    /// <summary>
+    /// The message format of a host (its adapter) or of an ISO 8583 dialect. Names that the transaction operations use
+    /// for a host format the adapter factories know under another name stand for the same value.
+    /// </summary>
     public enum MessageFormat
     {
         ISO8583V87 = 1,
         ISO87APPProd = 2,
         CreditCard = 3,
-        CyberSource = 4,
+        CyberSource = CyberSourceHTTPPackagingScheme,
         NPG = 5,
         FD = 6,
         Visa = 7,
-        MPGSRestApi = 8,
+        MPGSRestApi = MPGSHTTPPackagingScheme,
         ISO87 = 9,
         ASCII = 10,
         ISO8583_2 = 11,
@@ -17,8 +21,8 @@ namespace Common.Constants
         mVisa = 13,
         MVISABinary = 14,
         H2H = 15,
-        MPGS = 16,
-        EPG = 17,
+        MPGS = MPGSHTTPPackagingScheme,
+        EPG = EPGHTTPPackagingScheme,
         FDSoapPackagingScheme = 18,
         UPGHTTPPackagingScheme = 19,
         EPGHTTPPackagingScheme = 20,
@@ -34,7 +38,7 @@ namespace Common.Constants
         OneBitMappings = 30,
         derived = 31,
         Iso = 32,
-        VISA = 33,
+        VISA = MVISA,
         MiGSISOPackagingScheme = 34,
         MPGSHTTPPackagingScheme = 35,
         BeeHTTPPackagingScheme = 36,

@@ -6,7 +6,7 @@ namespace SOLRANEX.Utilities
     public static class HexConverter
     {
         /// <summary>"0A1B" to { 0x0A, 0x1B }.</summary>
-        public static byte[] StringToByteArray(string hex)
+        public static byte[] StringToByteArray(this string hex)
         {
             var bytes = new byte[hex.Length / 2];
             for (int i = 0; i < bytes.Length; i++)
@@ -15,7 +15,7 @@ namespace SOLRANEX.Utilities
         }
 
         /// <summary>{ 0x0A, 0x1B } to "0A1B".</summary>
-        public static string ByteArrayToString(byte[] bytes)
+        public static string ByteArrayToString(this byte[] bytes)
         {
             var hex = new StringBuilder(bytes.Length * 2);
             foreach (var b in bytes)

@@ -4,6 +4,7 @@ using Framework.Core;
 using Framework.Manager;
 using SOLRANEX.HostsCommunicatorEngine;
 using SOLRANEX.ISOEngine;
+using ISOFields = SOLRANEX.ISOEngine.ISOFields;
 using SOLRANEX.Utilities;
 using System;
 using System.Collections.Generic;

@@ -6,6 +6,7 @@ using Framework.Manager;
 using SOLRANEX.Adapters;
 using SOLRANEX.HostsCommunicatorEngine;
 using SOLRANEX.ISOEngine;
+using ISOFields = SOLRANEX.ISOEngine.ISOFields;
 using SOLRANEX.Utilities;
 using System;
 using System.Linq;

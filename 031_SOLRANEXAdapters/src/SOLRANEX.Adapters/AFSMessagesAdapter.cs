@@ -10,6 +10,7 @@ using Common.Message.IntegrationMessages;
 using Framework.Manager;
 using SOLRANEX.DUKPKey;
 using SOLRANEX.ISOEngine;
+using ISOFields = SOLRANEX.ISOEngine.ISOFields;
 using SOLRANEX.TLVParser;
 using SOLRANEX.Utilities;
 

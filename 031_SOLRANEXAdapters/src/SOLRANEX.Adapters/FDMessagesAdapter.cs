@@ -7,6 +7,7 @@ namespace SOLRANEX.Adapters
     using Common.Message.IntegrationMessages.UPG;
     using Framework.Manager;
     using SOLRANEX.ISOEngine;
+    using ISOFields = SOLRANEX.ISOEngine.ISOFields;
     using SOLRANEX.TLVParser;
     using System;
     using System.Linq;

@@ -8,12 +8,13 @@ namespace SOLRANEX.Adapters
     using Framework.Manager;
     using SOLRANEX.HostsCommunicatorEngine;
     using SOLRANEX.ISOEngine;
+    using ISOFields = SOLRANEX.ISOEngine.ISOFields;
     using System;
 
     public abstract class ISOMessagesAdapter : MessagesAdapter
     {
-        public abstract IsoMessage ConvertSettlementModelToISO(SettlementModel settlement, MessageFormat format);
-        public abstract BatchResponseModel SendBatchData(BatchUploadModel batchModel);
+        public virtual IsoMessage ConvertSettlementModelToISO(SettlementModel settlement, MessageFormat format) { throw new NotSupportedException(); }
+        public virtual BatchResponseModel SendBatchData(BatchUploadModel batchModel) { throw new NotSupportedException(); }
         public string MerchantAcquirerID
         {
             get
@@ -139,6 +140,6 @@ namespace SOLRANEX.Adapters
             throw new NotSupportedException();
         }
 
-        public abstract IsoMessage SendBatch(ExecuteTransactionReq transaction, MessageFormat format); 
+        public virtual IsoMessage SendBatch(ExecuteTransactionReq transaction, MessageFormat format) { throw new NotSupportedException(); } 
     }
 }

@@ -127,17 +127,17 @@ namespace SOLRANEX.Adapters
         }
 
         // convert from internal message to external message
-        abstract public ExternalRequestBase ConvertToExternalRequest(ExecuteTransactionReq internalRequest, MessageFormat format);
-        abstract public ExternalUPGRequestBase ConvertToExternalRequest(Common.Message.IntegrationMessages.UPG.UPGReq internalRequest, MessageFormat format);
+        virtual public ExternalRequestBase ConvertToExternalRequest(ExecuteTransactionReq internalRequest, MessageFormat format) { throw new NotSupportedException(); }
+        virtual public ExternalUPGRequestBase ConvertToExternalRequest(Common.Message.IntegrationMessages.UPG.UPGReq internalRequest, MessageFormat format) { throw new NotSupportedException(); }
         // Convert from external message to internal message
 
-        abstract public void ConvertFromExternalResponse(ExternalResponseBase externalResponse, ExecuteTransactionRes internalResponse);
-        abstract public void ConvertFromExternalResponse(ExecuteUPGTransactionRes externalResponse, Common.Message.IntegrationMessages.UPG.UPGRes internalResponse);
+        virtual public void ConvertFromExternalResponse(ExternalResponseBase externalResponse, ExecuteTransactionRes internalResponse) { throw new NotSupportedException(); }
+        virtual public void ConvertFromExternalResponse(ExecuteUPGTransactionRes externalResponse, Common.Message.IntegrationMessages.UPG.UPGRes internalResponse) { throw new NotSupportedException(); }
 
 
-        abstract public bool CheckTerminalWithMerchant(ExecuteTransactionReq request);
-        abstract public SMSModel GenerateSMSTemplate(ExecuteTransactionReq inRequest, ExecuteTransactionRes inResponse, ExternalRequestBase exRequest, ExternalResponseBase exResponse, long? bankId);
-        abstract public ExternalRequestBase ConvertToDCRequest(ExecuteTransactionReq internalRequest, ExternalRequestBase request);
+        virtual public bool CheckTerminalWithMerchant(ExecuteTransactionReq request) { throw new NotSupportedException(); }
+        virtual public SMSModel GenerateSMSTemplate(ExecuteTransactionReq inRequest, ExecuteTransactionRes inResponse, ExternalRequestBase exRequest, ExternalResponseBase exResponse, long? bankId) { throw new NotSupportedException(); }
+        virtual public ExternalRequestBase ConvertToDCRequest(ExecuteTransactionReq internalRequest, ExternalRequestBase request) { throw new NotSupportedException(); }
         protected String GetErrorMessage(ErrorMessagesEnum messageKey)
         {
             var errorMessageValue = ErrorMessages.ResourceManager.GetObject(messageKey.ToString(), System.Threading.Thread.CurrentThread.CurrentCulture);

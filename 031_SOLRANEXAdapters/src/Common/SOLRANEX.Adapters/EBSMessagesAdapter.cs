@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using SOLRANEX.ISOEngine;
+using ISOFields = SOLRANEX.ISOEngine.ISOFields;
 using Common.Message.IntegrationMessages;
 using Common.Message.CubeMessages;
 using SOLRANEX.Utilities;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Text;
 using Common.Message.IntegrationMessages;
 using SOLRANEX.ISOEngine;
+using ISOFields = SOLRANEX.ISOEngine.ISOFields;
 using Common.Constants;
 using SOLRANEX.HostsCommunicatorEngine;
 using Common.Message.CubeMessages;

@@ -7,6 +7,7 @@ using Framework.Manager;
 using SOLRANEX.DUKPKey;
 using SOLRANEX.HostsCommunicatorEngine;
 using SOLRANEX.ISOEngine;
+using ISOFields = SOLRANEX.ISOEngine.ISOFields;
 using SOLRANEX.TLVParser;
 using SOLRANEX.Utilities;
 using System;

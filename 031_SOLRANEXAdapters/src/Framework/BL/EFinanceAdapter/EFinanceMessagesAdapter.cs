@@ -5,6 +5,7 @@ using Common.DbPropertyLayer;
 using Common.Message.CubeMessages;
 using Common.Message.IntegrationMessages;
 using SOLRANEX.ISOEngine;
+using ISOFields = SOLRANEX.ISOEngine.ISOFields;
 using Framework.Manager;
 using System.Text;
 using Common.Exceptions;

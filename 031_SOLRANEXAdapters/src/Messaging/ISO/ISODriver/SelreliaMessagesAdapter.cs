@@ -13,6 +13,7 @@ using Common.Message.CubeMessages;
 using Common.Message;
 using Common.Exceptions;
 using SOLRANEX.ISOEngine;
+using ISOFields = SOLRANEX.ISOEngine.ISOFields;
 using SOLRANEX.Utilities;
 using Common.Constants;
 using Framework;

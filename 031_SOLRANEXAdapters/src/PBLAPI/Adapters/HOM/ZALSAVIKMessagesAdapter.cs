@@ -4,6 +4,7 @@ using Common.Message.CubeMessages;
 using Common.Message.IntegrationMessages;
 using Framework.Manager;
 using SOLRANEX.ISOEngine;
+using ISOFields = SOLRANEX.ISOEngine.ISOFields;
 using SOLRANEX.TLVParser;
 using SOLRANEX.Utilities;
 using System;

@@ -1,6 +1,7 @@
 using Common.Constants;
 using Common.DbPropertyLayer;
 using SOLRANEX.ISOEngine;
+using ISOFields = SOLRANEX.ISOEngine.ISOFields;
 using System;
 using System.Linq;
 using Common.Message.CubeMessages;

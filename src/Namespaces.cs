@@ -35,3 +35,10 @@ namespace SOLRANEX.ISOEngine.Constants { }
 namespace SOLRANEX.ISOEngine.Parser { }
 namespace SOLRANEX.Security.Models { }
 namespace SOLRANEX.Security.HsmEngine.IntegratedHsmComponents { }
+namespace Common.Logging { }
+namespace Common.ExceptionHandeling { }
+namespace Common.Utilities.InputValidation { }
+namespace Common.Message.UPG { }
+namespace Common.Message.ARGAD { }
+namespace Common.Message.ApplePayMessages { }
+namespace SOLRANEX.TransactionProcess.InternalPipelines.Contracts.Adapters { }

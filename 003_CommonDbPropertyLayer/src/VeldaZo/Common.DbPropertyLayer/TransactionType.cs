@@ -4,5 +4,10 @@ namespace Common.DbPropertyLayer
     {
         public virtual int Id { get; set; }
         public virtual string Description { get; set; }
+        // Transaction type ids of the ADCB touch points (loyalty points) transactions
+        public const int Redemption = 37;
+        public const int PaymentReversal = 38;
+        public const int Balance = 41;
+        public const int PaymentInitialization = 42;
     }
 }

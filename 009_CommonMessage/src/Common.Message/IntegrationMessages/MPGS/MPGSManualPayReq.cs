@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace Common.Message.IntegrationMessages.MPGS
+{
+    /// <summary>An MPGS REST request body</summary>
+    public class MPGSManualPayReq : ExternalRequestBase
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace Common.Message.IntegrationMessages.ADCBTouchPoints
+{
+    /// <summary>An ADCB touch points request</summary>
+    public class PaymentInitiationReq : ExternalRequestBase
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace Common.Message.IntegrationMessages.ApplePay
+{
+    /// <summary>Apple Pay merchant registration request</summary>
+    public class RegisterMerchantForApplePayReq : ExternalRequestBase
+    {
+    }
+}

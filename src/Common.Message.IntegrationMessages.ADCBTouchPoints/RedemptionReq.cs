@@ -7,5 +7,17 @@ namespace Common.Message.IntegrationMessages.ADCBTouchPoints
     /// <summary>An ADCB touch points request</summary>
     public class RedemptionReq : ExternalRequestBase
     {
+        public string cardNumber { get; set; }
+        public string expiryDate { get; set; }
+        public string otp { get; set; }
+        public string otpReferenceNbr { get; set; }
+        public string tpRedemptionFlag { get; set; }
+        public string transactionAmount { get; set; }
+        public string customerName { get; set; }
+        public string requestId { get; set; }
+        public string merchantId { get; set; }
+        public string merchantName { get; set; }
+        public string subMerchantId { get; set; }
+        public string subMerchantName { get; set; }
     }
 }

@@ -7,5 +7,10 @@ namespace Common.Message.IntegrationMessages.MPGS
     /// <summary>An MPGS REST request body</summary>
     public class MPGS3DSCheckSReq : ExternalRequestBase
     {
+        public string apiOperation { get; set; }
+        public ThreeDSecure ThreeDSecure { get; set; }
+        public DSorder order { get; set; }
+        public sourceOfFunds sourceOfFunds { get; set; }
+        public DSSession session { get; set; }
     }
 }

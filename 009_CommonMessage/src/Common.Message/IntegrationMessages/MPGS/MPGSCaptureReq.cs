@@ -7,5 +7,7 @@ namespace Common.Message.IntegrationMessages.MPGS
     /// <summary>An MPGS REST request body</summary>
     public class MPGSCaptureReq : ExternalRequestBase
     {
+        public string apiOperation { get; set; }
+        public transaction transaction { get; set; }
     }
 }

@@ -7,5 +7,8 @@ namespace Common.Message.IntegrationMessages.CyberSource
     /// <summary>A CyberSource REST request body</summary>
     public class CapturePaymentReq : CyberSourceReq
     {
+        public ClientReferenceInformation clientReferenceInformation { get; set; }
+        public PointOfSaleInformation pointOfSaleInformation { get; set; }
+        public OrderInformation orderInformation { get; set; }
     }
 }

@@ -7,5 +7,7 @@ namespace Common.Message.IntegrationMessages.CyberSource
     /// <summary>A CyberSource REST request body</summary>
     public class SetupPayerAuthReq : CyberSourceReq
     {
+        public ClientReferenceInformation clientReferenceInformation { get; set; }
+        public PaymentInformation paymentInformation { get; set; }
     }
 }

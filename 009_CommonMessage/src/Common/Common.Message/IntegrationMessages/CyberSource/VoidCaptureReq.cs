@@ -7,5 +7,6 @@ namespace Common.Message.IntegrationMessages.CyberSource
     /// <summary>A CyberSource REST request body</summary>
     public class VoidCaptureReq : CyberSourceReq
     {
+        public ClientReferenceInformation clientReferenceInformation { get; set; }
     }
 }

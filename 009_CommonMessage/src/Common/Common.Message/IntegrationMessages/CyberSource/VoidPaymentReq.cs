@@ -7,5 +7,7 @@ namespace Common.Message.IntegrationMessages.CyberSource
     /// <summary>A CyberSource REST request body</summary>
     public class VoidPaymentReq : CyberSourceReq
     {
+        public ClientReferenceInformation clientReferenceInformation { get; set; }
+        public OrderInformation reversalInformation { get; set; }
     }
 }

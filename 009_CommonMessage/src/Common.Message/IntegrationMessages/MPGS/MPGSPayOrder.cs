@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace Common.Message.IntegrationMessages.MPGS
+{
+    /// <summary>Part of an MPGS REST message</summary>
+    public class MPGSPayOrder
+    {
+        public string amount { get; set; }
+        public MPGSOrderSubMerchant subMerchant { get; set; }
+        public string currency { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace Common.Message.IntegrationMessages.MPGS
+{
+    /// <summary>Part of an MPGS REST message</summary>
+    public class PosTerminal
+    {
+        public string inputCapability { get; set; }
+        public string panEntryMode { get; set; }
+        public string location { get; set; }
+        public string lane { get; set; }
+        public string attended { get; set; }
+        public string serialNumber { get; set; }
+        public string onlineReasonCode { get; set; }
+        public string cardPresenceCapability { get; set; }
+        public string cardholderActivated { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace Common.Message.IntegrationMessages.MPGS
+{
+    /// <summary>Part of an MPGS REST message</summary>
+    public class card
+    {
+        public string number { get; set; }
+        public expiry expiry { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace Common.Message.IntegrationMessages.MPGS
+{
+    /// <summary>Part of an MPGS REST message</summary>
+    public class expiry
+    {
+        public string month { get; set; }
+        public string year { get; set; }
+    }
+}

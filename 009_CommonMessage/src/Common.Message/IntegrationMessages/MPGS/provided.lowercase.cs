@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace Common.Message.IntegrationMessages.MPGS
+{
+    /// <summary>Part of an MPGS REST message</summary>
+    public class provided
+    {
+        public card card { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace Common.Message.IntegrationMessages.CyberSource
+{
+    /// <summary>One transaction of a CyberSource transaction search</summary>
+    public class TransactionSummary
+    {
+        public string clientReferenceInformation { get; set; }
+        public string id { get; set; }
+    }
+}

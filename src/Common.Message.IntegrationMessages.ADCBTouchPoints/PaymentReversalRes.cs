@@ -7,6 +7,6 @@ namespace Common.Message.IntegrationMessages.ADCBTouchPoints
     /// <summary>The ADCB touch points answer to a payment reversal</summary>
     public class PaymentReversalRes
     {
-        public string response { get; set; }
+        public TouchPointsResponse response { get; set; }
     }
 }

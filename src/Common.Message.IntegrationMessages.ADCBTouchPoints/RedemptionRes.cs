@@ -7,6 +7,6 @@ namespace Common.Message.IntegrationMessages.ADCBTouchPoints
     /// <summary>The ADCB touch points answer to a redemption</summary>
     public class RedemptionRes
     {
-        public string response { get; set; }
+        public TouchPointsResponse response { get; set; }
     }
 }

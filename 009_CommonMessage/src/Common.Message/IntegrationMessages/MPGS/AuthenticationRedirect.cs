@@ -9,5 +9,6 @@ namespace Common.Message.IntegrationMessages.MPGS
     {
         public string pageGenerationMode { get; set; }
         public string responseUrl { get; set; }
+        public AuthenticationRedirectCustomized customized { get; set; }
     }
 }

@@ -11,7 +11,8 @@ namespace Common.Message.IntegrationMessages.MPGS
         public Expiry expiry { get; set; }
         public string sequenceNumber { get; set; }
         public string track2 { get; set; }
-        public string emvRequest { get; set; }
+        public EmvRequest emvRequest { get; set; }
+        public EmvResponse emvResponse { get; set; }
         public SourceOfFundsProvidedCardPin pin { get; set; }
     }
 }

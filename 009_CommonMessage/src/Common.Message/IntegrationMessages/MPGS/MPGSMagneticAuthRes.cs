@@ -26,6 +26,8 @@ namespace Common.Message.IntegrationMessages.MPGS
     {
         public string posData { get; set; }
         public string transactionIdentifier { get; set; }
+        public string responseCode { get; set; }
+        public string stan { get; set; }
     }
 
     public class OrderMagneticRes

@@ -8,18 +8,23 @@ namespace Common.Message.IntegrationMessages.MPGS
     public class MPGSRes : ExternalResponseBase
     {
         public string result { get; set; }
-        public string response { get; set; }
-        public string authorizationResponse { get; set; }
-        public string transaction { get; set; }
+        public ResponseMagneticRes response { get; set; }
+        public AuthorizationResponseMagneticRes authorizationResponse { get; set; }
+        public TransactionMagneticRes transaction { get; set; }
         [JsonProperty("3DSecure")]
-        public string _3DSecure { get; set; }
+        public MPGS3DSecureRes _3DSecure { get; set; }
         [JsonProperty("3DSecureId")]
         public string _3DSecureId { get; set; }
-        public string order { get; set; }
+        public OrderMagneticRes order { get; set; }
         public string OrderId { get; set; }
         public string TransactionId { get; set; }
-        public string sourceOfFunds { get; set; }
-        public string error { get; set; }
+        public SourceOfFundsMagneticRes sourceOfFunds { get; set; }
+        public MPGSError error { get; set; }
         public PaySession session { get; set; }
+
+        public override string ToString()
+        {
+            return JsonConvert.SerializeObject(this);
+        }
     }
 }

@@ -2,5 +2,6 @@ namespace Common.Message.IntegrationMessages.MPGS
 {
     public class SourceOfFundsMagneticRes
     {
+        public Provided provided { get; set; }
     }
 }

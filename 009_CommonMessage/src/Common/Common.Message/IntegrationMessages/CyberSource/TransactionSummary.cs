@@ -7,7 +7,8 @@ namespace Common.Message.IntegrationMessages.CyberSource
     /// <summary>One transaction of a CyberSource transaction search</summary>
     public class TransactionSummary
     {
-        public string clientReferenceInformation { get; set; }
+        public ClientReferenceInformation clientReferenceInformation { get; set; }
         public string id { get; set; }
+        public ApplicationInformation applicationInformation { get; set; }
     }
 }

@@ -8,6 +8,6 @@ namespace Common.Message.IntegrationMessages.CyberSource
     public class VoidCaptureRes
     {
         public string id { get; set; }
-        public string clientReferenceInformation { get; set; }
+        public ClientReferenceInformation clientReferenceInformation { get; set; }
     }
 }

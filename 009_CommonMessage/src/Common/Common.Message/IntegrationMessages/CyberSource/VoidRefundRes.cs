@@ -9,6 +9,6 @@ namespace Common.Message.IntegrationMessages.CyberSource
     {
         public string status { get; set; }
         public string id { get; set; }
-        public string clientReferenceInformation { get; set; }
+        public ClientReferenceInformation clientReferenceInformation { get; set; }
     }
 }

@@ -29,5 +29,25 @@ namespace Common.Constants
         public const string PC280000 = "280000";
         public const string PC300000 = "300000";
         public const string PC970000 = "970000";
+
+        // EBS processing codes
+        public const string Purchase = "000000";
+        public const string CashOut = "010000";
+        public const string Void = "020000";
+        public const string PurchaseWithCashBack = "090000";
+        public const string Refund = "200000";
+        public const string MoneyDeposit = "210000";
+        public const string BillInquiry = "330000";
+        public const string MiniStatement = "380000";
+        public const string AccountTransfer = "400000";
+        public const string CardTransfer = "401000";
+        public const string CardLessTransfer = "410000";
+        public const string CardLessReceive = "420000";
+        public const string BillPayment = "500000";
+        public const string PinChange = "900000";
+        public const string WorkingKey = "920000";
+        public const string Echo = "990000";
+        public const string Batch = "920000";
+        public const string BatchAfterUpload = "960000";
     }
 }

@@ -26,5 +26,18 @@ namespace SOLRANEX.Utilities
         {
             return ConvertToPiaster(amount.GetValueOrDefault(), decimalFraction);
         }
+
+        /// <summary>The amount rounded up (away from zero) to the given decimal places.</summary>
+        public static decimal RoundUp(decimal amount, int decimalPlaces)
+        {
+            decimal factor = (decimal)Math.Pow(10, decimalPlaces);
+            return Math.Sign(amount) * Math.Ceiling(Math.Abs(amount) * factor) / factor;
+        }
+
+        /// <summary>The amount with two decimal places and no thousands separator ("1234.50").</summary>
+        public static string FormatAmountWithoutComma(decimal amount)
+        {
+            return amount.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
+        }
     }
 }

@@ -6,5 +6,8 @@ namespace Common.DbPropertyLayer
         public virtual string TypeName { get; set; }
         public virtual int? TerminalTemplate_Id { get; set; }
         public virtual bool? InvetoryAllowed { get; set; }
+        // Terminal type ids of the AMAN POS terminals
+        public const int POS_AMAN = 113;
+        public const int POS_AMAN_Proprietary_Library = 114;
     }
 }

@@ -19,6 +19,12 @@ namespace Framework.Manager
             Logger.LogMessage(eventData, eventType, eventSubType, dateTime, enableMSMQ);
         }
 
+        /// <summary>A message with the level or kind its caller names (any enum of levels, or none).</summary>
+        public static void LogMessage(string eventData, object level = null, int eventSubType = 0)
+        {
+            LogMessage(eventData, level == null ? 0 : Convert.ToInt32(level), eventSubType);
+        }
+
         public static Task LogMessage(StringBuilder data, string actionName, bool enableMSMQ = false)
         {
             return Logger.LogMessage(data, actionName, enableMSMQ);

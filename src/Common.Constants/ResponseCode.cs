@@ -1,0 +1,8 @@
+namespace Common.Constants
+{
+    /// <summary>Transaction response codes (TransactionResponseCodes.Code).</summary>
+    public enum ResponseCode
+    {
+        APPROVAL = 0
+    }
+}

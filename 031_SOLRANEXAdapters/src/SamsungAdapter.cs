@@ -10,6 +10,7 @@ using Common.DbPropertyLayer;
 using Common.Exceptions;
 using Common.Message.IntegrationMessages;
 using Common.Message.IntegrationMessages.Samsung;
+using Merchant = Common.Message.IntegrationMessages.Samsung.Merchant;
 using System.Security.Cryptography.X509Certificates;
 using Framework.Manager;
 

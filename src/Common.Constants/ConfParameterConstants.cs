@@ -88,5 +88,8 @@ namespace Common.Constants
         public const string UsersNotLoginForPastDays = "UsersNotLoginForPastDays";
         public const string VerificationCodeExpiryTime = "VerificationCodeExpiryTime";
         public const string mVisaNetworkManagementData = "mVisaNetworkManagementData";
+
+        // Card path: AlleRio notifications
+        public const string AlleRioURL = "AlleRioURL";
     }
 }

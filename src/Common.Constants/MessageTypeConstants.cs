@@ -24,7 +24,7 @@ namespace Common.Constants
         public const string MT1100 = "1100";
         public const string MT1200 = "1200";
         public const string MT1210 = "1210";
-        public const string MT1220 = "1220";
+        public const int MT1220 = 1220;
         public const string MT1400 = "1400";
         public const string MT1410 = "1410";
         public const string MT1420 = "1420";

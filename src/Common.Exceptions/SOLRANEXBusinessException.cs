@@ -12,6 +12,15 @@ namespace Common.Exceptions
         {
         }
 
+        /// <summary>A refusal whose message is meant for the user as it stands.</summary>
+        public SOLRANEXBusinessException(string message, bool isUserMessage)
+            : base(message)
+        {
+            IsUserMessage = isUserMessage;
+        }
+
+        public bool IsUserMessage { get; private set; }
+
         public SOLRANEXBusinessException(string message, Exception innerException)
             : base(message, innerException)
         {

@@ -9,7 +9,7 @@ namespace Common.Message.IntegrationMessages.ApplePay
     {
         public string partnerInternalMerchantIdentifier { get; set; }
         public string partnerMerchantName { get; set; }
-        public string domainNames { get; set; }
+        public List<string> domainNames { get; set; }
         public string encryptTo { get; set; }
     }
 }

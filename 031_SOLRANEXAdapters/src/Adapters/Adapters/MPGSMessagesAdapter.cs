@@ -6,6 +6,7 @@ using SOLRANEX.Utilities;
 using System;
 using System.Collections.Generic;
 using Common.Message.IntegrationMessages.MPGS;
+using Transaction = Common.Message.IntegrationMessages.MPGS.Transaction;
 using SOLRANEX.TLVParser;
 using Framework.Manager;
 using System.Linq;

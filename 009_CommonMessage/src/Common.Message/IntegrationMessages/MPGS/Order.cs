@@ -4,6 +4,6 @@ namespace Common.Message.IntegrationMessages.MPGS
     {
         public string amount { get; set; }
         public string currency { get; set; }
-        public string subMerchant { get; set; }
+        public MPGSOrderSubMerchant subMerchant { get; set; }
     }
 }

@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace Common.Message.IntegrationMessages.EPG
+{
+    /// <summary>Part of an EPG request</summary>
+    public class EPGRegistration
+    {
+        public string Amount { get; set; }
+        public string Channel { get; set; }
+        public string Currency { get; set; }
+        public string UserName { get; set; }
+        public string Password { get; set; }
+        public string Customer { get; set; }
+        public string TransactionHint { get; set; }
+        public string OrderID { get; set; }
+        public string OrderName { get; set; }
+        public string ReturnPath { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace Common.Message.IntegrationMessages.EPG
+{
+    /// <summary>An EPG request</summary>
+    public class RegistrationReq : ExternalRequestBase
+    {
+        public EPGRegistration Registration { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace Common.Message.IntegrationMessages.MOMOPay
+{
+    /// <summary>A MoMo Pay answer as received: the request kind, HTTP status, address and body</summary>
+    public class MOMOPayExternalRes : ExternalResponseBase
+    {
+        public string ResponseStr { get; set; }
+        public string MoMoPayTxnTypeId { get; set; }
+        public string ResponseCode { get; set; }
+        public string URL { get; set; }
+    }
+}

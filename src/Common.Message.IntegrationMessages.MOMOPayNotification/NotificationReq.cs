@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 namespace Common.Message.IntegrationMessages.MOMOPayNotification
 {
     /// <summary>The payment notification a MoMo Pay notification adapter is given</summary>
-    public class NotificationReq
+    public class NotificationReq : Common.Message.IntegrationMessages.ExternalRequestBase
     {
         public string body { get; set; }
         public string from { get; set; }

@@ -7,6 +7,6 @@ namespace Common.Message.IntegrationMessages.EPG
     /// <summary>The EPG answer to an authorization</summary>
     public class AuthorizationRes : ExternalResponseBase
     {
-        public string Transaction { get; set; }
+        public EPGTransaction Transaction { get; set; }
     }
 }

@@ -8,8 +8,8 @@ namespace Common.Message.IntegrationMessages.MOMOPay
     public class MOMOPayExternalRes : ExternalResponseBase
     {
         public string ResponseStr { get; set; }
-        public string MoMoPayTxnTypeId { get; set; }
-        public string ResponseCode { get; set; }
+        public Common.Constants.MOMOPayConstants.MOMOPayTransactionType MoMoPayTxnTypeId { get; set; }
+        public System.Net.HttpStatusCode ResponseCode { get; set; }
         public string URL { get; set; }
     }
 }

@@ -1394,3 +1394,201 @@ CREATE TABLE IF NOT EXISTS ShadowBalanceAudits (
     PRIMARY KEY (ShadowBalanceAuditId),
     KEY IX_ShadowBalanceAudits_MerchantRefId (MerchantRefId)
 );
+
+-- The model of Cube2_2Entities (026, Entity Framework, database first), through which the unit of work writes
+-- merchants, terminals and their accounts: the columns its entities hold that the tables above lack, the columns
+-- it holds nullable (Nullable<T>) where the tables above hold them NOT NULL, and the tables of its other entity sets.
+ALTER TABLE Merchants
+    ADD COLUMN IF NOT EXISTS MiGSAccountId BIGINT NULL,
+    ADD COLUMN IF NOT EXISTS MPGSAccountId BIGINT NULL,
+    ADD COLUMN IF NOT EXISTS CyberSourceAccountId BIGINT NULL,
+    ADD COLUMN IF NOT EXISTS IsDirectApiIntegration TINYINT(1) NOT NULL DEFAULT 0,
+    MODIFY Enforce3DSecure TINYINT(1) NULL DEFAULT 0,
+    MODIFY IsPayLink TINYINT(1) NULL DEFAULT 0,
+    MODIFY IsMDRExp TINYINT(1) NULL DEFAULT 0,
+    MODIFY IsSVAAccount TINYINT(1) NULL DEFAULT 0,
+    MODIFY IsLBAnonymousSecureHash TINYINT(1) NULL DEFAULT 0,
+    MODIFY IsSettledByAggregator TINYINT(1) NULL DEFAULT 0,
+    MODIFY IsLBAnonymousSecureHashVersionTwo TINYINT(1) NULL DEFAULT 0,
+    MODIFY IsDeclineNot3DS TINYINT(1) NULL DEFAULT 0,
+    MODIFY VPOSEnabled TINYINT(1) NULL DEFAULT 0,
+    MODIFY IsUPG TINYINT(1) NULL DEFAULT 0,
+    MODIFY IsManualSettlement TINYINT(1) NULL DEFAULT 0,
+    MODIFY IsBenefit TINYINT(1) NULL DEFAULT 0,
+    MODIFY IsNPG TINYINT(1) NULL DEFAULT 0,
+    MODIFY IsMoMoPay TINYINT(1) NULL DEFAULT 0,
+    MODIFY IsPayShield TINYINT(1) NULL DEFAULT 0;
+ALTER TABLE MerchantDatas MODIFY BankId BIGINT NULL DEFAULT 0;
+ALTER TABLE CyberSourceAccounts MODIFY IsDeleted TINYINT(1) NULL DEFAULT 0, MODIFY BankHostId BIGINT NULL DEFAULT 0;
+ALTER TABLE MiGSAccounts MODIFY BankHostId BIGINT NULL DEFAULT 0;
+ALTER TABLE MPGSAccounts MODIFY BankHostId BIGINT NULL DEFAULT 0;
+
+CREATE TABLE IF NOT EXISTS AggregatorAccounts (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    ContractRefNum TEXT NULL,
+    ContractDate DATETIME(3) NULL,
+    Currency TEXT NULL,
+    MerchantServiceFee DECIMAL(20,4) NULL,
+    TransactionFeePOS DECIMAL(20,4) NULL,
+    TransactionFeeECommerce DECIMAL(20,4) NULL,
+    SettDuration INT NULL,
+    SettBankAccName TEXT NULL,
+    SettBankAccNumber TEXT NULL,
+    SettBankSwiftCode TEXT NULL,
+    SettCurrency TEXT NULL,
+    SettCountry TEXT NULL,
+    AggregatorTypeId BIGINT NULL,
+    PRIMARY KEY (Id)
+);
+
+CREATE TABLE IF NOT EXISTS ApplePayAccounts (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    InternalMerchantIdentifier TEXT NULL,
+    PRIMARY KEY (Id)
+);
+
+CREATE TABLE IF NOT EXISTS BenefitAccounts (
+    Id INT NOT NULL AUTO_INCREMENT,
+    TranportalID TEXT NULL,
+    Password TEXT NULL,
+    ResourceKey TEXT NULL,
+    URL TEXT NULL,
+    IV TEXT NULL,
+    PRIMARY KEY (Id)
+);
+
+CREATE TABLE IF NOT EXISTS EPGAccounts (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    UserName TEXT NULL,
+    Password TEXT NULL,
+    SSLCertFile TEXT NULL,
+    SSLCertContent LONGBLOB NULL,
+    SSLCertPassword TEXT NULL,
+    Customer TEXT NULL,
+    PRIMARY KEY (Id)
+);
+
+CREATE TABLE IF NOT EXISTS MasterVisaAccounts (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    AccountId TEXT NULL,
+    MerchantAccountId TEXT NULL,
+    IsMerchant TINYINT(1) NOT NULL DEFAULT 0,
+    PRIMARY KEY (Id)
+);
+
+CREATE TABLE IF NOT EXISTS MerchantDocuments (
+    DocumentId BIGINT NOT NULL AUTO_INCREMENT,
+    MerchantRefID INT NOT NULL,
+    FilePath TEXT NULL,
+    FileName TEXT NULL,
+    CreationDate DATETIME(3) NULL,
+    LastUpdateDate DATETIME(3) NULL,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    PRIMARY KEY (DocumentId)
+);
+
+CREATE TABLE IF NOT EXISTS MerchantMDRExceptionals (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    MerchantMDRExpTemplateId BIGINT NOT NULL,
+    BinFrom INT NULL,
+    BinTo INT NULL,
+    DateFrom DATETIME(3) NULL,
+    DateTo DATETIME(3) NULL,
+    AmountFrom DECIMAL(20,4) NULL,
+    AmountTo DECIMAL(20,4) NULL,
+    MerchantId TEXT NULL,
+    MerchantCatCodeId TEXT NULL,
+    MDRValue DECIMAL(20,4) NOT NULL DEFAULT 0,
+    MaxMDRLimits DECIMAL(20,4) NULL,
+    MinMDRLimits DECIMAL(20,4) NULL,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    CreateDate DATETIME(3) NOT NULL,
+    MDRFlat DECIMAL(20,4) NULL,
+    TahweelScheme TEXT NULL,
+    TerminalTypeId INT NOT NULL,
+    MDRGuid CHAR(36) NULL,
+    InstallmentMonths INT NULL,
+    PRIMARY KEY (Id)
+);
+
+CREATE TABLE IF NOT EXISTS MerchantMDRExpTemplates (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    MerchantSettlementId INT NOT NULL,
+    ChanelId INT NOT NULL,
+    IsBinRule TINYINT(1) NOT NULL DEFAULT 0,
+    IsSeasonalRule TINYINT(1) NOT NULL DEFAULT 0,
+    IsAmountRule TINYINT(1) NOT NULL DEFAULT 0,
+    IsMIDRule TINYINT(1) NOT NULL DEFAULT 0,
+    IsMCCRule TINYINT(1) NOT NULL DEFAULT 0,
+    RuleOrder TEXT NULL,
+    TerminalTypeId INT NOT NULL,
+    IsInstallment TINYINT(1) NULL,
+    PRIMARY KEY (Id)
+);
+
+CREATE TABLE IF NOT EXISTS MerchantMDRs (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    MDRType INT NOT NULL,
+    MDRValue DECIMAL(20,4) NOT NULL DEFAULT 0,
+    MaxMDRLimits DECIMAL(20,4) NOT NULL DEFAULT 0,
+    MinMDRLimits DECIMAL(20,4) NOT NULL DEFAULT 0,
+    MerchantSettlement_Id INT NOT NULL,
+    MDRFlat DECIMAL(20,4) NULL,
+    TerminalTypeId INT NOT NULL,
+    PRIMARY KEY (Id)
+);
+
+CREATE TABLE IF NOT EXISTS MoMoPayAccounts (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    MomoPayMobileNumber TEXT NULL,
+    IsMaster TINYINT(1) NOT NULL DEFAULT 0,
+    IsDelivery TINYINT(1) NOT NULL DEFAULT 0,
+    IsCommission TINYINT(1) NOT NULL DEFAULT 0,
+    AllowTransferCommissionAmount TINYINT(1) NOT NULL DEFAULT 0,
+    IsLogisticFees TINYINT(1) NOT NULL DEFAULT 0,
+    EnableMomoQRGenerator TINYINT(1) NOT NULL DEFAULT 0,
+    USSD TEXT NULL,
+    APIUserId TEXT NULL,
+    APIUserPassword TEXT NULL,
+    PRIMARY KEY (Id)
+);
+
+CREATE TABLE IF NOT EXISTS TerminalActivationAudits (
+    NodeId INT NOT NULL,
+    IsActive TINYINT(1) NOT NULL DEFAULT 0,
+    AuditDate DATETIME(3) NOT NULL,
+    PRIMARY KEY (NodeId, AuditDate)
+);
+
+CREATE TABLE IF NOT EXISTS TokenizationAccounts (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    OperatorId TEXT NULL,
+    SecretKey TEXT NULL,
+    ApiKey TEXT NULL,
+    TokenizationType INT NOT NULL,
+    TokenId BIGINT NULL,
+    PRIMARY KEY (Id)
+);
+
+CREATE TABLE IF NOT EXISTS TouchPointAccounts (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    SubMerchantId TEXT NULL,
+    SubMerchantName TEXT NULL,
+    PRIMARY KEY (Id)
+);
+
+CREATE TABLE IF NOT EXISTS UPGAccountDatas (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    UPGMerchantId BIGINT NOT NULL,
+    SecretKey TEXT NULL,
+    SecureKeyForUPG TEXT NULL,
+    WebTerminalId TEXT NULL,
+    MerchantIdTahweel TEXT NULL,
+    DigitalQRTerminalId TEXT NULL,
+    IsmVisaEnabled TINYINT(1) NOT NULL DEFAULT 0,
+    IsMeezaDigitalEnabled TINYINT(1) NOT NULL DEFAULT 0,
+    IsDigitalQR TINYINT(1) NOT NULL DEFAULT 0,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    CreationDate DATETIME(3) NULL,
+    PRIMARY KEY (Id)
+);

@@ -10,12 +10,17 @@ using Common.Message;
 using Common.Message.CubeMessages;
 using Common.Message.Framework.core;
 using Common.Message.IntegrationMessages;
+using Common.Message.HostMessages;
 using Common.Message.IntegrationMessages.MPGS;
+using Framework.Core;
+using Framework.Definitions;
+using SOLRANEX.Services.Transform;
 using Newtonsoft.Json;
 using SOLRANEX.Adapters;
 using SOLRANEX.HostsCommunicatorEngine;
 using SOLRANEX.ISOEngine;
 using Xunit;
+using static SOLRANEX.Tests.TestDatabase;
 
 namespace SOLRANEX.Tests
 {
@@ -176,6 +181,27 @@ namespace SOLRANEX.Tests
             Assert.Equal("4711", result.SystemTraceNr);
             Assert.Equal("05", result.AcsEci);
             Assert.Equal("CAPTURED", result.orderStatus);
+        }
+
+        [Fact]
+        public void HostsSavedByThePortalComeWithTheCommunicatorOfTheirFormatAFreshOneEachCall()
+        {
+            var service = new HostService();
+            int hostId = service.GetNewHostId(WithSession(new GetNewHostIdReq())).HostId;
+            var saved = service.Save(WithSession(new SaveHostReq
+            {
+                Host = new Host { HostId = hostId, HostName = Unique("mpgs"), ServerIp1 = "127.0.0.1", ServerPort1 = 9200, CommunicationMessageFormatId = (int)MessageFormat.MPGS },
+                HostBINs = new System.Collections.Generic.List<HostBINs>()
+            }));
+            Assert.Equal(SuccessEnum.Success, saved.Success);
+
+            var first = MWServer.Instance.HostsFactory.GetHost(hostId);
+            var second = MWServer.Instance.HostsFactory.GetHost(hostId);
+
+            Assert.IsType<MPGSHostsCommunicator>(first);
+            Assert.NotSame(first, second);
+            Assert.Equal(MessageType.HTTPExternal, first.MessageType);
+            Assert.Equal("127.0.0.1", first.ServerIP);
         }
     }
 }

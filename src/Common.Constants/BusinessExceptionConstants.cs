@@ -18,5 +18,8 @@ namespace Common.Constants
         public const string SubMerchantRelatedToAggregatorMerchantChangeIsAggregator = "The aggregator merchant has sub merchants; it cannot stop being an aggregator.";
         public const string RelatedDigitalQRTerminalEnablemVisa = "A digital QR terminal of the merchant has mVisa enabled.";
         public const string InvalidChangeIsSetmVisaBinRange = "The mVisa BIN range cannot be changed.";
+        public const string UpdateMerchantAtTahweelError = "The merchant's Meeza Digital account is not registered; it cannot be updated.";
+        public const string IsTokenizedTerminalError = "A tokenized merchant needs a terminal.";
+        public const string TokenizationResponseError = "The tokenization host did not create the merchant.";
     }
 }

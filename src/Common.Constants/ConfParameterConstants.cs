@@ -88,5 +88,9 @@ namespace Common.Constants
         public const string UsersNotLoginForPastDays = "UsersNotLoginForPastDays";
         public const string VerificationCodeExpiryTime = "VerificationCodeExpiryTime";
         public const string mVisaNetworkManagementData = "mVisaNetworkManagementData";
+
+        // Merchant management (019)
+        public const string BraroniaTokenizationUrl = "BraroniaTokenizationUrl";
+        public const string InvoiceCloudUrl = "InvoiceCloudUrl";
     }
 }

@@ -99,7 +99,7 @@ namespace Common.Constants
         public const string RRN = "RRN";
         public const string SecureHash = "SecureHash";
         public const string SecureHashError = "Invalid secure hash.";
-        public const string SenderName = "SenderName";
+        public static string SenderName = "SenderName";
         public const string ServerConnectionError = "The server could not be reached.";
         public const string ServiceCode = "ServiceCode";
         public const string SignitaureData = "SignitaureData";

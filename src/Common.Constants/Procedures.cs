@@ -732,5 +732,7 @@ namespace Common.Constants
         public const string solranex_mVisaAdviceInsert = "solranex_mVisaAdviceInsert";
         public const string solranex_mVisaAdviceSelectByRRN = "solranex_mVisaAdviceSelectByRRN";
         public const string solranex_webpages_MembershipSelect = "solranex_webpages_MembershipSelect";
+        // Merchant management (019)
+        public const string solranex_MerchantSelectMaxMerchantId = "solranex_MerchantSelectMaxMerchantId";
     }
 }

@@ -18,6 +18,10 @@ namespace Common.Constants
         CSoft = 109,
         Gestures = 110,
         KasperskyCSoft = 111,
-        IdentityAgent = 112
+        IdentityAgent = 112,
+        /// <summary>A printed QR code of a shop, paid through the merchant's digital QR terminal (DigQRNodeId).</summary>
+        QR = 113,
+        /// <summary>A screen that shows a QR code per payment, paid through the merchant's digital QR terminal.</summary>
+        DynQR = 114
     }
 }

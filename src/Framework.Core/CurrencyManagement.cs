@@ -11,5 +11,11 @@ namespace Framework.Core
             var currency = CacheManager.Instance.CurrencyList.FirstOrDefault(c => c.Id == currencyCode);
             return currency != null ? currency.DecimalPlace : 2;
         }
+
+        /// <summary>Decimal places of a currency; 2 where none is given.</summary>
+        public static int GetDecimalFraction(int? currencyCode)
+        {
+            return currencyCode.HasValue ? GetDecimalFraction(currencyCode.Value) : 2;
+        }
     }
 }

@@ -14,7 +14,7 @@ using System.Linq;
 namespace SOLRANEX.MerchantManagement
 {
 
-    public class SaveMerchant<T, R> : TransformOperationBase<T, R>
+    public partial class SaveMerchant<T, R> : TransformOperationBase<T, R>
     where T : SaveMerchantReq, new()
     where R : SaveMerchantRes, new()
     {
@@ -38,7 +38,7 @@ namespace SOLRANEX.MerchantManagement
                 savedata.MerchantMPGSAccount = new List<MPGSAccountVM>();
                 savedata.MerchantCyberSourceAccount = new List<CyberSourceAccountVM>();
                 savedata.MerchantMasterPassAccount = new MasterVisaAccount();
-                savedata.MerchantmVisaAccount = new mVisaAccount();
+                savedata.MerchantmVisaAccount = new Common.DbPropertyLayer.mVisaAccount();
                 savedata.MerchantTransactionLimit = new TransactionLimit();
                 savedata.MerchantSettlementData = new MerchantSettlement();
                 savedata.MerchantAggregatorAccount = new AggregatorAccount();
@@ -237,12 +237,12 @@ namespace SOLRANEX.MerchantManagement
                 if (merchantForAudit.mVisaAccountId.HasValue)
                     savedata.MerchantmVisaAccount = mVisaAccountDBHelper.GetmVisaAccount(merchantForAudit.mVisaAccountId.GetValueOrDefault());
                 if (savedata.MerchantmVisaAccount == null && request.MerchantmVisaAccount != null)
-                    savedata.MerchantmVisaAccount = new mVisaAccount();
+                    savedata.MerchantmVisaAccount = new Common.DbPropertyLayer.mVisaAccount();
                 serviceLogs.AppendLine("--- End Get GetmVisaAccount Data from DB MerchantId: " + request.Merchant.MerchantId + " - MerchantRefId: " + request.Merchant.MerchantRefId + " - Date " + DateTime.Now);
 
                 serviceLogs.AppendLine("--- Start Get GetMerchantMDRByMerchantSettlementId Data from DB MerchantId: " + request.Merchant.MerchantId + " - MerchantRefId: " + request.Merchant.MerchantRefId + " - Date " + DateTime.Now);
                 if (merchantForAudit.SettlementId.HasValue)
-                    savedata.MerchantMDRListData = MerchantMDRDBHelper.GetMerchantMDRByMerchantSettlementId(merchantForAudit.SettlementId.GetValueOrDefault(), IsTemplateMDR: 0);
+                    savedata.MerchantMDRListData = MerchantMDRDBHelper.GetMerchantMDRByMerchantSettlementId(merchantForAudit.SettlementId.GetValueOrDefault(), 0);
                 if (savedata.MerchantMDRListData == null && request.MerchantMDRListData != null)
                     savedata.MerchantMDRListData = new List<MerchantMDR>();
                 serviceLogs.AppendLine("--- End Get GetMerchantMDRByMerchantSettlementId Data from DB MerchantId: " + request.Merchant.MerchantId + " - MerchantRefId: " + request.Merchant.MerchantRefId + " - Date " + DateTime.Now);
@@ -283,7 +283,7 @@ namespace SOLRANEX.MerchantManagement
                 serviceLogs.AppendLine("--- Start Get GetAllMerchantMDRExceptionalByMerchantSettlementId Data from DB MerchantId: " + request.Merchant.MerchantId + " - MerchantRefId: " + request.Merchant.MerchantRefId + " - Date " + DateTime.Now);
 
                 savedata.MerchantMDRExceptional = new List<MerchantMDRExceptionalVM>();
-                List<MerchantMDRExceptionalVM> merchantMDRExceptionalListDB = MerchantMDRExceptionalDBHelper.GetAllMerchantMDRExceptionalByMerchantSettlementId(merchantForAudit.SettlementId.GetValueOrDefault(), IsTemplateMDR: 0);
+                List<MerchantMDRExceptionalVM> merchantMDRExceptionalListDB = MerchantMDRExceptionalDBHelper.GetAllMerchantMDRExceptionalByMerchantSettlementId(merchantForAudit.SettlementId.GetValueOrDefault(), 0);
                 serviceLogs.AppendLine("--- End Get GetAllMerchantMDRExceptionalByMerchantSettlementId Data from DB MerchantId: " + request.Merchant.MerchantId + " - MerchantRefId: " + request.Merchant.MerchantRefId + " - Date " + DateTime.Now);
                 serviceLogs.AppendLine("--- Start MerchantMDRExceptional MerchantId: " + request.Merchant.MerchantId + " - MerchantRefId: " + request.Merchant.MerchantRefId + " - Date " + DateTime.Now);
                 if (merchantMDRExceptionalListDB != null && merchantMDRExceptionalListDB.Any())
@@ -378,7 +378,7 @@ namespace SOLRANEX.MerchantManagement
                 }
                 serviceLogs.AppendLine("--- Start GetMerchantMDRExpTemplateByMerchantSettlementId MerchantId: " + request.Merchant.MerchantId + " - MerchantRefId: " + request.Merchant.MerchantRefId + " - Date " + DateTime.Now);
                 savedata.MerchantMDRExpTemplate = new List<MerchantMDRExpTemplate>();
-                var merchantMDRExpTemplateDB = MerchantMDRExpTemplateDBHelper.GetMerchantMDRExpTemplateByMerchantSettlementId(merchantForAudit.SettlementId.GetValueOrDefault(), IsTemplateMDR: 0);
+                var merchantMDRExpTemplateDB = MerchantMDRExpTemplateDBHelper.GetMerchantMDRExpTemplateByMerchantSettlementId(merchantForAudit.SettlementId.GetValueOrDefault(), 0);
                 if (merchantMDRExpTemplateDB != null && merchantMDRExpTemplateDB.Any())
                 {
                     if (request.MerchantMDRExpTemplate != null && request.MerchantMDRExpTemplate.Any())

@@ -26,7 +26,7 @@ namespace SOLRANEX.MerchantManagement
             Common.DbPropertyLayer.Terminal webTerminal = new Common.DbPropertyLayer.Terminal()
             {
                 TerminalId = terminalId,
-                TerminalTypeId = Convert.ToInt32(Common.Constants.TerminalType.VirtualWeb),
+                TerminalTypeId = Convert.ToInt32(Common.Constants.TerminalTypes.Web),
                 BankId = Convert.ToInt64(requestParameter.Merchant.BankId),
                 DeployDate = DateTime.Now,
                 Status = 0,
@@ -47,7 +47,7 @@ namespace SOLRANEX.MerchantManagement
             Common.DbPropertyLayer.Terminal vposTerminal = new Common.DbPropertyLayer.Terminal()
             {
                 TerminalId = terminalId,
-                TerminalTypeId = Convert.ToInt32(Common.Constants.TerminalType.VPOS),
+                TerminalTypeId = Convert.ToInt32(Common.Constants.TerminalTypes.VPOS),
                 BankId = Convert.ToInt64(requestParameter.Merchant.BankId),
                 DeployDate = DateTime.Now,
                 Status = 0,
@@ -71,7 +71,7 @@ namespace SOLRANEX.MerchantManagement
 
             if (terminalObj.Any())
             {
-                SOLRANEX.EntityDBHelper.Terminal terminalDigitalQR = terminalObj.FirstOrDefault(s => s.TerminalTypeId == (int)Common.Constants.TerminalType.DigitalQR);
+                SOLRANEX.EntityDBHelper.Terminal terminalDigitalQR = terminalObj.FirstOrDefault(s => s.TerminalTypeId == (int)Common.Constants.TerminalTypes.TerminalQR);
                 if (terminalDigitalQR != null) //check if there is a qr terminal added
                 {
                     foundTerminal = mapper.Map<Common.DbPropertyLayer.Terminal>(terminalDigitalQR);
@@ -126,7 +126,7 @@ namespace SOLRANEX.MerchantManagement
                 digitalQR = new Common.DbPropertyLayer.Terminal()
                 {
                     TerminalId = terminalId,
-                    TerminalTypeId = Convert.ToInt32(Common.Constants.TerminalType.DigitalQR),
+                    TerminalTypeId = Convert.ToInt32(Common.Constants.TerminalTypes.TerminalQR),
                     BankId = Convert.ToInt64(requestParameter.Merchant.BankId),
                     DeployDate = DateTime.Now,
                     Status = 0,

@@ -183,5 +183,15 @@ namespace SOLRANEX.DBHelper
             bool updated = DataAccessDapper.ExecuteNoneQuery(false, Procedures.solranex_MerchantUpdateMerchantIdReferences.ToString(), p);
             return updated;
         }
+
+        /// <summary>The highest merchant id of a bank's merchants within a range (0 where it has none).</summary>
+        public static decimal GetMaxMerchantId(long bankId, decimal merchantIdFrom, decimal merchantIdTo)
+        {
+            DynamicParameters p = new DynamicParameters();
+            p.Add("@BankId", bankId);
+            p.Add("@MerchantIdFrom", merchantIdFrom);
+            p.Add("@MerchantIdTo", merchantIdTo);
+            return Convert.ToDecimal(DataAccessDapper.ExecuteScalar(false, Procedures.solranex_MerchantSelectMaxMerchantId.ToString(), p));
+        }
     }
 }

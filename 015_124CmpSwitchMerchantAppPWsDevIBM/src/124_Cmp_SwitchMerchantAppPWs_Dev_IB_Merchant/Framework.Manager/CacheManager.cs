@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Common.Constants;
@@ -162,6 +163,34 @@ namespace Framework.Manager
         {
             lock (Lock)
                 bookedTerminalIds.Remove(terminalId);
+        }
+
+        /// <summary>Books the next terminal id above the highest in the database and every id in use or booked.</summary>
+        public decimal BookTerminalId(decimal maxInDatabase)
+        {
+            lock (Lock)
+            {
+                decimal next = maxInDatabase;
+                foreach (decimal id in bookedTerminalIds.Concat(terminalIds))
+                    next = Math.Max(next, id);
+                next += decimal.One;
+                bookedTerminalIds.Add(next);
+                return next;
+            }
+        }
+
+        /// <summary>Books the next merchant id above the highest of the bank (or from where it has none) and every booked id.</summary>
+        public decimal BookMerchantId(decimal maxInDatabase, decimal from)
+        {
+            lock (Lock)
+            {
+                decimal next = Math.Max(maxInDatabase, from - decimal.One);
+                foreach (decimal id in bookedMerchantIds.Where(i => i >= from))
+                    next = Math.Max(next, id);
+                next += decimal.One;
+                bookedMerchantIds.Add(next);
+                return next;
+            }
         }
     }
 }

@@ -115,11 +115,11 @@ namespace SOLRANEX.MerchantManagement
             else
             {
                 CurrentUow.MerchantData.UpdateRange(merchantObj.MerchantDatas);
-                CurrentUow.TransactionLimit.Update(mapper.Map<TransactionLimit>(requestParameter.MerchantTransactionLimit));
-                CurrentUow.MerchantSettlement.Update(mapper.Map<MerchantSettlement>(requestParameter.MerchantSettlementData));
+                CurrentUow.TransactionLimit.Update(mapper.Map<SOLRANEX.EntityDBHelper.TransactionLimit>(requestParameter.MerchantTransactionLimit));
+                CurrentUow.MerchantSettlement.Update(mapper.Map<SOLRANEX.EntityDBHelper.MerchantSettlement>(requestParameter.MerchantSettlementData));
                 CurrentUow.MerchantMDR.InsertRange(mapper.Map<List<SOLRANEX.EntityDBHelper.MerchantMDR>>(requestParameter.MerchantMDRListData.Where(s => s.Id == 0)));
                 CurrentUow.MerchantMDR.UpdateRange(mapper.Map<List<SOLRANEX.EntityDBHelper.MerchantMDR>>(requestParameter.MerchantMDRListData.Where(s => s.Id != 0)));
-                var applePayAccount = mapper.Map<ApplePayAccount>(requestParameter.ApplePayAccount);
+                var applePayAccount = mapper.Map<SOLRANEX.EntityDBHelper.ApplePayAccount>(requestParameter.ApplePayAccount);
                 if (requestParameter.ApplePayAccount != null && requestParameter.ApplePayAccount.Id == 0)
                 {
                     CurrentUow.ApplePayAccount.Insert(applePayAccount);
@@ -128,7 +128,7 @@ namespace SOLRANEX.MerchantManagement
                 else
                     CurrentUow.ApplePayAccount.Update(applePayAccount);
 
-                var benefitAccount = mapper.Map<BenefitAccount>(requestParameter.BenefitAccount);
+                var benefitAccount = mapper.Map<SOLRANEX.EntityDBHelper.BenefitAccount>(requestParameter.BenefitAccount);
                 if (requestParameter.BenefitAccount != null && requestParameter.BenefitAccount.Id == 0)
                 {
                     CurrentUow.BenefitAccount.Insert(benefitAccount);
@@ -137,7 +137,7 @@ namespace SOLRANEX.MerchantManagement
                 else
                     CurrentUow.BenefitAccount.Update(benefitAccount);
 
-                var epgAccount = mapper.Map<EPGAccount>(requestParameter.EPGAccount);
+                var epgAccount = mapper.Map<SOLRANEX.EntityDBHelper.EPGAccount>(requestParameter.EPGAccount);
                 if (requestParameter.EPGAccount != null && requestParameter.EPGAccount.Id == 0)
                 {
                     CurrentUow.EPGAccount.Insert(epgAccount);
@@ -146,7 +146,7 @@ namespace SOLRANEX.MerchantManagement
                 else
                     CurrentUow.EPGAccount.Update(epgAccount);
 
-                var upgAccount = mapper.Map<UPGAccountData>(requestParameter.UPGAccountData);
+                var upgAccount = mapper.Map<SOLRANEX.EntityDBHelper.UPGAccountData>(requestParameter.UPGAccountData);
                 if (requestParameter.UPGAccountData != null && requestParameter.UPGAccountData.Id == 0)
                 {
                     CurrentUow.UPGAccountData.Insert(upgAccount);
@@ -155,7 +155,7 @@ namespace SOLRANEX.MerchantManagement
                 else
                     CurrentUow.UPGAccountData.Update(upgAccount);
 
-                var masterPassAccount = mapper.Map<MasterVisaAccount>(requestParameter.MerchantMasterPassAccount);
+                var masterPassAccount = mapper.Map<SOLRANEX.EntityDBHelper.MasterVisaAccount>(requestParameter.MerchantMasterPassAccount);
                 if (requestParameter.MerchantMasterPassAccount != null && requestParameter.MerchantMasterPassAccount.Id == 0)
                 {
                     CurrentUow.MasterVisaAccount.Insert(masterPassAccount);
@@ -164,7 +164,7 @@ namespace SOLRANEX.MerchantManagement
                 else
                     CurrentUow.MasterVisaAccount.Update(masterPassAccount);
 
-                var aggregatorAccount = mapper.Map<AggregatorAccount>(requestParameter.MerchantAggregatorAccount);
+                var aggregatorAccount = mapper.Map<SOLRANEX.EntityDBHelper.AggregatorAccount>(requestParameter.MerchantAggregatorAccount);
                 if (requestParameter.MerchantAggregatorAccount != null && requestParameter.MerchantAggregatorAccount.Id == 0)
                 {
                     CurrentUow.AggregatorAccount.Insert(aggregatorAccount);
@@ -173,7 +173,7 @@ namespace SOLRANEX.MerchantManagement
                 else
                     CurrentUow.AggregatorAccount.Update(aggregatorAccount);
 
-                var tokenizationAccount = mapper.Map<TokenizationAccount>(requestParameter.TokenizationAccount);
+                var tokenizationAccount = mapper.Map<SOLRANEX.EntityDBHelper.TokenizationAccount>(requestParameter.TokenizationAccount);
                 if (requestParameter.TokenizationAccount != null && requestParameter.TokenizationAccount.Id == 0)
                 {
                     CurrentUow.TokenizationAccount.Insert(tokenizationAccount);
@@ -182,7 +182,7 @@ namespace SOLRANEX.MerchantManagement
                 else
                     CurrentUow.TokenizationAccount.Update(tokenizationAccount);
 
-                var walletAccount = mapper.Map<WalletAccount>(requestParameter.MerchantWalletAccount);
+                var walletAccount = mapper.Map<SOLRANEX.EntityDBHelper.WalletAccount>(requestParameter.MerchantWalletAccount);
                 if (requestParameter.MerchantWalletAccount != null && requestParameter.MerchantWalletAccount.Id == 0)
                 {
                     CurrentUow.WalletAccount.Insert(walletAccount);
@@ -191,7 +191,7 @@ namespace SOLRANEX.MerchantManagement
                 else
                     CurrentUow.WalletAccount.Update(walletAccount);
 
-                var touchPointAccount = mapper.Map<TouchPointAccount>(requestParameter.TouchPointAccount);
+                var touchPointAccount = mapper.Map<SOLRANEX.EntityDBHelper.TouchPointAccount>(requestParameter.TouchPointAccount);
                 if (requestParameter.TouchPointAccount != null && requestParameter.TouchPointAccount.Id == 0)
                 {
                     CurrentUow.TouchPointAccount.Insert(touchPointAccount);
@@ -200,7 +200,7 @@ namespace SOLRANEX.MerchantManagement
                 else
                     CurrentUow.TouchPointAccount.Update(touchPointAccount);
 
-                var momoPayAccount = mapper.Map<MoMoPayAccount>(requestParameter.MomoPayAccount);
+                var momoPayAccount = mapper.Map<SOLRANEX.EntityDBHelper.MoMoPayAccount>(requestParameter.MomoPayAccount);
                 if (requestParameter.MomoPayAccount != null && requestParameter.MomoPayAccount.Id == 0)
                 {
                     CurrentUow.MoMoPayAccount.Insert(momoPayAccount);

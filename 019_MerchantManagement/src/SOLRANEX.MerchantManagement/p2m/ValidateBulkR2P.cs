@@ -105,7 +105,7 @@ namespace SOLRANEX.MerchantManagement
             serviceLogs.AppendLine("--- Start SaveBulkR2PMaster DB Count:" + requestParameter.R2PCount + " - Date " + DateTime.Now);
             long bulkR2PMasterId = BulkR2PMasterDBHelper.SaveBulkR2PMaster(new BulkR2PMaster()
             {
-                Status = (int)MerchantMangementStatus.File_Valid,
+                Status = (int)MerchantManagementStatus.File_Valid,
                 FileName = requestParameter.FileName,
                 FilePath = requestParameter.FilePath,
                 UserId = requestParameter.CurrentUserId.GetValueOrDefault(),
@@ -340,7 +340,7 @@ namespace SOLRANEX.MerchantManagement
                     }
                 }
 
-                if (terminalObj == null || terminalObj.TerminalTypeId != (int)TerminalType.POS || terminalObj.Status != (int)TerminalStatus.Active)
+                if (terminalObj == null || terminalObj.TerminalTypeId != (int)Common.Constants.TerminalTypes.POS || terminalObj.Status != (int)TerminalStatus.Active)
                 {
                     rowMessage.Append("TerminalLabel not valid.");
                     isRowValid = false;

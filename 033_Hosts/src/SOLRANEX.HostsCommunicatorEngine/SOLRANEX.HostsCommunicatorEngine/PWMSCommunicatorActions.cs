@@ -14,6 +14,9 @@ namespace SOLRANEX.HostsCommunicatorEngine
         SearchExceptionLog,
         StartMerchantTransfer,
         UnregisterMobile,
-        UpdateMerchant
+        UpdateMerchant,
+        // merchant management (019)
+        SendRequestToPay,
+        UnRegisterMerchant
     }
 }

@@ -41,7 +41,7 @@ namespace SOLRANEX.MerchantManagement
                 #region Digital QR .. Generate
                 // Generate Digital QR for mVisa will be always primary
                 serviceLogs.AppendLine($"--- Start GetDigitalQR at mVisa MerchantId:{requestParameter.Merchant.MerchantId} - MerchantRefId: {requestParameter.Merchant.MerchantRefId} - Date {DateTime.Now}");
-                digitalQRTerminal = GetDigitalQR(requestParameter, isDigitalQR: true);
+                digitalQRTerminal = GetDigitalQR(requestParameter, null, ismVisa: true);
                 serviceLogs.AppendLine($"--- End GetDigitalQR at mVisa MerchantId:{requestParameter.Merchant.MerchantId} - MerchantRefId: {requestParameter.Merchant.MerchantRefId} - Date {DateTime.Now}");
                 #endregion
 
@@ -142,7 +142,7 @@ namespace SOLRANEX.MerchantManagement
 
                     // Count how many digital QR terminsl still relative to mVisa
                     serviceLogs.AppendLine($"--- Start CountDigitalQRRelatedTerminals MerchantId:{requestParameter.Merchant.MerchantId} - MerchantRefId: {requestParameter.Merchant.MerchantRefId} - Date {DateTime.Now}");
-                    int entitesCount = CountDBHelper.GetEntityCount(CountEntities.DigitalQR, parentId: terminal.NodeId).Count;
+                    int entitesCount = CountDBHelper.GetEntityCount(CountEntities.DigitalQR, digQRNodeId: terminal.NodeId).Count;
                     serviceLogs.AppendLine($"--- End CountDigitalQRRelatedTerminals MerchantId:{requestParameter.Merchant.MerchantId} - MerchantRefId: {requestParameter.Merchant.MerchantRefId} - Date {DateTime.Now}");
 
                     // If more digital qr relative to mVisa.. delete all of them

@@ -123,7 +123,7 @@ namespace SOLRANEX.MerchantManagement.Invoice
             try
             {
                 string strFILE_NAME = System.Guid.NewGuid().ToString() + ".txt";
-                string strLogFilePath = System.Web.Hosting.HostingEnvironment.MapPath("~/BulkOrderUploadErrors/");
+                string strLogFilePath = System.Web.Hosting.HostingEnvironment.MapPath("~/BulkOrderUploadErrors/") ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BulkOrderUploadErrors") + Path.DirectorySeparatorChar;
                 int rowNumber = 0;
                 List<string> OriginalData = new List<string>();
                 int faildCount = 0;
@@ -336,7 +336,7 @@ namespace SOLRANEX.MerchantManagement.Invoice
                         var terminalIsmVisa = false;
                         var terminalIsCard = false;
 
-                        if (item.Terminal.TerminalTypeId == (int)TerminalType.QR || item.Terminal.TerminalTypeId == (int)TerminalType.DynQR)
+                        if (item.Terminal.TerminalTypeId == (int)Common.Constants.TerminalTypes.QR || item.Terminal.TerminalTypeId == (int)Common.Constants.TerminalTypes.DynQR)
                         {
                             if (item.Terminal.Status != (int)TerminalConstants.TerminalStatus.Enabled)
                             {
@@ -420,7 +420,7 @@ namespace SOLRANEX.MerchantManagement.Invoice
 
                         requestObj = AddSecureToRequest(requestObj);
 
-                        var serviceResponse = InvoiceCloudCommunicator.Instance.SendRequest<InitiateOrderExternalRes>(requestObj);
+                        var serviceResponse = InvoiceCloudCommunicator.Instance.SendRequest<InitiateOrderExternalRes>(requestObj, InvoiceCloudCommunicatorServices.InitiateOrder);
 
                         if (!serviceResponse.Success)
                         {

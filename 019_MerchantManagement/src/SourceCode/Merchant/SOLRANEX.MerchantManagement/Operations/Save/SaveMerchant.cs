@@ -234,7 +234,7 @@ namespace SOLRANEX.MerchantManagement
             {
                 serviceLogs.AppendLine(
                     $"--- Start GetDigitalQR MerchantId:{requestParameter.Merchant.MerchantId} - MerchantRefId: {requestParameter.Merchant.MerchantRefId} - Date {DateTime.Now}");
-                digitalQRTerminal = GetDigitalQR(requestParameter, true);
+                digitalQRTerminal = GetDigitalQR(requestParameter, true, null);
                 terminalObj.Add(mapper.Map<EntityTerminal>(digitalQRTerminal));
                 if (digitalQRTerminal.NodeId == 0)
                 {

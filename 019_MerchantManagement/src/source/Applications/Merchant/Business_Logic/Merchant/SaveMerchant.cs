@@ -40,7 +40,7 @@ namespace SOLRANEX.MerchantManagement
                 this.serviceLogs.AppendLine(string.Format("--- Start Execute  MerchantId:{0} - MerchantRefId: {1} - Date {2}", (object) requestParameter.Merchant.MerchantId, (object) requestParameter.Merchant.MerchantRefId, (object) DateTime.Now));
                 //Check if username is used before for another merchant with different merchantid
                 this.serviceLogs.AppendLine(string.Format("--- Start GetUserProfileByUserName  MerchantId:{0} - MerchantRefId: {1} - Date {2}", (object) requestParameter.Merchant.MerchantId, (object) requestParameter.Merchant.MerchantRefId, (object) DateTime.Now));
-                UserProfile userProfile = UserProfileDBHelper.GetUserProfileByUserName(requestParameter.MerchantUserName);
+                Common.DbPropertyLayer.UserProfile userProfile = UserProfileDBHelper.GetUserProfileByUserName(requestParameter.MerchantUserName);
                 this.serviceLogs.AppendLine(string.Format("--- End GetUserProfileByUserName  MerchantId:{0} - MerchantRefId: {1} - Date {2}", (object) requestParameter.Merchant.MerchantId, (object) requestParameter.Merchant.MerchantRefId, (object) DateTime.Now));
                 this.serviceLogs.AppendLine(string.Format("--- Start GetMerchant  MerchantId:{0} - MerchantRefId: {1} - Date {2}", (object) requestParameter.Merchant.MerchantId, (object) requestParameter.Merchant.MerchantRefId, (object) DateTime.Now));
                 if (requestParameter.Merchant.MerchantRefId > 0L)
@@ -135,7 +135,7 @@ namespace SOLRANEX.MerchantManagement
         {
             if ((existingMerchant != null && existingMerchant.IsTerminalsActive != requestParameter.Merchant.IsTerminalsActive) || existingMerchant == null)
             {
-                MerchantActivationAudit audit = new MerchantActivationAudit();
+                Common.DbPropertyLayer.MerchantActivationAudit audit = new Common.DbPropertyLayer.MerchantActivationAudit();
                 audit.AuditDate = DateTime.Now;
                 audit.IsActive = requestParameter.Merchant.IsTerminalsActive;
                 audit.MerchantRefId = responseParameter.MerchantRefId;
@@ -146,7 +146,7 @@ namespace SOLRANEX.MerchantManagement
         public static void HandlingMerchantShadowBalance(T requestParameter, R responseParameter)
         {
             int? currency = new int?();
-            ConfParameter confParameter = SysConfigurationManager.GetDefaultCurrency(requestParameter.Merchant.BankId.GetValueOrDefault());
+            Common.DbPropertyLayer.ConfParameter confParameter = SysConfigurationManager.GetDefaultCurrency(requestParameter.Merchant.BankId.GetValueOrDefault());
             if (confParameter != null && !string.IsNullOrWhiteSpace(confParameter.ParamValue))
                 currency = new int?(Convert.ToInt32(confParameter.ParamValue));
             int decimalFraction = CurrencyManagement.GetDecimalFraction(currency);

@@ -1,0 +1,8 @@
+using Common.Message.MerchantMessages;
+
+namespace SOLRANEX.MerchantManagement
+{
+    public class SaveMerchant : SaveMerchant<SaveMerchantReq, SaveMerchantRes>
+    {
+    }
+}

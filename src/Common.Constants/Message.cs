@@ -1,0 +1,7 @@
+namespace Common.Constants
+{
+    /// <summary>Message constants that merchant operations import with a static using; they take no member from it.</summary>
+    public static class Message
+    {
+    }
+}

@@ -1592,3 +1592,291 @@ CREATE TABLE IF NOT EXISTS UPGAccountDatas (
     CreationDate DATETIME(3) NULL,
     PRIMARY KEY (Id)
 );
+
+-- Merchant management (019): bulk merchant, request-to-pay, refund and order files, merchant activation audits,
+-- terminal batches of merchants, and the MDR templates and exceptional MDRs of the banks
+CREATE TABLE IF NOT EXISTS BulkMerchantMasters (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    FileName TEXT NULL,
+    FilePath TEXT NULL,
+    Status INT NULL,
+    CreateDate DATETIME(3) NULL,
+    UpdateDate DATETIME(3) NULL,
+    UserId INT NULL,
+    BankId BIGINT NULL,
+    MerchantCount INT NULL,
+    PRIMARY KEY (Id)
+);
+CREATE TABLE IF NOT EXISTS BulkMerchantDetails (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    BulkMerchantMasterId BIGINT NULL,
+    MerchantName TEXT NULL,
+    MCC TEXT NULL,
+    CountryId TEXT NULL,
+    CityId TEXT NULL,
+    Address TEXT NULL,
+    ContactPersonMobile TEXT NULL,
+    BankAccNumber TEXT NULL,
+    MinTxnAmnt TEXT NULL,
+    MaxTxnAmnt TEXT NULL,
+    DailyLimitAmnt TEXT NULL,
+    MonthlyLimitAmnt TEXT NULL,
+    DailyMaxTxnCount TEXT NULL,
+    IsTahweel TEXT NULL,
+    IsTahweelSuspend TEXT NULL,
+    TahweelMobile TEXT NULL,
+    TahweelIdentType TEXT NULL,
+    TahweelIdentNumber TEXT NULL,
+    TahweelNationalId TEXT NULL,
+    TahweelIssuancePlaceOfficeId TEXT NULL,
+    IsMiGS TEXT NULL,
+    MiGSMerchantId TEXT NULL,
+    MiGSUser TEXT NULL,
+    MiGSPassword TEXT NULL,
+    MiGSAccessCode TEXT NULL,
+    MiGSSecretHashKey TEXT NULL,
+    MiGSIsAuthCapture TEXT NULL,
+    IsMPGS TEXT NULL,
+    MPGSUsername TEXT NULL,
+    MPGSPassword TEXT NULL,
+    MPGSURL TEXT NULL,
+    MPGSMerchantName TEXT NULL,
+    MPGSIsAuthCapture TEXT NULL,
+    MPGSIsAuthCaptureSingleMessage TEXT NULL,
+    IsmVisa TEXT NULL,
+    IsmVisaSuspend TEXT NULL,
+    IsInvoiceCloud TEXT NULL,
+    IsPaylink TEXT NULL,
+    IsMeeza TEXT NULL,
+    IsMeezaSingleMessage TEXT NULL,
+    IsEnforce3DS TEXT NULL,
+    SVAMaxBalanceLimit TEXT NULL,
+    FullName TEXT NULL,
+    PortalLoginUsername TEXT NULL,
+    UserEmail TEXT NULL,
+    NotificationMethod TEXT NULL,
+    ValidationMessage TEXT NULL,
+    InsertionMessage TEXT NULL,
+    TahweelRegisteration TEXT NULL,
+    RecordStatus INT NULL,
+    CreateDate DATETIME(3) NULL,
+    UpdateDate DATETIME(3) NULL,
+    IsPreAuthMeeza TEXT NULL,
+    AcquirerId TEXT NULL,
+    ParentMerchantId TEXT NULL,
+    WebTerminalVisaMasterCardMDRFlat TEXT NULL,
+    WebTerminalVisaMasterCardMDRValue TEXT NULL,
+    WebTerminalVisaMasterCardMDRMIN TEXT NULL,
+    WebTerminalVisaMasterCardMDRMAX TEXT NULL,
+    WebTerminalDomesticCardMDRFlat TEXT NULL,
+    WebTerminalDomesticCardMDRValue TEXT NULL,
+    WebTerminalDomesticCardMDRMIN TEXT NULL,
+    WebTerminalDomesticCardMDRMAX TEXT NULL,
+    MiniPosVisaMasterCardMDRFlat TEXT NULL,
+    MiniPosVisaMasterCardMDRValue TEXT NULL,
+    MiniPosVisaMasterCardMDRMIN TEXT NULL,
+    MiniPosVisaMasterCardMDRMAX TEXT NULL,
+    MiniPosDomesticCardMDRFlat TEXT NULL,
+    MiniPosDomesticCardMDRValue TEXT NULL,
+    MiniPosDomesticCardMDRMIN TEXT NULL,
+    MiniPosDomesticCardMDRMAX TEXT NULL,
+    PosVisaMasterCardMDRFlat TEXT NULL,
+    PosVisaMasterCardMDRValue TEXT NULL,
+    PosVisaMasterCardMDRMIN TEXT NULL,
+    PosVisaMasterCardMDRMAX TEXT NULL,
+    PosDomesticCardMDRFlat TEXT NULL,
+    PosDomesticCardMDRValue TEXT NULL,
+    PosDomesticCardMDRMIN TEXT NULL,
+    PosDomesticCardMDRMAX TEXT NULL,
+    DigitalQRWalletTahweelMDRFlat TEXT NULL,
+    DigitalQRWalletTahweelMDRValue TEXT NULL,
+    DigitalQRWalletTahweelMDRMIN TEXT NULL,
+    DigitalQRWalletTahweelMDRMAX TEXT NULL,
+    DigitalQRMVisaMDRFlat TEXT NULL,
+    DigitalQRMVisaMDRValue TEXT NULL,
+    DigitalQRMVisaMDRMIN TEXT NULL,
+    DigitalQRMVisaMDRMAX TEXT NULL,
+    SettCurrency TEXT NULL,
+    SettDuration TEXT NULL,
+    SettCountry TEXT NULL,
+    IsMDR TEXT NULL,
+    EnableTermsAndConditions TEXT NULL,
+    IsBulkR2P TEXT NULL,
+    IsSetmVisaBin TEXT NULL,
+    CloudNotification TEXT NULL,
+    UserCanRefund TEXT NULL,
+    AggMerchantId TEXT NULL,
+    IsAggregator TEXT NULL,
+    NotificationURL TEXT NULL,
+    SettlementAccType TEXT NULL,
+    MerchantStatus TEXT NULL,
+    RowNum INT NULL,
+    ApprovalId BIGINT NULL,
+    SDKEnabled TEXT NULL,
+    MerchantAppEnabled TEXT NULL,
+    IsSettledByAggregator TEXT NULL,
+    MDRExceptionTemplateId TEXT NULL,
+    IsNPG TEXT NULL,
+    IsVpos TEXT NULL,
+    WebAcquirerId TEXT NULL,
+    VposAcquirerId TEXT NULL,
+    PRIMARY KEY (Id)
+);
+CREATE TABLE IF NOT EXISTS BulkR2PMasters (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    FileName TEXT NULL,
+    FilePath TEXT NULL,
+    Status INT NULL,
+    CreateDate DATETIME(3) NULL,
+    UpdateDate DATETIME(3) NULL,
+    UserId INT NULL,
+    MerchantRefId INT NULL,
+    R2PCount INT NULL,
+    PRIMARY KEY (Id)
+);
+CREATE TABLE IF NOT EXISTS BulkR2PDetails (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    BulkR2PMasterId BIGINT NULL,
+    MerchantRefId INT NULL,
+    ReceiverId TEXT NULL,
+    TransactionAmount TEXT NULL,
+    TipsEnabled TEXT NULL,
+    FixedConvenienceFees TEXT NULL,
+    PercentageConvenienceFees TEXT NULL,
+    BillNumber TEXT NULL,
+    MobileNumber TEXT NULL,
+    StoreLabel TEXT NULL,
+    LoyaltyNumber TEXT NULL,
+    ReferenceLabel TEXT NULL,
+    CustomerLabel TEXT NULL,
+    TerminalLabel TEXT NULL,
+    PurposeOfTransaction TEXT NULL,
+    RecordStatus INT NULL,
+    ValidationMessage TEXT NULL,
+    InsertionMessage TEXT NULL,
+    CreateDate DATETIME(3) NULL,
+    UpdateDate DATETIME(3) NULL,
+    QROrderId BIGINT NULL,
+    RowNum INT NULL,
+    TransactionReference TEXT NULL,
+    PRIMARY KEY (Id)
+);
+CREATE TABLE IF NOT EXISTS BulkRefundMasters (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    FileName TEXT NULL,
+    FilePath TEXT NULL,
+    Status INT NULL,
+    CreateDate DATETIME(3) NULL,
+    UpdateDate DATETIME(3) NULL,
+    UserId INT NULL,
+    BankId BIGINT NULL,
+    Count INT NULL,
+    PRIMARY KEY (Id)
+);
+CREATE TABLE IF NOT EXISTS BulkRefundDetails (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    BulkRefundMasterId BIGINT NULL,
+    SystemReference TEXT NULL,
+    TransactionAmount TEXT NULL,
+    RefundReason TEXT NULL,
+    Status INT NULL,
+    Message TEXT NULL,
+    CreateDate DATETIME(3) NULL,
+    UpdateDate DATETIME(3) NULL,
+    RowNum INT NULL,
+    ExternalTxnId TEXT NULL,
+    PRIMARY KEY (Id)
+);
+CREATE TABLE IF NOT EXISTS BulkOrderFiles (
+    Id INT NOT NULL AUTO_INCREMENT,
+    FileName TEXT NULL,
+    FilePath TEXT NULL,
+    CreateionTime DATETIME(3) NULL,
+    MerchantRefID INT NULL,
+    FileDescription TEXT NULL,
+    Status TEXT NULL,
+    SuccessOrderCount INT NULL,
+    FaildOrderCount INT NULL,
+    TotalNumberOfOrders INT NULL,
+    ErrorFilePath TEXT NULL,
+    PRIMARY KEY (Id)
+);
+CREATE TABLE IF NOT EXISTS MerchantActivationAudits (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    MerchantRefId INT NULL,
+    IsActive TINYINT(1) NULL,
+    AuditDate DATETIME(3) NULL,
+    PRIMARY KEY (Id)
+);
+CREATE TABLE IF NOT EXISTS TerminalMerchantBatches (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    NodeId INT NULL,
+    MerchantRefId INT NULL,
+    BatchId DECIMAL(20,4) NULL,
+    Status INT NULL,
+    OpenDate DATETIME(3) NULL,
+    CloseDate DATETIME(3) NULL,
+    ClosedBy TEXT NULL,
+    PRIMARY KEY (Id)
+);
+CREATE TABLE IF NOT EXISTS MDRTemplates (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    BankMDRTemplateId BIGINT NULL,
+    ChanelId INT NULL,
+    IsBinRule TINYINT(1) NULL,
+    IsSeasonalRule TINYINT(1) NULL,
+    IsAmountRule TINYINT(1) NULL,
+    IsMIDRule TINYINT(1) NULL,
+    IsInstallment TINYINT(1) NULL,
+    IsMCCRule TINYINT(1) NULL,
+    RuleOrder TEXT NULL,
+    PRIMARY KEY (Id)
+);
+CREATE TABLE IF NOT EXISTS BankMDRExceptionals (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    MDRTemplateId BIGINT NULL,
+    BinFrom INT NULL,
+    BinTo INT NULL,
+    AmountFrom DECIMAL(20,4) NULL,
+    AmountTo DECIMAL(20,4) NULL,
+    MerchantId TEXT NULL,
+    MerchantCatCodeId TEXT NULL,
+    MDRValue DECIMAL(20,4) NULL,
+    MaxMDRLimits DECIMAL(20,4) NULL,
+    MinMDRLimits DECIMAL(20,4) NULL,
+    IsDeleted TINYINT(1) NULL,
+    MDRFlat DECIMAL(20,4) NULL,
+    TahweelScheme TEXT NULL,
+    InstallmentMonths INT NULL,
+    PRIMARY KEY (Id)
+);
+-- Seed rows a first merchant needs and no job makes: the merchant id range, the threads of the bulk jobs, the QR
+-- code settings and networks, the addresses of the Braronia tokenization and Invoice Cloud hosts, Egypt and Cairo,
+-- the Meeza Digital scheme and digital QR settings of the first bank, and its standard MDR template.
+INSERT INTO ConfParameters (BankId, ParamKey, ParamValue, IsSystem, IsEncrypted, Description)
+SELECT NULL, v.ParamKey, v.ParamValue, 1, 0, v.Description
+FROM (SELECT 'MerchantIdsFrom' AS ParamKey, '100000000' AS ParamValue, 'Lowest merchant id' AS Description
+      UNION ALL SELECT 'MerchantIdsTo', '199999999', 'Highest merchant id'
+      UNION ALL SELECT 'ChildMerchantCountLimit', '0', 'Child merchants a merchant may have (0: no limit)'
+      UNION ALL SELECT 'ThreadCountBulkMerchantSave', '1', 'Threads that save the rows of a bulk merchant file'
+      UNION ALL SELECT 'ThreadCountBulkR2PSave', '2', 'Threads that send the requests of a bulk request-to-pay file'
+      UNION ALL SELECT 'ThreadCountBulkR2PValidation', '2', 'Threads that check the rows of a bulk request-to-pay file'
+      UNION ALL SELECT 'ThreadCountBulkRefundValidation', '2', 'Threads that check the rows of a bulk refund file'
+      UNION ALL SELECT 'CodeTagQRHeight', '400', 'Height of a printed merchant QR code'
+      UNION ALL SELECT 'CodeTagQRWidth', '10', 'Module width of a printed merchant QR code'
+      UNION ALL SELECT 'TahweelNetworkID', 'EG.MEEZA.DIGITAL', 'Network id of Meeza Digital in merchant QR codes'
+      UNION ALL SELECT 'BraroNiaNetworkId', 'EG.BRARONIA', 'Network id of BraroNia in merchant QR codes'
+      UNION ALL SELECT 'BraroniaTokenizationUrl', 'http://127.0.0.1:8093/braronia/', 'Address of the Braronia tokenization host'
+      UNION ALL SELECT 'InvoiceCloudUrl', 'http://127.0.0.1:8094/invoicecloud/', 'Address of the Invoice Cloud platform') v
+WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey AND c.BankId IS NULL);
+INSERT IGNORE INTO Countries (Id, Iso, Name, PhoneCode) VALUES (818, 'EG', 'Egypt', '20');
+INSERT IGNORE INTO CountryStates (Id, Name, CountryId) VALUES (1, 'Cairo', 818);
+INSERT INTO TahweelSchemes (CubeBankId, TahweelBankId, TahweelSchemeId, TahweelSchemeName)
+SELECT 1, 'SLX', 1, 'Meeza Digital' WHERE NOT EXISTS (SELECT 1 FROM TahweelSchemes ts WHERE ts.CubeBankId = 1);
+UPDATE BankConfigurations bc SET bc.IsDigQR = 1, bc.DigQR_IsTahweel = 1, bc.DigQR_IsmVisa = 1, bc.mVisaBin = IFNULL(bc.mVisaBin, '482710')
+WHERE bc.BankId = 1 AND bc.IsDigQR IS NULL;
+INSERT IGNORE INTO BankMDRTemplates (Id, BankId, TemplateName, IsDeleted, CreateDate, TerminalTypeId) VALUES (1, 1, 'Standard', 0, NOW(3), 103);
+INSERT IGNORE INTO MDRTemplates (Id, BankMDRTemplateId, ChanelId, IsBinRule, IsSeasonalRule, IsAmountRule, IsMIDRule, IsInstallment, IsMCCRule, RuleOrder)
+VALUES (1, 1, 2, 0, 0, 1, 0, 0, 0, '1');
+INSERT IGNORE INTO BankMDRExceptionals (Id, MDRTemplateId, AmountFrom, AmountTo, MDRValue, MDRFlat, MinMDRLimits, MaxMDRLimits, IsDeleted)
+VALUES (1, 1, 0, 1000000, 1.5, 0, 0, 0, 0);

@@ -19,3 +19,28 @@ BEGIN
     ORDER BY r.MerchantRefID <> MerchantRefID, r.MerchantRefID, r.AMSBalanceId DESC;
 END$$
 DELIMITER ;
+
+-- Merchant management (019)
+DROP PROCEDURE IF EXISTS solranex_AMSBalanceInsert;
+DELIMITER $$
+CREATE PROCEDURE solranex_AMSBalanceInsert(IN Balance BIGINT, IN LastUpdateDate DATETIME(3), IN MerchantRefID INT, IN MaxBalanceLimit DECIMAL(20,4))
+BEGIN
+    INSERT INTO AMSBalances (Balance, LastUpdateDate, MerchantRefID, MaxBalanceLimit)
+    VALUES (Balance, LastUpdateDate, MerchantRefID, MaxBalanceLimit);
+    SELECT LAST_INSERT_ID();
+END$$
+DELIMITER ;
+
+DROP PROCEDURE IF EXISTS solranex_AMSBalanceUpdate;
+DELIMITER $$
+CREATE PROCEDURE solranex_AMSBalanceUpdate(IN TrxnNetAmount BIGINT, IN LastUpdateDate DATETIME(3), IN MerchantRefID INT, IN MaxBalanceLimit DECIMAL(20,4), IN Balance BIGINT, IN IsMigrate TINYINT(1))
+BEGIN
+    -- A migration sets the balance; otherwise the transaction's net amount is added to it.
+    UPDATE AMSBalances b
+    SET b.Balance = IF(IFNULL(IsMigrate, 0) = 1, Balance, b.Balance + IFNULL(TrxnNetAmount, 0)),
+        b.MaxBalanceLimit = MaxBalanceLimit,
+        b.LastUpdateDate = LastUpdateDate
+    WHERE b.MerchantRefID = MerchantRefID;
+    SELECT b.AMSBalanceId FROM AMSBalances b WHERE b.MerchantRefID = MerchantRefID LIMIT 1;
+END$$
+DELIMITER ;

@@ -48,3 +48,13 @@ BEGIN
     SELECT Id;
 END$$
 DELIMITER ;
+
+-- Merchant management (019)
+DROP PROCEDURE IF EXISTS solranex_CyberSourceAccountSelectByMerchantRefId;
+DELIMITER $$
+CREATE PROCEDURE solranex_CyberSourceAccountSelectByMerchantRefId(IN MerchantRefId BIGINT, IN BankId BIGINT)
+BEGIN
+    SELECT a.*, bh.BankId FROM CyberSourceAccounts a LEFT JOIN BankHosts bh ON bh.Id = a.BankHostId
+    WHERE a.MerchantRefId = MerchantRefId AND IFNULL(a.IsDeleted, 0) = 0;
+END$$
+DELIMITER ;

@@ -185,3 +185,14 @@ BEGIN
     ORDER BY m.MerchantRefId;
 END$$
 DELIMITER ;
+
+-- Merchant management (019)
+DROP PROCEDURE IF EXISTS solranex_MerchantSelectMaxMerchantId;
+DELIMITER $$
+CREATE PROCEDURE solranex_MerchantSelectMaxMerchantId(IN BankId BIGINT, IN MerchantIdFrom DECIMAL(20,0), IN MerchantIdTo DECIMAL(20,0))
+BEGIN
+    -- The highest merchant id of the bank's merchants within the range; 0 where it has none.
+    SELECT IFNULL(MAX(m.MerchantID), 0) FROM Merchants m
+    WHERE m.BankId = BankId AND m.MerchantID BETWEEN MerchantIdFrom AND MerchantIdTo;
+END$$
+DELIMITER ;

@@ -35,3 +35,13 @@ BEGIN
     SELECT Id;
 END$$
 DELIMITER ;
+
+-- Merchant management (019)
+DROP PROCEDURE IF EXISTS solranex_MiGSAccountSelectByMerchantRefId;
+DELIMITER $$
+CREATE PROCEDURE solranex_MiGSAccountSelectByMerchantRefId(IN MerchantRefId BIGINT, IN BankId BIGINT)
+BEGIN
+    SELECT a.*, bh.BankId FROM MiGSAccounts a LEFT JOIN BankHosts bh ON bh.Id = a.BankHostId
+    WHERE a.MerchantRefId = MerchantRefId AND IFNULL(a.IsDeleted, 0) = 0;
+END$$
+DELIMITER ;

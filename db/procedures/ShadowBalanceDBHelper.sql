@@ -12,3 +12,52 @@ BEGIN
                      AND (BankId IS NULL OR m.BankId = BankId)) AS IsRunningTransaction;
 END$$
 DELIMITER ;
+
+-- Merchant management (019)
+DROP PROCEDURE IF EXISTS solranex_GetMerchantBalance;
+DELIMITER $$
+CREATE PROCEDURE solranex_GetMerchantBalance(IN MerchantRefId INT)
+BEGIN
+    SELECT m.MerchantRefId, m.MerchantID AS MerchantId, m.AcquirerId, m.MerchantName, m.IsSVAAccount,
+           IFNULL(a.Balance, 0) AS amsBalance, IFNULL(s.CurrentBalance, 0) AS shadowBalance, a.MaxBalanceLimit,
+           IFNULL(s.BookedBalance, 0) AS BookedBalance
+    FROM Merchants m LEFT JOIN AMSBalances a ON a.MerchantRefID = m.MerchantRefId
+    LEFT JOIN ShadowBalances s ON s.MerchantRefId = m.MerchantRefId
+    WHERE m.MerchantRefId = MerchantRefId;
+END$$
+DELIMITER ;
+
+DROP PROCEDURE IF EXISTS solranex_GetMerchantNegativeBalance;
+DELIMITER $$
+CREATE PROCEDURE solranex_GetMerchantNegativeBalance(IN DisplayLength INT, IN DisplayStart INT, IN SortCol VARCHAR(128), IN SortDir VARCHAR(8), IN BankId BIGINT, IN MerchantRefId INT)
+BEGIN
+    -- The bank's merchants whose balance (account or shadow) is below zero.
+    DROP TEMPORARY TABLE IF EXISTS SearchResult;
+    CREATE TEMPORARY TABLE SearchResult AS
+    SELECT m.MerchantRefId, m.MerchantID AS MerchantId, m.AcquirerId, m.MerchantName, m.IsSVAAccount,
+           IFNULL(a.Balance, 0) AS amsBalance, IFNULL(s.CurrentBalance, 0) AS shadowBalance, a.MaxBalanceLimit,
+           IFNULL(s.BookedBalance, 0) AS BookedBalance
+    FROM Merchants m LEFT JOIN AMSBalances a ON a.MerchantRefID = m.MerchantRefId
+    LEFT JOIN ShadowBalances s ON s.MerchantRefId = m.MerchantRefId
+    WHERE m.IsDeleted = 0 AND (IFNULL(BankId, 0) = 0 OR m.BankId = BankId)
+      AND (IFNULL(MerchantRefId, 0) = 0 OR m.MerchantRefId = MerchantRefId)
+      AND (IFNULL(a.Balance, 0) < 0 OR IFNULL(s.CurrentBalance, 0) < 0);
+    CALL solranex_PageResult(SortCol, SortDir, DisplayStart, DisplayLength, 'MerchantRefId');
+END$$
+DELIMITER ;
+
+DROP PROCEDURE IF EXISTS solranex_UpdateShadowBalanceMerchantData;
+DELIMITER $$
+CREATE PROCEDURE solranex_UpdateShadowBalanceMerchantData(IN MerchantRefId INT, IN AccType INT, IN BalanceLimit DECIMAL(20,4))
+BEGIN
+    -- The merchant's shadow balance, opened where it has none, with its account type and balance limit.
+    IF NOT EXISTS (SELECT 1 FROM ShadowBalances s WHERE s.MerchantRefId = MerchantRefId) THEN
+        INSERT INTO ShadowBalances (MerchantRefId, AccType, CurrentBalance, RunningCR, RunningDR, BalanceLimit, RecStatus, UpdateDate, BookedBalance)
+        VALUES (MerchantRefId, AccType, 0, 0, 0, BalanceLimit, 1, NOW(3), 0);
+    ELSE
+        UPDATE ShadowBalances s SET s.AccType = AccType, s.BalanceLimit = BalanceLimit, s.UpdateDate = NOW(3)
+        WHERE s.MerchantRefId = MerchantRefId;
+    END IF;
+    SELECT s.* FROM ShadowBalances s WHERE s.MerchantRefId = MerchantRefId;
+END$$
+DELIMITER ;

@@ -154,3 +154,12 @@ BEGIN
     ORDER BY r.MerchantID, r.Date;
 END$$
 DELIMITER ;
+
+-- Merchant management (019)
+DROP PROCEDURE IF EXISTS solranex_TransactionSelect;
+DELIMITER $$
+CREATE PROCEDURE solranex_TransactionSelect(IN ID BIGINT)
+BEGIN
+    SELECT t.* FROM Transactions t WHERE t.ID = ID;
+END$$
+DELIMITER ;

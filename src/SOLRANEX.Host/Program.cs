@@ -47,6 +47,7 @@ namespace SOLRANEX.SelfHost
                 return;
             SysConfigurationManager.ReloadAllConfParameters();
             CacheManager.Instance.Init();
+            SOLRANEX.EntityDBHelper.AutoMapperConfig.Init();
             MWServer.Instance.InitMWServer(AppDomain.CurrentDomain.BaseDirectory);
             KeepProgramConfiguration();
             GlobalConfiguration.Configuration.UseInMemoryStorage();

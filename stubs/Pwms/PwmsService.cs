@@ -1,11 +1,13 @@
-// Stands in for the PWMS wallet host: its actions ChangeSystemMode, SearchCommunicationLog and SearchExceptionLog,
-// each answered from the request it gets; any other address is refused. Every request goes into the host's
+// Stands in for the PWMS wallet host: its actions ChangeSystemMode, SearchCommunicationLog, SearchExceptionLog, and the
+// merchant wallet actions RegisterMerchant, UpdateMerchant, UnRegisterMerchant, AccountInq and SendRequestToPay,
+// each answered from the request it gets and the wallets it was told of; any other address is refused. Every request goes into the host's
 // communication log, every refused one into its exception log as well.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Stubs.Pwms.Messages;
 
 namespace Stubs.Pwms
@@ -17,11 +19,12 @@ namespace Stubs.Pwms
         {
             "AccountInq", "CashOutFees", "ChangeSystemMode", "ConfirmMerchantTransfer", "DepositEx", "ForceAdvice",
             "RegisterMerchant", "SearchCommunicationLog", "SearchExceptionLog", "StartMerchantTransfer",
-            "UnregisterMobile", "UpdateMerchant",
+            "UnregisterMobile", "UpdateMerchant", "SendRequestToPay", "UnRegisterMerchant",
         };
 
         private readonly SecureHashCheck secureHash;
         private readonly HostLog log = new HostLog();
+        private readonly WalletRegistry wallets = new WalletRegistry();
 
         public PwmsService(string secretKey)
         {
@@ -55,6 +58,21 @@ namespace Stubs.Pwms
                         break;
                     case "SearchExceptionLog":
                         answer = SearchExceptionLog(Read<ExceptionLogExtReq>(body));
+                        break;
+                    case "RegisterMerchant":
+                        answer = RegisterMerchant(Read<JObject>(body));
+                        break;
+                    case "UpdateMerchant":
+                        answer = UpdateMerchant(Read<JObject>(body));
+                        break;
+                    case "UnRegisterMerchant":
+                        answer = UnRegisterMerchant(Read<JObject>(body));
+                        break;
+                    case "AccountInq":
+                        answer = AccountInq(Read<JObject>(body));
+                        break;
+                    case "SendRequestToPay":
+                        answer = SendRequestToPay(Read<JObject>(body));
                         break;
                     default:
                         throw PwmsRefusal.UnknownAction(action);
@@ -108,6 +126,82 @@ namespace Stubs.Pwms
             VerifyChannel(request);
             var logs = log.SearchExceptions(request, out var totalCount);
             return new ExceptionLogExtRes { Success = true, Logs = logs, TotalCount = totalCount };
+        }
+
+        /// <summary>A merchant's wallet: refused where the merchant id or the mobile number already has one.</summary>
+        private RegisterMerchantRes RegisterMerchant(JObject request)
+        {
+            Verify(request, "Mobile:MobileNumber", "MID:MID", "Name:Name", "IdNo:IdentificationNumber", "ChannelID:ChannelId");
+            var wallet = wallets.Register(Required(request, "MID"), (string)request["MobileNumber"], (string)request["Name"],
+                (long?)request["TerminalIDForWallet"] ?? 0, (bool?)request["Suspend"] ?? false);
+            return new RegisterMerchantRes { Success = true, Message = "Registered", MerchantIdTahweel = wallet.MerchantIdTahweel };
+        }
+
+        private PwmsResponseBase UpdateMerchant(JObject request)
+        {
+            Verify(request, "MID:MID", "Name:Name", "ChannelID:ChannelId");
+            wallets.Update(Required(request, "MID"), (string)request["NewMID"], (string)request["Name"],
+                (long?)request["TerminalIDForWallet"] ?? 0, (bool?)request["Suspend"] ?? false);
+            return new PwmsResponseBase { Success = true, Message = "Updated" };
+        }
+
+        private PwmsResponseBase UnRegisterMerchant(JObject request)
+        {
+            Verify(request, "MID:MID", "ChannelID:ChannelId");
+            wallets.Unregister(Required(request, "MID"));
+            return new PwmsResponseBase { Success = true, Message = "Unregistered" };
+        }
+
+        /// <summary>The wallet of a mobile number: Id 0 where the number has none.</summary>
+        private AccountInqRes AccountInq(JObject request)
+        {
+            Verify(request, "MOBILENUMBER:MobileNumber", "CHANNELID:ChannelId");
+            var wallet = wallets.FindByMobile(Required(request, "MobileNumber"));
+            return wallet == null
+                ? new AccountInqRes { Success = true, Message = "No wallet" }
+                : new AccountInqRes { Success = true, Id = wallet.Id, Number = wallet.MerchantIdTahweel, Name = wallet.Name, IsActive = !wallet.Suspended };
+        }
+
+        /// <summary>A request to pay from a registered merchant to a wallet: refused for the merchant's own wallet.</summary>
+        private SendRequestToPayRes SendRequestToPay(JObject request)
+        {
+            Verify(request, "MOBILENUMBER:To", "MID:MerchantId", "CHANNELID:ChannelId");
+            string to = Required(request, "To");
+            var merchant = wallets.Find(Required(request, "MerchantId"));
+            if (merchant != null && merchant.MobileNumber == to)
+                throw PwmsRefusal.InvalidRequest("the receiver is the merchant's own wallet.");
+            var receiver = wallets.FindByMobile(to);
+            return new SendRequestToPayRes
+            {
+                Success = true,
+                Message = "Request to pay sent",
+                TxnId = wallets.NextTransactionId(),
+                ReceiverAccountNumber = receiver?.MerchantIdTahweel ?? "002" + to.TrimStart('0'),
+                ReceiverName = receiver?.Name ?? "Wallet " + to,
+                ReceiverScheme = "Meeza Digital"
+            };
+        }
+
+        /// <summary>Checks the secure hash over the fields named hashName:requestField.</summary>
+        private void Verify(JObject request, params string[] fields)
+        {
+            var values = new Dictionary<string, string>();
+            foreach (var field in fields)
+            {
+                var parts = field.Split(':');
+                var token = request[parts[1]];
+                values[parts[0]] = token == null || token.Type == JTokenType.Null ? null
+                    : token.Type == JTokenType.Boolean ? ((bool)token).ToString() : (string)token;
+            }
+            secureHash.Verify((string)request["SecureHash"], values);
+        }
+
+        private static string Required(JObject request, string field)
+        {
+            var value = (string)request[field];
+            if (string.IsNullOrWhiteSpace(value))
+                throw PwmsRefusal.InvalidRequest(field + " is required.");
+            return value;
         }
 
         /// <summary>The searches' secure hash covers the channel alone.</summary>

@@ -59,11 +59,13 @@ BEGIN
 END$$
 
 -- A row for each terminal (not deleted) that the merchant still has: none means the merchant may be deleted.
+-- The terminals that keep a merchant from being deleted: those assigned to it, but for its own default terminals
+-- (web, digital QR, VPOS), which the merchant's delete deletes with it.
 CREATE PROCEDURE solranex_CheckTerminalsBeforeMerchantDelete(IN MerchantRefID DECIMAL(20,0))
 BEGIN
     SELECT tm.NodeId
     FROM TerminalMerchants tm JOIN Terminals t ON t.NodeId = tm.NodeId
-    WHERE tm.MerchantRefId = MerchantRefID AND t.IsDeleted = 0;
+    WHERE tm.MerchantRefId = MerchantRefID AND t.IsDeleted = 0 AND IFNULL(t.IsDefaultTerminal, 0) = 0;
 END$$
 
 CREATE PROCEDURE solranex_DeleteTerminalMerchant(IN Id BIGINT)

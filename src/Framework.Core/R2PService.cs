@@ -31,6 +31,12 @@ namespace Framework.Core
         private Merchant merchant;
         private Terminal terminal;
 
+        /// <summary>A terminal's request: the caller names its merchant and terminal, not a portal session.</summary>
+        public override bool AllowAnonymous
+        {
+            get { return true; }
+        }
+
         protected override void ValidateRequest(T requestParameter)
         {
             decimal merchantId, terminalId;

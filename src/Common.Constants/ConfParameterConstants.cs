@@ -91,5 +91,8 @@ namespace Common.Constants
 
         // Card path: AlleRio notifications
         public const string AlleRioURL = "AlleRioURL";
+        // Merchant management (019)
+        public const string BraroniaTokenizationUrl = "BraroniaTokenizationUrl";
+        public const string InvoiceCloudUrl = "InvoiceCloudUrl";
     }
 }

@@ -1394,3 +1394,30 @@ CREATE TABLE IF NOT EXISTS ShadowBalanceAudits (
     PRIMARY KEY (ShadowBalanceAuditId),
     KEY IX_ShadowBalanceAudits_MerchantRefId (MerchantRefId)
 );
+
+-- The jobs of the PWMS wallet host (PWMSService): the notices kept for a merchant's users, and the push service
+-- that hands them to the users' devices.
+CREATE TABLE IF NOT EXISTS UserNotifications (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    Message TEXT NULL,
+    Date DATETIME(3) NOT NULL,
+    TransId BIGINT NULL,
+    IsSeen TINYINT(1) NOT NULL DEFAULT 0,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    MessageAr TEXT NULL,
+    `From` TEXT NULL,
+    FromName TEXT NULL,
+    `To` TEXT NULL,
+    ToName TEXT NULL,
+    PWMSTransId INT NULL,
+    ISOQR TEXT NULL,
+    MerchantRefId INT NULL,
+    IsPaid TINYINT(1) NOT NULL DEFAULT 0,
+    PRIMARY KEY (Id),
+    KEY IX_UserNotifications_MerchantRefId (MerchantRefId)
+);
+INSERT INTO ConfParameters (BankId, ParamKey, ParamValue, IsSystem, IsEncrypted, Description)
+SELECT NULL, v.ParamKey, v.ParamValue, 1, 0, v.Description
+FROM (SELECT 'PushNotificationUrl' AS ParamKey, 'http://127.0.0.1:8093/fcm/send' AS ParamValue, 'Address of the push service' AS Description
+      UNION ALL SELECT 'PushNotificationServerKey', 'S0lr4n3x-Push-k3y', 'Key of this server at the push service') v
+WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey AND c.BankId IS NULL);

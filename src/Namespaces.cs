@@ -30,3 +30,4 @@ namespace Common.Message.SysPrefManagerMessages { }
 namespace Common.MwComponent.ConfigAndLoggingHelper { }
 namespace Common.Message.UserProfileManagement { }
 namespace Common.Message.CurrencyManagement { }
+namespace SOLRANEX.PrivoraBillManagement { }

@@ -88,5 +88,9 @@ namespace Common.Constants
         public const string UsersNotLoginForPastDays = "UsersNotLoginForPastDays";
         public const string VerificationCodeExpiryTime = "VerificationCodeExpiryTime";
         public const string mVisaNetworkManagementData = "mVisaNetworkManagementData";
+
+        // The push service that PushNotificationManager posts to
+        public const string PushNotificationServerKey = "PushNotificationServerKey";
+        public const string PushNotificationUrl = "PushNotificationUrl";
     }
 }

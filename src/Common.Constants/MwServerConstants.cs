@@ -124,5 +124,12 @@ namespace Common.Constants
         public const string UPGBillingReport = "UPG Billing Report";
         public const string UPGFeesManagement = "UPG Fees Management";
         public const string VPOSTerminalDelete = "The VPOS terminal cannot be deleted.";
+
+        // The jobs the PWMS wallet host calls (PWMSService)
+        public const string AmountTrxn = "AmountTrxn";
+        public const string Password = "Password";
+        public const string PushNotificationFailed = "The notice could not be pushed to every device of the merchant.";
+        public const string ShadowBalanceRefused = "The merchant's balance refuses the transaction: {0}.";
+        public const string WrongPassword = "The password is not the password of a user of the merchant.";
     }
 }

@@ -9,6 +9,7 @@ namespace Common.Constants
         msgRefundSentToBank,
         msgPaymentReceivedFromBank,
         MerchantRefundFromTerminalToMerchant,
-        MerchantPaymentFromTerminalToMerchant
+        MerchantPaymentFromTerminalToMerchant,
+        WalletPaymentReceived
     }
 }

@@ -1,6 +1,6 @@
 using System.Diagnostics.Eventing.Reader;
 using Common.Message.PWMSMessages;
-using Common.Constants.Enums;
+using static Common.Constants.Enums;
 using Framework.Core;
 using Framework.Manager;
 using SOLRANEX.PWMSManagement;

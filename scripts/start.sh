@@ -10,12 +10,14 @@ dotnet build "$ROOT/SOLRANEX.csproj" -c Release -o "$RUN/host"
 dotnet build "$ROOT/stubs/UpgSms/UpgSms.csproj" -c Release -o "$RUN/stubs/UpgSms"
 dotnet build "$ROOT/stubs/SmtpReceiver/SmtpReceiver.csproj" -c Release -o "$RUN/stubs/SmtpReceiver"
 dotnet build "$ROOT/stubs/Pwms/Pwms.csproj" -c Release -o "$RUN/stubs/Pwms"
+dotnet build "$ROOT/stubs/Push/Push.csproj" -c Release -o "$RUN/stubs/Push"
 
 pids=()
 trap 'kill "${pids[@]}" 2>/dev/null || true' EXIT
 mono "$RUN/stubs/UpgSms/UpgSms.exe" http://127.0.0.1:8091/SMS.svc "$RUN/sms-outbox.jsonl" & pids+=($!)
 mono "$RUN/stubs/SmtpReceiver/SmtpReceiver.exe" 127.0.0.1 2525 "$RUN/mail" & pids+=($!)
-mono "$RUN/stubs/Pwms/Pwms.exe" http://127.0.0.1:8092/pwms/ "$RUN/pwms-journal.jsonl" & pids+=($!)
+mono "$RUN/stubs/Pwms/Pwms.exe" http://127.0.0.1:8092/pwms/ "$RUN/pwms-journal.jsonl" S0lr4n3x-PWMS-s3cr3t "$RUN/pwms-wallets.json" & pids+=($!)
+mono "$RUN/stubs/Push/Push.exe" http://127.0.0.1:8093/fcm/send/ "$RUN/push-outbox.jsonl" & pids+=($!)
 
 cd "$ROOT"
 mono "$RUN/host/SOLRANEX.exe"

@@ -1,5 +1,7 @@
-// Stands in for the PWMS wallet host: runs it until Ctrl+C. Arguments: prefix, journal file, secret key.
+// Stands in for the PWMS wallet host: runs it until Ctrl+C. Arguments: prefix, journal file, secret key, and a file of
+// the wallets it knows ({"mobile": balance, ...}; left out where the file does not exist).
 using System;
+using System.IO;
 using System.Threading;
 
 namespace Stubs.Pwms
@@ -13,6 +15,8 @@ namespace Stubs.Pwms
             var secretKey = args.Length > 2 ? args[2] : PwmsStandIn.DefaultSecretKey;
 
             var host = PwmsStandIn.Start(prefix, journalFile, secretKey);
+            if (args.Length > 3 && File.Exists(args[3]))
+                host.Wallets.Load(args[3]);
             Console.WriteLine("PWMS stand-in at {0}, journal {1}; Ctrl+C stops it.", host.Prefix, host.JournalFile);
 
             var stopped = new ManualResetEvent(false);

@@ -34,6 +34,9 @@ namespace Stubs.Pwms
         /// <summary>The maintenance and settlement mode the host keeps per bank.</summary>
         public SystemModes Modes => service.Modes;
 
+        /// <summary>The mobile wallets the host knows.</summary>
+        public Wallets Wallets => service.Wallets;
+
         public void Start()
         {
             listener.Start();

@@ -23,12 +23,18 @@ namespace Stubs.Pwms
         private readonly SecureHashCheck secureHash;
         private readonly HostLog log = new HostLog();
 
+        private readonly WalletActions walletActions;
+
         public PwmsService(string secretKey)
         {
             secureHash = new SecureHashCheck(secretKey);
+            walletActions = new WalletActions(secureHash);
         }
 
         public SystemModes Modes { get; } = new SystemModes();
+
+        /// <summary>The mobile wallets the host knows.</summary>
+        public Wallets Wallets => walletActions.Wallets;
 
         /// <summary>The action's name as the host spells it, whatever the case it was addressed in.</summary>
         public static string ActionName(string segment)
@@ -55,6 +61,15 @@ namespace Stubs.Pwms
                         break;
                     case "SearchExceptionLog":
                         answer = SearchExceptionLog(Read<ExceptionLogExtReq>(body));
+                        break;
+                    case "DepositEx":
+                        answer = walletActions.DepositEx(Read<DepositExReq>(body));
+                        break;
+                    case "ForceAdvice":
+                        answer = walletActions.ForceAdvice(Read<ForceAdviceReq>(body));
+                        break;
+                    case "UnregisterMobile":
+                        answer = walletActions.UnregisterMobile(Read<UnregisterMobileReq>(body));
                         break;
                     default:
                         throw PwmsRefusal.UnknownAction(action);

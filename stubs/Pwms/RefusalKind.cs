@@ -7,5 +7,8 @@ namespace Stubs.Pwms
         InvalidRequest = 2,
         UnknownAction = 3,
         MethodNotAllowed = 4,
+        UnknownMobile = 5,
+        InsufficientBalance = 6,
+        UnknownTransaction = 7,
     }
 }

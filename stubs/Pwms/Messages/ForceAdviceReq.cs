@@ -1,0 +1,17 @@
+// Stands in for the PWMS wallet host: the ForceAdvice request, as the program's PWMSForceAdviceReq sends it.
+namespace Stubs.Pwms.Messages
+{
+    public class ForceAdviceReq : PwmsRequestBase
+    {
+        public string OriginalTransactionId { get; set; }
+        public string AdviceId { get; set; }
+        public decimal? Amount { get; set; }
+        public decimal? ConvenienceFee { get; set; }
+        public decimal? Tips { get; set; }
+        public string TransactionType { get; set; }
+        public string ReceiverMerchantId { get; set; }
+        public string SenderMerchantId { get; set; }
+        public string ReceiverName { get; set; }
+        public string QRcode { get; set; }
+    }
+}

@@ -31,3 +31,15 @@ namespace Common.MwComponent.ConfigAndLoggingHelper { }
 namespace Common.Message.UserProfileManagement { }
 namespace Common.Message.CurrencyManagement { }
 namespace SOLRANEX.PrivoraBillManagement { }
+namespace SOLRANEX.ISOEngine.Core { }
+namespace SOLRANEX.ISOEngine.Constants { }
+namespace SOLRANEX.ISOEngine.Parser { }
+namespace SOLRANEX.Security.Models { }
+namespace SOLRANEX.Security.HsmEngine.IntegratedHsmComponents { }
+namespace Common.Logging { }
+namespace Common.ExceptionHandeling { }
+namespace Common.Utilities.InputValidation { }
+namespace Common.Message.UPG { }
+namespace Common.Message.ARGAD { }
+namespace Common.Message.ApplePayMessages { }
+namespace SOLRANEX.TransactionProcess.InternalPipelines.Contracts.Adapters { }

@@ -92,5 +92,8 @@ namespace Common.Constants
         // The push service that PushNotificationManager posts to
         public const string PushNotificationServerKey = "PushNotificationServerKey";
         public const string PushNotificationUrl = "PushNotificationUrl";
+
+        // Card path: AlleRio notifications
+        public const string AlleRioURL = "AlleRioURL";
     }
 }

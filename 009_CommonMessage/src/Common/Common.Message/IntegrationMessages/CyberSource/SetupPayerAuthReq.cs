@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace Common.Message.IntegrationMessages.CyberSource
+{
+    /// <summary>A CyberSource REST request body</summary>
+    public class SetupPayerAuthReq : CyberSourceReq
+    {
+        public ClientReferenceInformation clientReferenceInformation { get; set; }
+        public PaymentInformation paymentInformation { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace Common.Message.IntegrationMessages.CyberSource
+{
+    /// <summary>A CyberSource REST request body</summary>
+    public class VoidCreditReq : CyberSourceReq
+    {
+        public ClientReferenceInformation clientReferenceInformation { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace Common.Message.IntegrationMessages.CyberSource
+{
+    /// <summary>A CyberSource REST request body</summary>
+    public class VoidPaymentReq : CyberSourceReq
+    {
+        public ClientReferenceInformation clientReferenceInformation { get; set; }
+        public OrderInformation reversalInformation { get; set; }
+    }
+}

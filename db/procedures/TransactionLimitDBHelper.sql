@@ -1,8 +1,8 @@
--- TransactionLimitDBHelper: the transaction limits of merchants (Merchants.TransactionLimitId).
+-- TransactionLimitDBHelper
 DROP PROCEDURE IF EXISTS solranex_TransactionLimitSelect;
 DELIMITER $$
 CREATE PROCEDURE solranex_TransactionLimitSelect(IN Id BIGINT)
 BEGIN
-    SELECT tl.* FROM TransactionLimits tl WHERE tl.Id = Id;
+    SELECT l.* FROM TransactionLimits l WHERE l.Id = Id;
 END$$
 DELIMITER ;

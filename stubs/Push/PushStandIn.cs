@@ -3,7 +3,7 @@ namespace Stubs.Push
 {
     public static class PushStandIn
     {
-        public const string DefaultPrefix = "http://127.0.0.1:8093/fcm/send/";
+        public const string DefaultPrefix = "http://127.0.0.1:8095/fcm/send/";
         public const string DefaultOutboxFile = ".run/push-outbox.jsonl";
 
         /// <summary>The program's configuration parameter PushNotificationServerKey.</summary>

@@ -1,40 +1,57 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Common.Constants;
+using Common.DbPropertyLayer;
 using Common.Message.PWMSMessages;
 using Common.Message.UserMessages;
 using Framework.Definitions;
 using Newtonsoft.Json.Linq;
+using SOLRANEX.DBHelper;
 using SOLRANEX.Services.PWMS;
+using SOLRANEX.Services.Transform;
+using Stubs.BraroniaTokenization;
 using Stubs.Push;
+using Stubs.Pwms;
 using Xunit;
 using static SOLRANEX.Tests.TestDatabase;
 
 namespace SOLRANEX.Tests
 {
     /// <summary>The calls of the PWMS wallet host: wallet transactions, merchant limits, unregistering, notices, passwords.</summary>
-    public class PWMSTests
+    public class PWMSTests : IDisposable
     {
         private const string Success = "0";
         private const string Fail = "1";
 
         private readonly PWMSService service = new PWMSService();
+        private readonly string pwmsJournal = Path.GetTempFileName();
+        private readonly PwmsHost pwms;
+        private readonly BraroniaHost braronia;
 
         public PWMSTests()
         {
             TestServer.Start();
+            pwms = PwmsStandIn.Start(PwmsStandIn.DefaultPrefix, pwmsJournal);
+            braronia = BraroniaHost.Start();
         }
 
-        /// <summary>A merchant of bank 1 with a wallet account and a primary terminal (SaveMerchant is not in the build yet).</summary>
-        private static (decimal MerchantId, int MerchantRefId, decimal TerminalId) NewWalletMerchant(long? transactionLimitId = null)
+        public void Dispose()
         {
-            long walletAccountId = Scalar<long>("INSERT INTO WalletAccounts (MobileNumber) VALUES ('01011112222'); SELECT LAST_INSERT_ID();");
-            decimal merchantId = Scalar<decimal>("SELECT FLOOR(RAND() * 900000000) + 100000000");
-            int merchantRefId = Scalar<int>("INSERT INTO Merchants (MerchantId, MerchantName, BankId, WalletAccountId, IsTahweel, TransactionLimitId) VALUES (@merchantId, @name, 1, @walletAccountId, 1, @transactionLimitId); SELECT LAST_INSERT_ID();",
-                new { merchantId, name = Unique("wallet merchant "), walletAccountId, transactionLimitId });
-            int node = NewTerminal(1);
-            Execute("INSERT INTO TerminalMerchants (MerchantRefId, NodeId, IsPrimary) VALUES (@merchantRefId, @node, 1)", new { merchantRefId, node });
-            return (merchantId, merchantRefId, Scalar<decimal>("SELECT TerminalId FROM Terminals WHERE NodeId = @node", new { node }));
+            pwms.Dispose();
+            braronia.Dispose();
+        }
+
+        /// <summary>A merchant of bank 1 with a wallet, saved through SaveMerchant; its digital QR terminal is its primary one.</summary>
+        private static (decimal MerchantId, int MerchantRefId, decimal TerminalId) NewWalletMerchant(TransactionLimit limit = null)
+        {
+            var request = AsMerchantApprover(NewMerchant(NewMobile()));
+            request.MerchantTransactionLimit = limit ?? request.MerchantTransactionLimit;
+            var saved = new MerchantManagementService().SaveMerchant(request);
+            Assert.True(saved.Success == SuccessEnum.Success, string.Join(",", saved.Errors ?? new List<string>()));
+            var terminal = TerminalDBHelper.GetAllTerminalsByMerchantRefId(saved.MerchantRefId).Single(t => t.TerminalTypeId == (int)TerminalTypes.TerminalQR);
+            return (request.Merchant.MerchantId, saved.MerchantRefId, terminal.TerminalId);
         }
 
         private WalletTrxnRes Wallet((decimal MerchantId, int MerchantRefId, decimal TerminalId) merchant, string serviceCode, int amount)
@@ -113,8 +130,7 @@ namespace SOLRANEX.Tests
         [Fact]
         public void CheckMerchantLimitCountsWhatTheMerchantTookTodayAgainstItsDailyLimit()
         {
-            long limitId = Scalar<long>("INSERT INTO TransactionLimits (MaxTxnLimit, DailyLimitAmount) VALUES (800, 1000); SELECT LAST_INSERT_ID();");
-            var merchant = NewWalletMerchant(limitId);
+            var merchant = NewWalletMerchant(new TransactionLimit { MaxTxnLimit = 800, DailyLimitAmount = 1000 });
             Wallet(merchant, "04", 600);
             Func<decimal, CheckMerchantLimitRes> check = amount => service.CheckMerchantLimit(new CheckMerchantLimitReq
             {
@@ -129,8 +145,8 @@ namespace SOLRANEX.Tests
             Assert.True(within.IsValidTransactionLimit);
             Assert.Equal(SuccessEnum.BusinessError, pastDailyLimit.Success);
             Assert.False(pastDailyLimit.IsValidTransactionLimit);
-            Assert.Equal((int)Common.Constants.TransactionLimitStatus.ExceedsDailyLimit, pastDailyLimit.TransactionLimitStatus);
-            Assert.Equal((int)Common.Constants.TransactionLimitStatus.ExceedsTransactionLimit, pastTransactionLimit.TransactionLimitStatus);
+            Assert.Equal((int)TransactionLimitStatus.ExceedsDailyLimit, pastDailyLimit.TransactionLimitStatus);
+            Assert.Equal((int)TransactionLimitStatus.ExceedsTransactionLimit, pastTransactionLimit.TransactionLimitStatus);
         }
 
         [Fact]

@@ -26,3 +26,19 @@ BEGIN
     SELECT w.MobileNumber FROM WalletAccounts w WHERE w.Id = Id;
 END$$
 DELIMITER ;
+
+DROP PROCEDURE IF EXISTS solranex_WalletAccountUpdate;
+DELIMITER $$
+CREATE PROCEDURE solranex_WalletAccountUpdate(IN Id BIGINT, IN IsParent TINYINT(1), IN MobileNumber TEXT,
+    IN IdentificationType INT, IN IdentificationNumber TEXT, IN NationalId TEXT, IN ParentMsisdn TEXT, IN IsDeleted TINYINT(1),
+    IN MerchantIdTahweel TEXT, IN GovernorateId INT, IN IssuancePlaceOfficeId INT)
+BEGIN
+    UPDATE WalletAccounts w
+    SET w.IsParent = IsParent, w.MobileNumber = MobileNumber, w.IdentificationType = IdentificationType,
+        w.IdentificationNumber = IdentificationNumber, w.NationalId = NationalId, w.ParentMsisdn = ParentMsisdn,
+        w.IsDeleted = IsDeleted, w.MerchantIdTahweel = MerchantIdTahweel, w.GovernorateId = GovernorateId,
+        w.IssuancePlaceOfficeId = IssuancePlaceOfficeId
+    WHERE w.Id = Id;
+    SELECT Id;
+END$$
+DELIMITER ;

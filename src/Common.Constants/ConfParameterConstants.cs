@@ -89,8 +89,13 @@ namespace Common.Constants
         public const string VerificationCodeExpiryTime = "VerificationCodeExpiryTime";
         public const string mVisaNetworkManagementData = "mVisaNetworkManagementData";
 
+        // The push service that PushNotificationManager posts to
+        public const string PushNotificationServerKey = "PushNotificationServerKey";
+        public const string PushNotificationUrl = "PushNotificationUrl";
+
         // Card path: AlleRio notifications
         public const string AlleRioURL = "AlleRioURL";
+
         // Merchant management (019)
         public const string BraroniaTokenizationUrl = "BraroniaTokenizationUrl";
         public const string InvoiceCloudUrl = "InvoiceCloudUrl";

@@ -64,3 +64,10 @@ namespace SOLRANEX.EntityDBHelper.Extentions { }
 namespace SOLRANEX.EntityDBHelper.APIWithRabbitMQ { }
 namespace SOLRANEX.Utilities.Extentions { }
 namespace SOLRANEX.HostsCommunicatorEngine.Merchant { }
+// Terminal (Cube) operations (032)
+namespace Framework.Manager.OtherServices { }
+namespace Framework.Manager.Communicators { }
+namespace SOLRANEX.Adapters.Entities { }
+namespace SOLRANEX.Adapters.Logging.CommonLog { }
+namespace Common.Message.ClientMessages { }
+namespace Common.Message.IntegrationMessages.BillPayment { }

@@ -7,7 +7,10 @@ namespace Common.Constants
         public const string BEEPassword = "BEEPassword";
         public const string BEE_Version3 = "3.0";
         public const string Transaction = "Transaction";
+        public const string ServicesList = "ServicesList";
         public const string BEEAR = "ar";
         public const string BEEEN = "en";
+        /// <summary>The HostID of the BEE biller host in the Hosts table.</summary>
+        public const int BEESHostID = 40;
     }
 }

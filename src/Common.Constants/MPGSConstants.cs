@@ -6,8 +6,8 @@ namespace Common.Constants
         public const string MPGSVersion = "61";
         public const string ContentType = "Content-Type";
         public const string ApplicationJson = "application/json";
-        /// <summary>The 3-D Secure check address: host, version, merchant, order, transaction.</summary>
-        public const string MPGSCheck3DSURLFormat = "https://{0}/api/rest/version/{1}/merchant/{2}/order/{3}/transaction/{4}";
+        /// <summary>The 3-D Secure address: scheme, host, version, merchant, 3-D Secure id.</summary>
+        public const string MPGSCheck3DSURLFormat = "{0}://{1}/api/rest/version/{2}/merchant/{3}/3DSecureId/{4}";
         public const string Currency = "EGP";
         public const string SuccessActionCode = "00";
 
@@ -47,9 +47,9 @@ namespace Common.Constants
             ManualPay = 5,
             CreateSession = 6,
             Check3Ds = 7,
-            Check_3DS = 8,
+            Check_3DS = Check3Ds,
             ProcessAcs = 9,
-            Create_Checkout_Session = 10
+            Create_Checkout_Session = CreateSession
         }
     }
 }

@@ -131,5 +131,10 @@ namespace Common.Constants
         public const string PushNotificationFailed = "The notice could not be pushed to every device of the merchant.";
         public const string ShadowBalanceRefused = "The merchant's balance refuses the transaction: {0}.";
         public const string WrongPassword = "The password is not the password of a user of the merchant.";
+
+        // The terminal's card transactions (ExecuteTransaction)
+        public const string NoTransactionRoute = "No transaction route for the card.";
+        public const string NoHostAdapter = "No adapter for the message format of the host.";
+        public const string PAN = "PAN";
     }
 }

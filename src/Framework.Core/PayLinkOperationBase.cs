@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Common.Constants;
 using Common.DbPropertyLayer;
 using Common.Exceptions;
@@ -48,6 +49,7 @@ namespace Framework.Core
                 throw new SOLRANEXBusinessException(MwServerConstants.MerchantNotExistsError);
             if (requestTerminal == null)
                 throw new SOLRANEXBusinessException(MwServerConstants.TerminalNotExistsError);
+            merchantChannel = new FetchMerchantChannel().ExecuteOperation(new FetchMerchantChannelReq { Merchant = requestMerchant });
 
             try
             {
@@ -59,6 +61,21 @@ namespace Framework.Core
                     ExternalRequest, ExternalResponse, 0, requestTerminal.NodeId, requestMerchant.MerchantRefId, MessageTypeId, MessageFormatId,
                     0, requestParameter.DateTimeLocalTrxn, CurrCommunicationLog, GetType().Name);
             }
+        }
+
+        /// <summary>
+        /// The HostID of the 3-D Secure gateway the merchant has an account at: its MPGS account's host, else its
+        /// CyberSource account's, else the first EPG host; 0 where there is none.
+        /// </summary>
+        protected int ThreeDSHostId()
+        {
+            int? hostRefId = merchantChannel?.MPGSAccountId?.Select(a => (int?)a.HostRefId).FirstOrDefault()
+                ?? merchantChannel?.CyberSourceAccountId?.Select(a => (int?)a.HostRefId).FirstOrDefault();
+            var hosts = MWServer.Instance.HostsFactory.HostsList;
+            var host = hostRefId.HasValue
+                ? hosts.FirstOrDefault(h => h.HostRefId == hostRefId.Value)
+                : merchantChannel?.EPGAccountId != null ? hosts.FirstOrDefault(h => h.MessageFormat == MessageFormat.EPG) : null;
+            return host?.HostID ?? 0;
         }
 
         protected override bool HandleException(Exception ex, T requestParameter, R responseParameter)

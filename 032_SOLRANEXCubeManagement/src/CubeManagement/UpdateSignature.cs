@@ -10,6 +10,7 @@ using SOLRANEX.Security;
 using SOLRANEX.DBHelper;
 using System.Linq;
 using Common.Constants;
+using Common.Exceptions;
 using Newtonsoft.Json;
 
 namespace SOLRANEX.CubeManagement

@@ -129,7 +129,7 @@ namespace SOLRANEX.CubeManagement
                         operation = "PURCHASE",
                         returnUrl = null
                     },
-                    transaction = new Transaction
+                    transaction = new Common.Message.IntegrationMessages.MPGS.Transaction
                     {
                         reference = ((MPGSConfigurations)additionalConfigurations).OrderId
                     }

@@ -9,5 +9,7 @@ namespace Common.DbPropertyLayer
         public const int PaymentReversal = 38;
         public const int Balance = 41;
         public const int PaymentInitialization = 42;
+        // Transaction type of a wallet cash-out at a terminal, as the PWMS wallet host knows it
+        public const int CashOut = 27;
     }
 }

@@ -54,6 +54,50 @@ namespace Framework.Manager
                 internalRequestLogDateTime, internalResponseLogDateTime, externalRequestLogDateTime, externalResponseLogDateTime, PWMSId, enableMSMQ);
         }
 
+        #region The answer of a logged call, added to its communication log under the names its callers give
+
+        /// <summary>The answer to a wallet request (the request and caller as the portal's request log names them).</summary>
+        public static long LogCommunicationMessageAsync(string requestData, string responseData, string remoteAddress, string remoteHost,
+            long operationId, int? portalUserId, int? appUserId, int? agentUserId, int? terminalNodeId, int? isCubeRequest,
+            string activityTypeId, long communicationLogId, string appUsername)
+        {
+            return LogCommunicationMessageAsync(requestData, responseData, transactionLogId: operationId, terminalNodeId: terminalNodeId,
+                communicationLogId: communicationLogId);
+        }
+
+        public static long LogCommunicationMessageAsync(string internalRequest, string internalResponse, long nextCommunicatinLogId)
+        {
+            return LogCommunicationMessageAsync(internalRequest, internalResponse, communicationLogId: nextCommunicatinLogId);
+        }
+
+        public static long LogCommunicationMessageAsync(string internalRequest, string internalResponse, string externalRequest,
+            string externalResponse, long transactionLogId, long messageId)
+        {
+            return LogCommunicationMessageAsync(internalRequest, internalResponse, externalRequest, externalResponse, transactionLogId,
+                communicationLogId: messageId);
+        }
+
+        public static long LogCommunicationMessageAsync(long communicationLogId, string targetMessage)
+        {
+            return LogCommunicationMessageAsync(null, targetMessage, communicationLogId: communicationLogId);
+        }
+
+        public static long LogCommunicationMessageAsync(long? communicationMessageId, string destinationMessageXml, long communicationLogId)
+        {
+            return LogCommunicationMessageAsync(null, destinationMessageXml, transactionLogId: communicationMessageId ?? 0,
+                communicationLogId: communicationLogId);
+        }
+
+        public static long LogCommunicationMessageAsync(string internalRequest, string internalResponse, string externalRequest,
+            string externalResponse, long responseMessageId, int? terminalNodeId, int? merchantRefId, int? messageTypeId,
+            int? messageFormatId, int batchId, string requestDateTime, long currCommunicationLogId, string serviceName)
+        {
+            return LogCommunicationMessageAsync(internalRequest, internalResponse, externalRequest, externalResponse, responseMessageId,
+                terminalNodeId, merchantRefId, messageTypeId, messageFormatId, batchId, requestDateTime, currCommunicationLogId, serviceName);
+        }
+
+        #endregion
+
         /// <summary>Records an exception; returns its ExceptionLog id, the ticket a caller can quote.</summary>
         public static long LogException(Exception exception, long communicationLogId = 0, string ip = null)
         {

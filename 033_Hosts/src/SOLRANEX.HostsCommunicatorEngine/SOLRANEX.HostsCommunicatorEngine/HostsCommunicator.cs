@@ -19,7 +19,7 @@ namespace SOLRANEX.HostsCommunicatorEngine
     public class HostsCommunicator
     {
         private TcpClient client;
-        private Stream stream;
+        protected Stream stream;
 
         public HostsCommunicator()
         {

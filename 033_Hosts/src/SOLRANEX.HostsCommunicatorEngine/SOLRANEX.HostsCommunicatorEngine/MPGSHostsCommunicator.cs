@@ -747,7 +747,7 @@ namespace SOLRANEX.HostsCommunicatorEngine
                 #region testing
                 try
                 {
-                    var URL = string.Format(Common.Constants.MPGSConstants.MPGSCheck3DSURLFormat, mPgsConfigurations.URL, Common.Constants.MPGSConstants.MPGSVersion, mPgsConfigurations.MerchantName, mPgsConfigurations.OrderId, mPgsConfigurations.TranactionNo);
+                    var URL = string.Format(Common.Constants.MPGSConstants.MPGSCheck3DSURLFormat, type, mPgsConfigurations.URL, Common.Constants.MPGSConstants.MPGSVersion, mPgsConfigurations.MerchantName, mPgsConfigurations.OrderId, mPgsConfigurations.TranactionNo);
                     var client = new RestClient(URL);
                     var request = new RestRequest(Method.PUT);
                     client.Authenticator = new RestSharp.Authenticators.HttpBasicAuthenticator(mPgsConfigurations.MPGSUser, mPgsConfigurations.MPGSPass);
@@ -796,7 +796,7 @@ namespace SOLRANEX.HostsCommunicatorEngine
                 #region testing
                 try
                 {
-                    var URL = string.Format(Common.Constants.MPGSConstants.MPGSCheck3DSURLFormat, mPgsConfigurations.URL, Common.Constants.MPGSConstants.MPGSVersion, mPgsConfigurations.MerchantName, mPgsConfigurations._3DSecureId);
+                    var URL = string.Format(Common.Constants.MPGSConstants.MPGSCheck3DSURLFormat, type, mPgsConfigurations.URL, Common.Constants.MPGSConstants.MPGSVersion, mPgsConfigurations.MerchantName, mPgsConfigurations._3DSecureId);
                     var client = new RestClient(URL);
                     var request = new RestRequest(Method.POST);
                     client.Authenticator = new RestSharp.Authenticators.HttpBasicAuthenticator(mPgsConfigurations.MPGSUser, mPgsConfigurations.MPGSPass);

@@ -269,7 +269,7 @@ namespace SOLRANEX.CubeManagement.PWMS
                     throw new SOLRANEXBusinessException(MwServerConstants.MerchantNotExistsError);
                 }
                 if (requestMerchant.WalletAccountId == null &&
-                    Resources.SOLRANEX_App_GlobalResources.EnvironmentName.Equals(EnvironmentName.Production.ToString()))
+                    Common.Constants.Resources.SOLRANEX_App_GlobalResources.EnvironmentName.Equals(EnvironmentName.Production.ToString()))
                 {
                     throw new SOLRANEXBusinessException(MwServerConstants.MerchantNotWallet);
                 }
@@ -282,7 +282,7 @@ namespace SOLRANEX.CubeManagement.PWMS
                     throw new SOLRANEXBusinessException(MwServerConstants.TerminalNotExistsError);
                 }
 
-                if (!requestTerminal.IsTahweel && Resources.SOLRANEX_App_GlobalResources.EnvironmentName.Equals(EnvironmentName.Production.ToString()))
+                if (!requestTerminal.IsTahweel && Common.Constants.Resources.SOLRANEX_App_GlobalResources.EnvironmentName.Equals(EnvironmentName.Production.ToString()))
                 {
                     throw new SOLRANEXBusinessException(MwServerConstants.InvalidTerminalChannel);
                 }
@@ -303,7 +303,7 @@ namespace SOLRANEX.CubeManagement.PWMS
 
                 bankId = requestMerchant.BankId;
 
-                if (Resources.SOLRANEX_App_GlobalResources.EnvironmentName.Equals(EnvironmentName.Production.ToString()))
+                if (Common.Constants.Resources.SOLRANEX_App_GlobalResources.EnvironmentName.Equals(EnvironmentName.Production.ToString()))
                 {
 
                     if (requestTerminal.TerminalTypeId != 104)

@@ -6,5 +6,6 @@ namespace Common.Message.IntegrationMessages.EPG
         public string ResponseCode { get; set; }
         public string ResponseDescription { get; set; }
         public string ApprovalCode { get; set; }
+        public string PaymentPage { get; set; }
     }
 }

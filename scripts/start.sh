@@ -11,6 +11,7 @@ dotnet build "$ROOT/stubs/UpgSms/UpgSms.csproj" -c Release -o "$RUN/stubs/UpgSms
 dotnet build "$ROOT/stubs/SmtpReceiver/SmtpReceiver.csproj" -c Release -o "$RUN/stubs/SmtpReceiver"
 dotnet build "$ROOT/stubs/Pwms/Pwms.csproj" -c Release -o "$RUN/stubs/Pwms"
 dotnet build "$ROOT/stubs/BraroniaTokenization/BraroniaTokenization.csproj" -c Release -o "$RUN/stubs/BraroniaTokenization"
+dotnet build "$ROOT/stubs/InvoiceCloud/InvoiceCloud.csproj" -c Release -o "$RUN/stubs/InvoiceCloud"
 
 pids=()
 trap 'kill "${pids[@]}" 2>/dev/null || true' EXIT
@@ -18,6 +19,7 @@ mono "$RUN/stubs/UpgSms/UpgSms.exe" http://127.0.0.1:8091/SMS.svc "$RUN/sms-outb
 mono "$RUN/stubs/SmtpReceiver/SmtpReceiver.exe" 127.0.0.1 2525 "$RUN/mail" & pids+=($!)
 mono "$RUN/stubs/Pwms/Pwms.exe" http://127.0.0.1:8092/pwms/ "$RUN/pwms-journal.jsonl" & pids+=($!)
 mono "$RUN/stubs/BraroniaTokenization/BraroniaTokenization.exe" http://127.0.0.1:8093/braronia/ & pids+=($!)
+mono "$RUN/stubs/InvoiceCloud/InvoiceCloud.exe" http://127.0.0.1:8094/invoicecloud/ S0lr4n3x-INV-s3cr3t & pids+=($!)
 
 cd "$ROOT"
 mono "$RUN/host/SOLRANEX.exe"

@@ -13,5 +13,6 @@ namespace Common.Constants
         public const string TxnDateTime = "TxnDateTime";
         public const string TerminalId = "TerminalId";
         public const string MerchantId = "MerchantId";
+        public const string OrderId = "OrderId";
     }
 }

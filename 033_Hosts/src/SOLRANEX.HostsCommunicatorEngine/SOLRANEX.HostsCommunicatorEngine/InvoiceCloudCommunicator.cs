@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Net.Http;
 using System.Text;
 using Common.Constants;
+using Common.Message.IntegrationMessages.Invoice;
 using Framework.Manager;
 using Newtonsoft.Json;
 using SOLRANEX.Security;
@@ -23,8 +25,15 @@ namespace SOLRANEX.HostsCommunicatorEngine
         {
         }
 
-        public T SendRequest<T>(object request, InvoiceCloudCommunicatorServices service, CUBELang language = CUBELang.EN)
+        /// <summary>
+        /// Sends the request to the service and reads its answer. With <paramref name="signRequest"/> the request is
+        /// stamped (TxnDateTime) and signed (hmac) here, as the callers that do not sign their requests themselves ask.
+        /// </summary>
+        public T SendRequest<T>(object request, InvoiceCloudCommunicatorServices service, CUBELang language = CUBELang.EN, bool signRequest = false)
         {
+            if (signRequest && request is InvoiceIntegrationRequestBase integrationRequest)
+                Sign(integrationRequest);
+
             string address = SysConfigurationManager.GetConfParameterValue(ConfParameterConstants.InvoiceCloudUrl).TrimEnd('/') + "/" + service;
             using (var message = new HttpRequestMessage(HttpMethod.Post, address))
             {
@@ -43,6 +52,32 @@ namespace SOLRANEX.HostsCommunicatorEngine
         public string GenerateRequestSecureHash(Dictionary<string, string> fields, string secretKey)
         {
             return SecureHash.GenerateSecureHash(SecureHashGenerator.ComposeData(fields), secretKey);
+        }
+
+        /// <summary>The hmac of an order status inquiry: over its order id and time, with the Invoice Cloud secret key.</summary>
+        public string GetOrderStatusHmac(OrderStatusInqExReq request)
+        {
+            var fields = new Dictionary<string, string>
+            {
+                { InvoiceCloudCommunicatorConstants.OrderId, request.OrderId.ToString(CultureInfo.InvariantCulture) },
+                { InvoiceCloudCommunicatorConstants.TxnDateTime, request.TxnDateTime }
+            };
+            return GenerateRequestSecureHash(fields, InvoiceCloudCommunicatorConstants.INVSecretKey);
+        }
+
+        /// <summary>Stamps the request's time and signs it over the time and the merchant, terminal and order it names.</summary>
+        private void Sign(InvoiceIntegrationRequestBase request)
+        {
+            if (string.IsNullOrWhiteSpace(request.TxnDateTime))
+                request.TxnDateTime = DateTime.Now.ToString("yyMMddHHmmss");
+            var fields = new Dictionary<string, string> { { InvoiceCloudCommunicatorConstants.TxnDateTime, request.TxnDateTime } };
+            foreach (string name in new[] { InvoiceCloudCommunicatorConstants.MerchantId, InvoiceCloudCommunicatorConstants.TerminalId, InvoiceCloudCommunicatorConstants.OrderId })
+            {
+                object value = request.GetType().GetProperty(name)?.GetValue(request);
+                if (value != null)
+                    fields.Add(name, value is decimal number ? number.ToString("0", CultureInfo.InvariantCulture) : Convert.ToString(value, CultureInfo.InvariantCulture));
+            }
+            request.hmac = GenerateRequestSecureHash(fields, InvoiceCloudCommunicatorConstants.INVSecretKey);
         }
     }
 }

@@ -1,0 +1,6 @@
+namespace Common.Message.IntegrationMessages.Invoice
+{
+    public class SendOrderReminderExternalRes : InvoiceIntegrationResponseBase
+    {
+    }
+}

@@ -12,6 +12,7 @@ dotnet build "$ROOT/stubs/SmtpReceiver/SmtpReceiver.csproj" -c Release -o "$RUN/
 dotnet build "$ROOT/stubs/Pwms/Pwms.csproj" -c Release -o "$RUN/stubs/Pwms"
 dotnet build "$ROOT/stubs/Push/Push.csproj" -c Release -o "$RUN/stubs/Push"
 dotnet build "$ROOT/stubs/BraroniaTokenization/BraroniaTokenization.csproj" -c Release -o "$RUN/stubs/BraroniaTokenization"
+dotnet build "$ROOT/stubs/InvoiceCloud/InvoiceCloud.csproj" -c Release -o "$RUN/stubs/InvoiceCloud"
 
 pids=()
 trap 'kill "${pids[@]}" 2>/dev/null || true' EXIT
@@ -20,6 +21,7 @@ mono "$RUN/stubs/SmtpReceiver/SmtpReceiver.exe" 127.0.0.1 2525 "$RUN/mail" & pid
 mono "$RUN/stubs/Pwms/Pwms.exe" http://127.0.0.1:8092/pwms/ "$RUN/pwms-journal.jsonl" S0lr4n3x-PWMS-s3cr3t "$RUN/pwms-wallets.json" & pids+=($!)
 mono "$RUN/stubs/Push/Push.exe" http://127.0.0.1:8095/fcm/send/ "$RUN/push-outbox.jsonl" & pids+=($!)
 mono "$RUN/stubs/BraroniaTokenization/BraroniaTokenization.exe" http://127.0.0.1:8093/braronia/ & pids+=($!)
+mono "$RUN/stubs/InvoiceCloud/InvoiceCloud.exe" http://127.0.0.1:8094/invoicecloud/ S0lr4n3x-INV-s3cr3t & pids+=($!)
 
 cd "$ROOT"
 mono "$RUN/host/SOLRANEX.exe"

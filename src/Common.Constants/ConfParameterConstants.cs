@@ -99,5 +99,8 @@ namespace Common.Constants
         // Merchant management (019)
         public const string BraroniaTokenizationUrl = "BraroniaTokenizationUrl";
         public const string InvoiceCloudUrl = "InvoiceCloudUrl";
+
+        // Terminal (Cube) jobs (032)
+        public const string UrlShortenerUrl = "UrlShortenerUrl";
     }
 }

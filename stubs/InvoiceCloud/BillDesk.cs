@@ -280,7 +280,7 @@ namespace Stubs.InvoiceCloud
             return Answer("Transactions found", new
             {
                 TotalCount = found.Count,
-                TransactionSearchList = Page(found, request).Select(p => new { Title = "Invoice " + p.InvoiceNo, DisplayData = p.Receipt }).ToList()
+                TransactionSearchList = Page(found, request).Select(p => new { Title = "Invoice " + p.InvoiceNo, DisplayData = new[] { new { Title = "Receipt", Information = p.Receipt } } }).ToList()
             });
         }
 

@@ -15,6 +15,11 @@ namespace Common.Message.IntegrationMessages.Invoice
         Card=1,
         Cash=2,
         Wallet=3,
-        Cheque=4
+        Cheque=4,
+        // pay-link order payments (NotifyOrderPayment)
+        Prepaid=5,
+        Braronia=6,
+        PaskyWithqrcode=7,
+        Clicktopay=8
     }
 }

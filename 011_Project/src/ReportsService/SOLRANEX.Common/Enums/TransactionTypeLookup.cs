@@ -50,6 +50,9 @@ namespace SOLRANEX.Utilities
         AggregatorCommission = 998,
         AutomaticWithdrawal = 999,
         ManualWithdrawal = 1000,
-        SaleMOTO = 1001
+        SaleMOTO = 1001,
+        // The invoice jobs' payments (032)
+        BillsPayment = 1002,
+        BraroNia_ReceiptNotification = 1003
     }
 }

@@ -1,6 +1,7 @@
 using Common.Constants;
 using Common.DbPropertyLayer;
 using Common.Exceptions;
+using Common.Message.CubeMessages;
 using Common.Message.CubeMessages.InvoiceCloudMessages;
 using Common.Message.IntegrationMessages.Invoice;
 using Framework.Core;

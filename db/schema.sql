@@ -1907,3 +1907,62 @@ INSERT IGNORE INTO MDRTemplates (Id, BankMDRTemplateId, ChanelId, IsBinRule, IsS
 VALUES (1, 1, 2, 0, 0, 1, 0, 0, 0, '1');
 INSERT IGNORE INTO BankMDRExceptionals (Id, MDRTemplateId, AmountFrom, AmountTo, MDRValue, MDRFlat, MinMDRLimits, MaxMDRLimits, IsDeleted)
 VALUES (1, 1, 0, 1000000, 1.5, 0, 0, 0, 0);
+
+-- Terminal (Cube) jobs (032): configuration profiles of terminals, QR orders; seed rows of the hosts the card
+-- transactions and the 3-D Secure payments reach (an ISO 8583 card host, an MPGS gateway, the BEE biller host) with
+-- their BINs and the first bank's routes, and the addresses and logins of the AlleRio and BEE hosts.
+CREATE TABLE IF NOT EXISTS ConfigurationProfiles (
+    Id INT NOT NULL AUTO_INCREMENT,
+    CreatedDate DATETIME(3) NULL,
+    ConfigurationVersion TEXT NULL,
+    LastModifiedDate DATETIME(3) NULL,
+    VersionMd5 TEXT NULL,
+    CompressedVersionMd5 TEXT NULL,
+    PRIMARY KEY (Id)
+);
+
+CREATE TABLE IF NOT EXISTS QROrders (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    mVisaOrderId BIGINT NULL,
+    PWMSTxnId INT NULL,
+    Validity BIGINT NULL,
+    MerchantReference TEXT NULL,
+    MerchantRefId INT NULL,
+    TerminalNodeId INT NULL,
+    OrderId TEXT NULL,
+    BillNumber TEXT NULL,
+    AdditionalDataField TEXT NULL,
+    TransactionId BIGINT NULL,
+    TransactionReference TEXT NULL,
+    ReqTerminalNodeId INT NULL,
+    OrderSource INT NOT NULL DEFAULT 0,
+    CreateDate DATETIME(3) NULL,
+    PRIMARY KEY (Id)
+);
+
+INSERT IGNORE INTO ConfigurationProfiles (Id, CreatedDate, ConfigurationVersion, VersionMd5, CompressedVersionMd5)
+VALUES (1, NOW(3), '1', NULL, NULL);
+INSERT INTO Hosts (HostRefId, HostId, HostName, ServerIp1, ServerPort1, IsSslEnabled, ConnectionTimeout, ReadTimeout,
+                   WriteTimeout, CommunicationMessageFormatId, CommuncationMessageTypeId, BankId, IsGateway)
+SELECT v.HostRefId, v.HostId, v.HostName, '127.0.0.1', v.ServerPort1, 0, 10, 30, 30, v.FormatId, v.TypeId, 1, v.IsGateway
+FROM (SELECT 30 AS HostRefId, 30 AS HostId, 'Card switch (FD)' AS HostName, 8096 AS ServerPort1, 6 AS FormatId, 1 AS TypeId, 0 AS IsGateway
+      UNION ALL SELECT 35, 35, 'MPGS gateway', 8099, 35, 3, 1
+      UNION ALL SELECT 40, 40, 'BEE billers', 8098, 36, 3, 0) v
+WHERE NOT EXISTS (SELECT 1 FROM Hosts h WHERE h.HostRefId = v.HostRefId);
+INSERT INTO HostBINs (HostRefID, BIN, CreateDate)
+SELECT v.HostRefID, v.BIN, NOW(3)
+FROM (SELECT 30 AS HostRefID, 411111 AS BIN UNION ALL SELECT 30, 400000 UNION ALL SELECT 30, 545454
+      UNION ALL SELECT 35, 512345) v
+WHERE NOT EXISTS (SELECT 1 FROM HostBINs hb WHERE hb.HostRefID = v.HostRefID AND hb.BIN = v.BIN);
+INSERT INTO TransactionRoutes (BankId, HostRefId, Bin)
+SELECT 1, v.HostRefId, v.Bin
+FROM (SELECT 30 AS HostRefId, '411111' AS Bin UNION ALL SELECT 30, '400000' UNION ALL SELECT 35, '512345') v
+WHERE NOT EXISTS (SELECT 1 FROM TransactionRoutes tr WHERE tr.BankId = 1 AND tr.Bin = v.Bin);
+INSERT INTO BankHosts (Id, HostRefId, BankId, CreateDate)
+SELECT 35, 35, 1, NOW(3) WHERE NOT EXISTS (SELECT 1 FROM BankHosts bh WHERE bh.Id = 35);
+INSERT INTO ConfParameters (BankId, ParamKey, ParamValue, IsSystem, IsEncrypted, Description)
+SELECT NULL, v.ParamKey, v.ParamValue, 1, 0, v.Description
+FROM (SELECT 'AlleRioURL' AS ParamKey, 'http://127.0.0.1:8097/allerio/' AS ParamValue, 'Address of the AlleRio API' AS Description
+      UNION ALL SELECT 'BEEUserName', 'solranex', 'Login of the middleware at the BEE biller host'
+      UNION ALL SELECT 'BEEPassword', 'bee-s3cr3t', 'Password of the middleware at the BEE biller host') v
+WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey AND c.BankId IS NULL);

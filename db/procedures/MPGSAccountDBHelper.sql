@@ -37,7 +37,21 @@ DROP PROCEDURE IF EXISTS solranex_MPGSAccountSelectByMerchantRefId;
 DELIMITER $$
 CREATE PROCEDURE solranex_MPGSAccountSelectByMerchantRefId(IN MerchantRefId BIGINT, IN BankId BIGINT)
 BEGIN
-    SELECT a.*, bh.BankId FROM MPGSAccounts a LEFT JOIN BankHosts bh ON bh.Id = a.BankHostId
+    SELECT a.*, bh.BankId, bh.HostRefId, h.HostName FROM MPGSAccounts a LEFT JOIN BankHosts bh ON bh.Id = a.BankHostId
+        LEFT JOIN Hosts h ON h.HostRefId = bh.HostRefId
     WHERE a.MerchantRefId = MerchantRefId AND IFNULL(a.IsDeleted, 0) = 0;
+END$$
+DELIMITER ;
+
+-- Terminal (Cube) jobs (032): the merchant's account at a host (the one of its bank's host, where HostRefId is given).
+DROP PROCEDURE IF EXISTS solranex_MPGSAccountSelectByMerchantRefId_Trxn;
+DELIMITER $$
+CREATE PROCEDURE solranex_MPGSAccountSelectByMerchantRefId_Trxn(IN MerchantRefId BIGINT, IN BankId BIGINT, IN HostRefId BIGINT)
+BEGIN
+    SELECT a.*, bh.BankId, bh.HostRefId, h.HostName FROM MPGSAccounts a JOIN BankHosts bh ON bh.Id = a.BankHostId
+        LEFT JOIN Hosts h ON h.HostRefId = bh.HostRefId
+    WHERE a.MerchantRefId = MerchantRefId AND IFNULL(a.IsDeleted, 0) = 0 AND bh.BankId = BankId
+      AND (HostRefId IS NULL OR bh.HostRefId = HostRefId)
+    ORDER BY a.Id DESC LIMIT 1;
 END$$
 DELIMITER ;

@@ -37,6 +37,9 @@ namespace Stubs.Pwms
         /// <summary>The mobile wallets the host knows.</summary>
         public Wallets Wallets => service.Wallets;
 
+        /// <summary>The merchant transfers started at the host.</summary>
+        public TransferActions Transfers => service.Transfers;
+
         public void Start()
         {
             listener.Start();

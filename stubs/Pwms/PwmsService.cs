@@ -1,5 +1,6 @@
 // Stands in for the PWMS wallet host: its actions ChangeSystemMode, SearchCommunicationLog, SearchExceptionLog, and the
-// merchant wallet actions RegisterMerchant, UpdateMerchant, UnRegisterMerchant, AccountInq and SendRequestToPay,
+// merchant wallet actions RegisterMerchant, UpdateMerchant, UnRegisterMerchant, AccountInq and SendRequestToPay, the
+// terminal's CashOutFees, StartMerchantTransfer and ConfirmMerchantTransfer (TransferActions),
 // each answered from the request it gets and the wallets it was told of; any other address is refused. Every request goes into the host's
 // communication log, every refused one into its exception log as well.
 using System;
@@ -27,17 +28,22 @@ namespace Stubs.Pwms
         private readonly WalletRegistry wallets = new WalletRegistry();
 
         private readonly WalletActions walletActions;
+        private readonly TransferActions transferActions;
 
         public PwmsService(string secretKey)
         {
             secureHash = new SecureHashCheck(secretKey);
             walletActions = new WalletActions(secureHash);
+            transferActions = new TransferActions(secureHash, walletActions.Wallets, wallets);
         }
 
         public SystemModes Modes { get; } = new SystemModes();
 
         /// <summary>The mobile wallets the host knows.</summary>
         public Wallets Wallets => walletActions.Wallets;
+
+        /// <summary>The merchant transfers started at the host.</summary>
+        public TransferActions Transfers => transferActions;
 
         /// <summary>The action's name as the host spells it, whatever the case it was addressed in.</summary>
         public static string ActionName(string segment)
@@ -88,6 +94,15 @@ namespace Stubs.Pwms
                         break;
                     case "SendRequestToPay":
                         answer = SendRequestToPay(Read<JObject>(body));
+                        break;
+                    case "CashOutFees":
+                        answer = transferActions.CashOutFees(Read<CashOutFeesReq>(body));
+                        break;
+                    case "StartMerchantTransfer":
+                        answer = transferActions.StartMerchantTransfer(Read<MerchantTransferReq>(body));
+                        break;
+                    case "ConfirmMerchantTransfer":
+                        answer = transferActions.ConfirmMerchantTransfer(Read<MerchantTransferReq>(body));
                         break;
                     default:
                         throw PwmsRefusal.UnknownAction(action);

@@ -68,6 +68,18 @@ namespace SOLRANEX.Tests
             return Scalar<int>("INSERT INTO Terminals (TerminalId, Name, BankId, Status) VALUES (FLOOR(RAND() * 90000000) + 10000000, 'Test terminal', @bankId, 1); SELECT LAST_INSERT_ID();", new { bankId });
         }
 
+        /// <summary>
+        /// A POS terminal of a merchant (no job makes terminals): active, on configuration profile 1, the merchant's
+        /// primary terminal; returns its NodeId and TerminalId.
+        /// </summary>
+        public static (int NodeId, decimal TerminalId) NewPosTerminal(int merchantRefId)
+        {
+            int nodeId = NewTerminal(1);
+            Execute("UPDATE Terminals SET TerminalTypeId = 102, ConfigurationProfile_Id = 1, IsCard = 1 WHERE NodeId = @nodeId; " +
+                "INSERT INTO TerminalMerchants (MerchantRefId, NodeId, IsPrimary) VALUES (@merchantRefId, @nodeId, 1)", new { nodeId, merchantRefId });
+            return (nodeId, Scalar<decimal>("SELECT TerminalId FROM Terminals WHERE NodeId = @nodeId", new { nodeId }));
+        }
+
         /// <summary>A logged-in bank user who may approve merchant requests.</summary>
         public static T AsMerchantApprover<T>(T request) where T : Framework.Definitions.Transform.TransformRequestBase
         {

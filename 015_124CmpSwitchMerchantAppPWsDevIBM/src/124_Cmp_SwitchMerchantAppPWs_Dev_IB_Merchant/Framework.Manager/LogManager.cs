@@ -62,30 +62,30 @@ namespace Framework.Manager
             string activityTypeId, long communicationLogId, string appUsername)
         {
             return LogCommunicationMessageAsync(requestData, responseData, transactionLogId: operationId, terminalNodeId: terminalNodeId,
-                communicationLogId: communicationLogId);
+                communicationLogId: communicationLogId, enableMSMQ: false);
         }
 
         public static long LogCommunicationMessageAsync(string internalRequest, string internalResponse, long nextCommunicatinLogId)
         {
-            return LogCommunicationMessageAsync(internalRequest, internalResponse, communicationLogId: nextCommunicatinLogId);
+            return LogCommunicationMessageAsync(internalRequest, internalResponse, communicationLogId: nextCommunicatinLogId, enableMSMQ: false);
         }
 
         public static long LogCommunicationMessageAsync(string internalRequest, string internalResponse, string externalRequest,
             string externalResponse, long transactionLogId, long messageId)
         {
             return LogCommunicationMessageAsync(internalRequest, internalResponse, externalRequest, externalResponse, transactionLogId,
-                communicationLogId: messageId);
+                communicationLogId: messageId, enableMSMQ: false);
         }
 
         public static long LogCommunicationMessageAsync(long communicationLogId, string targetMessage)
         {
-            return LogCommunicationMessageAsync(null, targetMessage, communicationLogId: communicationLogId);
+            return LogCommunicationMessageAsync(null, targetMessage, communicationLogId: communicationLogId, enableMSMQ: false);
         }
 
         public static long LogCommunicationMessageAsync(long? communicationMessageId, string destinationMessageXml, long communicationLogId)
         {
             return LogCommunicationMessageAsync(null, destinationMessageXml, transactionLogId: communicationMessageId ?? 0,
-                communicationLogId: communicationLogId);
+                communicationLogId: communicationLogId, enableMSMQ: false);
         }
 
         public static long LogCommunicationMessageAsync(string internalRequest, string internalResponse, string externalRequest,
@@ -93,7 +93,7 @@ namespace Framework.Manager
             int? messageFormatId, int batchId, string requestDateTime, long currCommunicationLogId, string serviceName)
         {
             return LogCommunicationMessageAsync(internalRequest, internalResponse, externalRequest, externalResponse, responseMessageId,
-                terminalNodeId, merchantRefId, messageTypeId, messageFormatId, batchId, requestDateTime, currCommunicationLogId, serviceName);
+                terminalNodeId, merchantRefId, messageTypeId, messageFormatId, batchId, requestDateTime, currCommunicationLogId, serviceName, enableMSMQ: false);
         }
 
         #endregion

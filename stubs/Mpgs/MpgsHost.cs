@@ -1,0 +1,145 @@
+// Stands in for the MPGS gateway: listens over HTTP. The REST API is under api/rest/version/{v}/merchant/{merchant}/
+// (Basic authentication: user merchant.{merchant}, the password given at start), its request a JSON body; the ACS
+// is at acs/{3-D Secure id} and answers PaRes=...&MD=... (form encoded).
+using System;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Stubs.Mpgs
+{
+    public class MpgsHost : IDisposable
+    {
+        public const string DefaultPrefix = "http://127.0.0.1:8099/";
+        public const string DefaultPassword = "mpgs-s3cr3t";
+        /// <summary>The total that payments of one card may reach, in the currency's unit.</summary>
+        public const decimal DefaultCardLimit = 10000m;
+
+        private static readonly Regex ApiPath = new Regex(@"/api/rest/version/[^/]+/merchant/([^/]+)/(?:3DSecureId/([^/]+))?");
+        private readonly HttpListener listener = new HttpListener();
+        private readonly string password;
+        private Thread acceptThread;
+        private volatile bool stopping;
+
+        private MpgsHost(string prefix, string password, decimal cardLimit)
+        {
+            prefix = prefix.EndsWith("/", StringComparison.Ordinal) ? prefix : prefix + "/";
+            listener.Prefixes.Add(prefix);
+            this.password = password;
+            Gateway = new Gateway(prefix + "acs/", cardLimit);
+        }
+
+        public Gateway Gateway { get; }
+
+        public static MpgsHost Start(string prefix = DefaultPrefix, string password = DefaultPassword, decimal cardLimit = DefaultCardLimit)
+        {
+            var host = new MpgsHost(prefix, password, cardLimit);
+            host.listener.Start();
+            host.acceptThread = new Thread(host.AcceptLoop) { IsBackground = true, Name = "MPGS accept" };
+            host.acceptThread.Start();
+            return host;
+        }
+
+        public void Dispose()
+        {
+            if (stopping)
+                return;
+            stopping = true;
+            listener.Close();
+            acceptThread?.Join(TimeSpan.FromSeconds(5));
+        }
+
+        private void AcceptLoop()
+        {
+            while (!stopping)
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = listener.GetContext();
+                }
+                catch (Exception) when (stopping)
+                {
+                    return;
+                }
+                catch (HttpListenerException)
+                {
+                    continue;
+                }
+                ThreadPool.QueueUserWorkItem(_ => Serve(context));
+            }
+        }
+
+        private void Serve(HttpListenerContext context)
+        {
+            var response = context.Response;
+            try
+            {
+                string body;
+                using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
+                    body = reader.ReadToEnd();
+                string path = context.Request.Url.AbsolutePath;
+                int status = 200;
+                string answer, type = "application/json; charset=utf-8";
+
+                Match api = ApiPath.Match(path);
+                int acs = path.IndexOf("/acs/", StringComparison.Ordinal);
+                if (api.Success)
+                {
+                    if (!Authorized(context.Request, api.Groups[1].Value))
+                    {
+                        status = 401;
+                        answer = "{\"result\":\"ERROR\",\"error\":{\"cause\":\"INVALID_REQUEST\",\"explanation\":\"Invalid credentials\"}}";
+                    }
+                    else
+                    {
+                        var request = string.IsNullOrWhiteSpace(body) ? new JObject() : JObject.Parse(body);
+                        answer = Gateway.Handle(request, api.Groups[2].Success ? api.Groups[2].Value : null).ToString(Formatting.None);
+                    }
+                }
+                else if (acs >= 0)
+                {
+                    string id = path.Substring(acs + 5).Trim('/');
+                    string paRes = Gateway.Authenticate(id);
+                    status = paRes == null ? 404 : 200;
+                    answer = paRes == null ? "unknown 3-D Secure id" : "PaRes=" + Uri.EscapeDataString(paRes) + "&MD=" + Uri.EscapeDataString(id);
+                    type = "application/x-www-form-urlencoded";
+                }
+                else
+                {
+                    status = 404;
+                    answer = "{\"result\":\"ERROR\"}";
+                }
+                Console.WriteLine("MPGS {0} {1}: {2}", context.Request.HttpMethod, path, status);
+
+                byte[] bytes = Encoding.UTF8.GetBytes(answer);
+                response.StatusCode = status;
+                response.ContentType = type;
+                response.ContentLength64 = bytes.Length;
+                response.OutputStream.Write(bytes, 0, bytes.Length);
+            }
+            catch (Exception ex)
+            {
+                Console.Error.WriteLine("MPGS stand-in: {0}", ex.Message);
+                try { response.StatusCode = 400; } catch (InvalidOperationException) { }
+            }
+            finally
+            {
+                try { response.Close(); } catch (Exception) { }
+            }
+        }
+
+        private bool Authorized(HttpListenerRequest request, string merchant)
+        {
+            string header = request.Headers["Authorization"] ?? string.Empty;
+            if (!header.StartsWith("Basic ", StringComparison.OrdinalIgnoreCase))
+                return false;
+            string credentials = Encoding.UTF8.GetString(Convert.FromBase64String(header.Substring(6).Trim()));
+            return credentials == "merchant." + merchant + ":" + password;
+        }
+    }
+}

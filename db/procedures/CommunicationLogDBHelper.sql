@@ -40,7 +40,7 @@ BEGIN
 END$$
 
 -- One log by Id; without an Id (null or 0), the log of terminal TerminalId (its terminal id) with request time RequestDateTime.
-CREATE PROCEDURE solranex_CommunicationLogSelect(IN Id BIGINT, IN TerminalId DECIMAL(20,0), IN RequestDateTime VARCHAR(64))
+CREATE PROCEDURE solranex_CommunicationLogSelect(IN Id BIGINT, IN TerminalId DECIMAL(20,0), IN RequestDateTime VARCHAR(255))
 BEGIN
     IF IFNULL(Id, 0) <> 0 THEN
         SELECT cl.* FROM CommunicationLogs cl WHERE cl.Id = Id;
@@ -53,7 +53,7 @@ BEGIN
 END$$
 
 -- 1 when terminal TerminalId (its terminal id) already sent a request with this request time: a replay; else 0.
-CREATE PROCEDURE solranex_CheckRequestReplay(IN TerminalId DECIMAL(20,0), IN RequestDateTime VARCHAR(64))
+CREATE PROCEDURE solranex_CheckRequestReplay(IN TerminalId DECIMAL(20,0), IN RequestDateTime VARCHAR(255))
 BEGIN
     SELECT EXISTS (
         SELECT 1 FROM CommunicationLogs cl JOIN Terminals t ON t.NodeId = cl.TerminalNodeId
@@ -62,7 +62,7 @@ BEGIN
 END$$
 
 CREATE PROCEDURE solranex_CommunicationLogInsert(IN TransactionLogId BIGINT, IN MessageTypeId INT, IN MessageFormatId INT,
-    IN BatchId INT, IN InsertionDate DATETIME(3), IN LastUpdateDate DATETIME(3), IN RequestDateTime VARCHAR(64),
+    IN BatchId INT, IN InsertionDate DATETIME(3), IN LastUpdateDate DATETIME(3), IN RequestDateTime VARCHAR(255),
     IN ServiceName TEXT, IN MerchantRefId INT, IN TerminalNodeId INT, IN FileIndex INT, IN FilePrefix TEXT)
 BEGIN
     INSERT INTO CommunicationLogs (TransactionLogId, MessageTypeId, MessageFormatId, BatchId, InsertionDate, LastUpdateDate,
@@ -75,7 +75,7 @@ END$$
 -- FileIndex and FilePrefix are not passed and keep their values; so does InsertionDate when it is not given.
 CREATE PROCEDURE solranex_CommunicationLogUpdate(IN Id BIGINT, IN TransactionLogId BIGINT, IN MessageTypeId INT,
     IN MessageFormatId INT, IN BatchId INT, IN InsertionDate DATETIME(3), IN LastUpdateDate DATETIME(3),
-    IN RequestDateTime VARCHAR(64), IN ServiceName TEXT, IN MerchantRefId INT, IN TerminalNodeId INT)
+    IN RequestDateTime VARCHAR(255), IN ServiceName TEXT, IN MerchantRefId INT, IN TerminalNodeId INT)
 BEGIN
     UPDATE CommunicationLogs cl
     SET cl.TransactionLogId = TransactionLogId, cl.MessageTypeId = MessageTypeId, cl.MessageFormatId = MessageFormatId,

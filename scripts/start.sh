@@ -13,6 +13,10 @@ dotnet build "$ROOT/stubs/Pwms/Pwms.csproj" -c Release -o "$RUN/stubs/Pwms"
 dotnet build "$ROOT/stubs/Push/Push.csproj" -c Release -o "$RUN/stubs/Push"
 dotnet build "$ROOT/stubs/BraroniaTokenization/BraroniaTokenization.csproj" -c Release -o "$RUN/stubs/BraroniaTokenization"
 dotnet build "$ROOT/stubs/InvoiceCloud/InvoiceCloud.csproj" -c Release -o "$RUN/stubs/InvoiceCloud"
+# the hosts of the terminal jobs: card switch (ISO 8583), MPGS gateway, AlleRio, BEE billers
+for stub in CardHost Mpgs AlleRio Bee; do
+    dotnet build "$ROOT/stubs/$stub/$stub.csproj" -c Release -o "$RUN/stubs/$stub"
+done
 
 pids=()
 trap 'kill "${pids[@]}" 2>/dev/null || true' EXIT
@@ -22,6 +26,10 @@ mono "$RUN/stubs/Pwms/Pwms.exe" http://127.0.0.1:8092/pwms/ "$RUN/pwms-journal.j
 mono "$RUN/stubs/Push/Push.exe" http://127.0.0.1:8095/fcm/send/ "$RUN/push-outbox.jsonl" & pids+=($!)
 mono "$RUN/stubs/BraroniaTokenization/BraroniaTokenization.exe" http://127.0.0.1:8093/braronia/ & pids+=($!)
 mono "$RUN/stubs/InvoiceCloud/InvoiceCloud.exe" http://127.0.0.1:8094/invoicecloud/ S0lr4n3x-INV-s3cr3t & pids+=($!)
+mono "$RUN/stubs/CardHost/CardHost.exe" 127.0.0.1 8096 & pids+=($!)
+mono "$RUN/stubs/Mpgs/Mpgs.exe" http://127.0.0.1:8099/ & pids+=($!)
+mono "$RUN/stubs/AlleRio/AlleRio.exe" http://127.0.0.1:8097/allerio/ & pids+=($!)
+mono "$RUN/stubs/Bee/Bee.exe" 127.0.0.1 8098 & pids+=($!)
 
 cd "$ROOT"
 mono "$RUN/host/SOLRANEX.exe"

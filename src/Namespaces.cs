@@ -63,3 +63,12 @@ namespace SOLRANEX.EntityDBHelper.Extentions { }
 namespace SOLRANEX.EntityDBHelper.APIWithRabbitMQ { }
 namespace SOLRANEX.Utilities.Extentions { }
 namespace SOLRANEX.HostsCommunicatorEngine.Merchant { }
+namespace Framework.Cache { }
+namespace Common.Definitions { }
+namespace Framework.Definitions.Invoice { }
+namespace Framework.Manager.Invoice { }
+namespace Common.Message.IntegrationMessages.Line { }
+namespace Common.Message.IntegrationMessages.Tahweel { }
+namespace Common.Exceptions.PrivoraBillExceptions { }
+namespace Common.Message.RechargeServiceRequest { }
+namespace Common.Message.RechargeServiceResponse { }

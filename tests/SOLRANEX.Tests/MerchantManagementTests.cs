@@ -49,7 +49,7 @@ namespace SOLRANEX.Tests
             }
         }
 
-        private static void WaitFor(Func<bool> condition, string what)
+        internal static void WaitFor(Func<bool> condition, string what)
         {
             var until = DateTime.Now.AddSeconds(30);
             while (!condition())

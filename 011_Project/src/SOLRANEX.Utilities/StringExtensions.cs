@@ -38,5 +38,12 @@ namespace SOLRANEX.Utilities
             value = (value ?? string.Empty).PadLeft(length, padding);
             return value.Substring(value.Length - length);
         }
+
+        /// <summary>The member of the enum that the text names (case ignored); the enum's default where it names none.</summary>
+        public static T ToEnum<T>(this string value) where T : struct
+        {
+            T result;
+            return System.Enum.TryParse(value, true, out result) ? result : default(T);
+        }
     }
 }

@@ -40,7 +40,7 @@ namespace SOLRANEX.DBHelper
         /// </summary>
         /// <param name="merchantSettlementId"></param>
         /// <returns></returns>
-        public static List<MerchantMDRExpTemplate> GetMerchantMDRExpTemplateByMerchantSettlementId(int merchantSettlementId, int? terminalTypeId)
+        public static List<MerchantMDRExpTemplate> GetMerchantMDRExpTemplateByMerchantSettlementId(int merchantSettlementId, int? terminalTypeId = null)
         {
             DynamicParameters p = new DynamicParameters();
             p.Add("@merchantSettlementId", merchantSettlementId);

@@ -125,8 +125,8 @@ namespace SOLRANEX.PrivoraBillManagement
                 BankId = requestMerchant.BankId.GetValueOrDefault(),
                 MakerId = usersList.FirstOrDefault() != null ? usersList.FirstOrDefault().UserId : 0,
                 SerializedRequest = JsonConvert.SerializeObject(request),
-                Status = (int)ApprovalPipelineStatus.Waiting,
-                ActionType = (int)ApprovalPipelineActionType.Creation,
+                Status = (int)PipelineStatus.Waiting,
+                ActionType = (int)PipelineActions.Create,
                 CreationDate = DateTime.Now,
                 OperationType = 0
             });

@@ -69,20 +69,20 @@ namespace SOLRANEX.PrivoraBillManagement
                 if (loginTrial.TrialCount >= Convert.ToInt32(SysConfigurationManager
                     .GetConfParameterValue(Common.Constants.ConfParameterConstants.LoginTrialsNumber)))
                 {                                        
-                    userProfile.Status = (Int32)EnumManager.UserStatus.BlockedAccount;
+                    userProfile.Status = (Int32)UserStatus.BlockedAccount;
                     UserProfileDBHelper.SaveUserProfile(userProfile);
                     responseParameter.Profile = null;
                     throw new SOLRANEXBusinessException(Common.Constants.UserModuleConstants.BlockedAccount);
                 }                
                 else if (userProfile.ExpirationDate != null && userProfile.ExpirationDate < DateTime.Now)
                 {
-                    userProfile.Status = (Int32)EnumManager.UserStatus.ExpiredAccount;
+                    userProfile.Status = (Int32)UserStatus.ExpiredAccount;
                     UserProfileDBHelper.SaveUserProfile(userProfile);
                     responseParameter.Profile = null;
                 }                
                 else if (userProfile.LastActivityDate != null && userProfile.LastActivityDate < DateTime.Now.AddDays(-notLoginForPastDays))
                 {
-                    userProfile.Status = (Int32)EnumManager.UserStatus.DormantAccount;
+                    userProfile.Status = (Int32)UserStatus.DormantAccount;
                     UserProfileDBHelper.SaveUserProfile(userProfile);
                     responseParameter.Profile = null;
                 }                
@@ -91,7 +91,7 @@ namespace SOLRANEX.PrivoraBillManagement
             }
             bool enableCaptcha = Convert.ToBoolean(SysConfigurationManager
                 .GetConfParameterValue(Common.Constants.ConfParameterConstants.IsCaptchaEnabled));
-            if (userProfile.Status == (Int32)EnumManager.UserStatus.Active && enableCaptcha)
+            if (userProfile.Status == (Int32)UserStatus.Active && enableCaptcha)
             {
                 if (!requestParameter.IsValidCaptcha)
                 {
@@ -123,7 +123,7 @@ namespace SOLRANEX.PrivoraBillManagement
 
                 if (loginTrialsDetails != null && loginTrialsDetails.Any() && loginTrialsDetails.Count >= maxNumberOfLoginTrials)
                 {
-                    userProfile.Status = (Int32)EnumManager.UserStatus.BlockedAccount;
+                    userProfile.Status = (Int32)UserStatus.BlockedAccount;
                     UserProfileDBHelper.SaveUserProfile(userProfile);
                     AddLoginTrialDetails(userId, requestParameter.RequestIp, Common.Constants.UserModuleConstants.BlockedAccountForMissUse);
                     throw new SOLRANEXBusinessException(Common.Constants.UserModuleConstants.BlockedAccountForMissUse);
@@ -153,22 +153,22 @@ namespace SOLRANEX.PrivoraBillManagement
                     throw new SOLRANEXBusinessException(Common.Constants.UserModuleConstants.UserNotAuthorizes);
                 }
 
-                if (userProfile.Status == (Int32)EnumManager.UserStatus.NotActiveYet)
+                if (userProfile.Status == (Int32)UserStatus.NotActiveYet)
                 {
                     responseParameter.Profile = null;
                     throw new SOLRANEXBusinessException(Common.Constants.UserModuleConstants.UserNotActive);
                 }
-                if (userProfile.Status == (Int32)EnumManager.UserStatus.BlockedAccount)
+                if (userProfile.Status == (Int32)UserStatus.BlockedAccount)
                 {
                     responseParameter.Profile = null;
                     throw new SOLRANEXBusinessException(Common.Constants.UserModuleConstants.BlockedAccount);
                 }
-                if (userProfile.Status == (Int32)EnumManager.UserStatus.ExpiredAccount)
+                if (userProfile.Status == (Int32)UserStatus.ExpiredAccount)
                 {
                     responseParameter.Profile = null;
                     throw new SOLRANEXBusinessException(Common.Constants.UserModuleConstants.ExpiredAccount);
                 }
-                if (userProfile.Status == (Int32)EnumManager.UserStatus.DormantAccount)
+                if (userProfile.Status == (Int32)UserStatus.DormantAccount)
                 {
                     responseParameter.Profile = null;
                     throw new SOLRANEXBusinessException(Common.Constants.UserModuleConstants.DormantAccount);
@@ -247,8 +247,8 @@ namespace SOLRANEX.PrivoraBillManagement
                         MerchantRefId = merchant != null ? merchant.MerchantRefId.ToString() : null,
                         TerminalNodeId = terminal != null ? terminal.NodeId.ToString() : null
                     };
-                    if (userProfile.NotificationMethod == (int)EnumManager.MerchantNotificationMethod.SMS ||
-                       userProfile.NotificationMethod == (int)EnumManager.MerchantNotificationMethod.Both ||
+                    if (userProfile.NotificationMethod == (int)UserNotificationType.SMS ||
+                       userProfile.NotificationMethod == (int)UserNotificationType.Both ||
                        (userProfile.NotificationMethod == null
                        && (OtpVerificationMethod.ToLower().Equals("sms") || OtpVerificationMethod.ToLower().Equals("both"))))
                     {
@@ -274,8 +274,8 @@ namespace SOLRANEX.PrivoraBillManagement
                         }
                     }
 
-                    if (userProfile.NotificationMethod == (int)EnumManager.MerchantNotificationMethod.EMail ||
-                        userProfile.NotificationMethod == (int)EnumManager.MerchantNotificationMethod.Both ||
+                    if (userProfile.NotificationMethod == (int)UserNotificationType.Email ||
+                        userProfile.NotificationMethod == (int)UserNotificationType.Both ||
                         (userProfile.NotificationMethod == null
                         && (OtpVerificationMethod.ToLower().Equals("email") || OtpVerificationMethod.ToLower().Equals("both"))))
                     {
@@ -352,7 +352,7 @@ namespace SOLRANEX.PrivoraBillManagement
         {
             var user = UserProfileDBHelper.GetUserProfile(userId, false);
             var loginTrial = LoginTrialsDBHelper.GetLoginTrialByUserId(userId);
-            if (user.Status == (Int32)EnumManager.UserStatus.Active)
+            if (user.Status == (Int32)UserStatus.Active)
             {
                 if (DateTime.Now.Subtract(loginTrial.LastLoginDate).TotalMinutes < Convert.ToInt32(SysConfigurationManager
                         .GetConfParameterValue(Common.Constants.ConfParameterConstants.TimeToVaildateUser)))
@@ -421,7 +421,7 @@ namespace SOLRANEX.PrivoraBillManagement
                         int terminalnodeId = Convert.ToInt32(user.TerminalNodeId);
                         var terminal = TerminalDBHelper.GetTerminal(terminalnodeId);
 
-                        if (terminal.Status != (Int32)EnumManager.TerminalActivationStatus.Enabled)
+                        if (terminal.Status != (Int32)TerminalStatus.Enabled)
                         {
                             outMessage = Common.Constants.TerminalModuleConstants.TerminalsInActive;
                             return false;

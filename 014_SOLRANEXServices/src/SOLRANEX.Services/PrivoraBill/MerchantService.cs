@@ -64,5 +64,9 @@ namespace SOLRANEX.Services.PrivoraBill
         {
             return ExecuteOperation<SendOrderReminder, SendOrderReminderReq, SendOrderReminderRes>(request);
         }
+        public SendEmailRes SendEmail(SendEmailReq request)
+        {
+            return ExecuteOperation<SendEmail, SendEmailReq, SendEmailRes>(request);
+        }
     }
 }

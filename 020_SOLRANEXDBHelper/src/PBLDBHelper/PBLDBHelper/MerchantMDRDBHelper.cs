@@ -18,7 +18,7 @@ namespace SOLRANEX.DBHelper
         private static string MDRFlat = $"@{nameof(MerchantMDR.MDRFlat)}";
         private static string TerminalTypeId = $"@{nameof(MerchantMDR.TerminalTypeId)}";
 
-        public static List<MerchantMDR> GetMerchantMDRByMerchantSettlementId(int id, int? terminalTypeId)
+        public static List<MerchantMDR> GetMerchantMDRByMerchantSettlementId(int id, int? terminalTypeId = null)
         {
             DynamicParameters parameters = new DynamicParameters();
             parameters.Add("@Id", id);

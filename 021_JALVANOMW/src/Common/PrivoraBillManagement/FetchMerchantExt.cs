@@ -92,8 +92,8 @@ namespace SOLRANEX.PrivoraBillManagement
 
                 responseParameter.MerchantDocuments = MerchantDocumentsDBHelper.GetAllMerchantDocuments(responseParameter.Merchant.MerchantRefId);
 
-                var pipeline = ApprovalPipelineDBHelper.GetApprovalPipelineByMagicField(responseParameter.Merchant.MerchantRefId.ToString(), responseParameter.Merchant.BankId.GetValueOrDefault(), (int)PipelineOperationTypeEnum.SaveMerchant);
-                responseParameter.IsLockForPipelineApproval = (pipeline == null || (pipeline.Status != (int)ApprovalStatusEnum.PendingApproval && pipeline.Status != (int)ApprovalStatusEnum.InProgress)) ? false : true;
+                var pipeline = ApprovalPipelineDBHelper.GetApprovalPipelineByMagicField(responseParameter.Merchant.MerchantRefId.ToString(), responseParameter.Merchant.BankId.GetValueOrDefault(), (int)PipelineOperations.Merchant);
+                responseParameter.IsLockForPipelineApproval = (pipeline == null || (pipeline.Status != (int)PipelineStatus.Waiting && pipeline.Status != (int)PipelineStatus.Deferred)) ? false : true;
             }
             responseParameter.Success = SuccessEnum.Success;
         }

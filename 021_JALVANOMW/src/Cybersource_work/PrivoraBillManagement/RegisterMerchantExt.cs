@@ -166,7 +166,7 @@ namespace SOLRANEX.PrivoraBillManagement
                 merchantRequest.Merchant.AggregatorId = allerioMerchant.MerchantRefId;
             }
             merchantRequest.MerchantUserEmail = requestParameter.Email;
-            merchantRequest.MerchantNotificationMethod = (int)NotificationMethodEnum.None;
+            merchantRequest.MerchantNotificationMethod = (int)UserNotificationType.Default;
             merchantRequest.Merchant.IsMIGS = true;
             merchantRequest.MerchantMiGSAccount = new List<MiGSAccountVM>
             {
@@ -202,13 +202,13 @@ namespace SOLRANEX.PrivoraBillManagement
                         ,
                         SerializedRequest = JsonConvert.SerializeObject(merchantRequest)
                         ,
-                        Status = (int)ApprovalStatusEnum.PendingApproval
+                        Status = (int)PipelineStatus.Waiting
                         ,
-                        ActionType = (int)ActionTypeEnum.Add
+                        ActionType = (int)PipelineActions.Create
                         ,
                         CreationDate = DateTime.Now
                         ,
-                        OperationType = (int)PipelineOperationTypeEnum.SaveMerchant
+                        OperationType = (int)PipelineOperations.Merchant
                     });
 
             if (PipelineId > 0)

@@ -222,7 +222,7 @@ namespace SOLRANEX.PrivoraBillManagement
                 {
                     var terminal = TerminalDBHelper.GetTerminal(UserProfile.TerminalNodeId.GetValueOrDefault());
 
-                    if (terminal.IsMVisa == false && terminal.IsTahweel == false || terminal.TerminalTypeId != (int)TerminalModuleConstants.TerminalTypeEnum.mVisaTerminal)
+                    if (terminal.IsMVisa == false && terminal.IsTahweel == false || terminal.TerminalTypeId != (int)TerminalTypeEnum.mVisaTerminal)
                     {
                         var codeTagMenu = responseParameter.UserMenu.FirstOrDefault(p => p.Controller == MwServerConstants.CodeTag && p.Action == MwServerConstants.Index && p.Area == MwServerConstants.CodeTagManagement);
 

@@ -99,7 +99,7 @@ namespace SOLRANEX.PrivoraBillManagement.Invoice
       bool isCardEnabled = false;
       if (terminal.TerminalTypeId == TerminalTypeEnum.DigQR.GetHashCode())
       {
-        if (terminal.Status != KeyValues.ACTIVE)
+        if (terminal.Status != (int)TerminalStatus.Active)
         {
           throw new SOLRANEXBusinessException(InvoiceCloudCommunicatorErrorsConstants.TerminalIsInactive);
         }
@@ -109,12 +109,12 @@ namespace SOLRANEX.PrivoraBillManagement.Invoice
           Terminal parentTerminal = TerminalDBHelper.GetTerminal(terminal.DigQRNodeId.GetValueOrDefault());
           if (parentTerminal != null)
           {
-            isTahweelEnabled = (parentTerminal.Status == KeyValues.ACTIVE && terminal.Status == KeyValues.ACTIVE)
+            isTahweelEnabled = (parentTerminal.Status == (int)TerminalStatus.Active && terminal.Status == (int)TerminalStatus.Active)
                                && terminal.IsTahweel && bankConfiguration.IsDigQR
                                && bankConfiguration.DigQR_IsTahweel
                                && parentTerminal.IsTahweel && !parentTerminal.SuspendTahweel;
 
-            isMVisaEnabled = (parentTerminal.Status == KeyValues.ACTIVE && terminal.Status == KeyValues.ACTIVE)
+            isMVisaEnabled = (parentTerminal.Status == (int)TerminalStatus.Active && terminal.Status == (int)TerminalStatus.Active)
                              && terminal.IsMVisa && bankConfiguration.IsDigQR
                              && bankConfiguration.DigQR_IsmVisa
                              && parentTerminal.IsMVisa && !parentTerminal.SuspendmVisa;
@@ -123,30 +123,30 @@ namespace SOLRANEX.PrivoraBillManagement.Invoice
       }
       else
       {
-        isTahweelEnabled = (terminal.Status == KeyValues.ACTIVE) && bankConfiguration.IsDigQR
+        isTahweelEnabled = (terminal.Status == (int)TerminalStatus.Active) && bankConfiguration.IsDigQR
                            && bankConfiguration.DigQR_IsTahweel
                            && terminal.IsTahweel && !terminal.SuspendTahweel;
 
-        isMVisaEnabled = (terminal.Status == KeyValues.ACTIVE) && bankConfiguration.IsDigQR
+        isMVisaEnabled = (terminal.Status == (int)TerminalStatus.Active) && bankConfiguration.IsDigQR
                          && bankConfiguration.DigQR_IsmVisa
                          && terminal.IsMVisa && !terminal.SuspendmVisa;
       }
 
-      isCardEnabled = (terminal.Status == KeyValues.ACTIVE) && bankConfiguration.IsEcommerce && (bankConfiguration.IsEcommerce_ICS || bankConfiguration.IsEcommerce_NPS) && terminal.IsCard;
+      isCardEnabled = (terminal.Status == (int)TerminalStatus.Active) && bankConfiguration.IsEcommerce && (bankConfiguration.IsEcommerce_ICS || bankConfiguration.IsEcommerce_NPS) && terminal.IsCard;
 
       bool isCardAndTahweelOrmvisaEnabled = (isTahweelEnabled || isMVisaEnabled) && isCardEnabled;
 
       if (isCardAndTahweelOrmvisaEnabled)
       {
-        requestParameter.PaymentMethod = (int)PaymentTypeEnum.All;
+        requestParameter.PaymentMethod = (int)PaymentMethod.Mixed;
       }
       else if ((isTahweelEnabled || isMVisaEnabled) && !isCardEnabled)
       {
-        requestParameter.PaymentMethod = (int)PaymentTypeEnum.QRCode;
+        requestParameter.PaymentMethod = (int)PaymentMethod.DigitalWalletOnly;
       }
       else if ((isCardEnabled) && !isTahweelEnabled && !isMVisaEnabled)
       {
-        requestParameter.PaymentMethod = (int)PaymentTypeEnum.DirectPayment;
+        requestParameter.PaymentMethod = (int)PaymentMethod.CardOnly;
       }
       else
       {

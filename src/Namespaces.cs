@@ -63,3 +63,14 @@ namespace SOLRANEX.EntityDBHelper.Extentions { }
 namespace SOLRANEX.EntityDBHelper.APIWithRabbitMQ { }
 namespace SOLRANEX.Utilities.Extentions { }
 namespace SOLRANEX.HostsCommunicatorEngine.Merchant { }
+// Approval pipeline (005)
+namespace Framework.Core.TaskManagement.Task { }
+namespace Common.Message.TerminalManagementMessages { }
+namespace SOLRANEX.ApprovalPipelineManagement.BL { }
+namespace SOLRANEX.UserManagement.BL { }
+namespace SOLRANEX.UserManagement.DB { }
+namespace MerchantManagement.BL.MerchantBL { }
+namespace Framework.Manager.Data { }
+namespace Framework.Tracer { }
+namespace Common.Message.JSONObj.Request { }
+namespace Common.Message.JSONObj.Response { }

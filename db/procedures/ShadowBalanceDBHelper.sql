@@ -1,5 +1,6 @@
 -- ShadowBalanceDBHelper
 DROP PROCEDURE IF EXISTS solranex_ShadowBalanceCheckRunningTrxn;
+DROP PROCEDURE IF EXISTS solranex_UpdateShadowBalance;
 DELIMITER $$
 -- 1 while a transaction is under way: a shadow balance of a merchant (of the bank, where BankId is given) holds a
 -- running credit or debit; else 0.
@@ -10,6 +11,37 @@ BEGIN
                         LEFT JOIN Merchants m ON m.MerchantRefId = sb.MerchantRefId
                    WHERE (sb.RunningCR <> 0 OR sb.RunningDR <> 0)
                      AND (BankId IS NULL OR m.BankId = BankId)) AS IsRunningTransaction;
+END$$
+
+-- Posts a transaction to the merchant's balance (a merchant without one starts at 0): TrxnAction 1 (CR) adds
+-- TrxnAmount, 0 (DR) takes it off. Refused, and the balance left as it is, when a credit would take the balance past
+-- its BalanceLimit (a limit above 0, unless ExcludeBalanceLimit): TransactionLimitStatus 7; or when a debit that
+-- CheckBalanceWithWithdrawal checks would take it below 0: TransactionLimitStatus 8 (values of
+-- Common.Constants.TransactionLimitStatus).
+CREATE PROCEDURE solranex_UpdateShadowBalance(IN MerchantRefId INT, IN TrxnAmount DECIMAL(20,4), IN TrxnAction INT,
+    IN CheckBalanceWithWithdrawal TINYINT(1), IN ExcludeBalanceLimit TINYINT(1))
+BEGIN
+    DECLARE oldBalance DECIMAL(20,4);
+    DECLARE newBalance DECIMAL(20,4);
+    DECLARE balanceLimit DECIMAL(20,4);
+    DECLARE limitStatus INT DEFAULT 0;
+    INSERT INTO ShadowBalances (MerchantRefId)
+    SELECT MerchantRefId FROM DUAL
+    WHERE NOT EXISTS (SELECT 1 FROM ShadowBalances sb WHERE sb.MerchantRefId = MerchantRefId);
+    SELECT sb.CurrentBalance, sb.BalanceLimit INTO oldBalance, balanceLimit
+    FROM ShadowBalances sb WHERE sb.MerchantRefId = MerchantRefId ORDER BY sb.Id LIMIT 1 FOR UPDATE;
+    SET newBalance = oldBalance + IF(TrxnAction = 1, TrxnAmount, -TrxnAmount);
+    IF TrxnAction = 1 AND balanceLimit > 0 AND NOT IFNULL(ExcludeBalanceLimit, 0) AND newBalance > balanceLimit THEN
+        SET limitStatus = 7;
+    ELSEIF TrxnAction <> 1 AND IFNULL(CheckBalanceWithWithdrawal, 0) AND newBalance < 0 THEN
+        SET limitStatus = 8;
+    END IF;
+    IF limitStatus = 0 THEN
+        UPDATE ShadowBalances sb SET sb.CurrentBalance = newBalance, sb.UpdateDate = NOW(3)
+        WHERE sb.MerchantRefId = MerchantRefId;
+    END IF;
+    SELECT limitStatus = 0 AS TrxnStatus, IF(limitStatus = 0, newBalance, oldBalance) AS CurrentBalance,
+           oldBalance AS OldBalance, limitStatus AS TransactionLimitStatus;
 END$$
 DELIMITER ;
 

@@ -155,6 +155,40 @@ BEGIN
 END$$
 DELIMITER ;
 
+-- A new transaction (SaveTransaction without an ID); returns its ID.
+DROP PROCEDURE IF EXISTS solranex_TransactionInsert;
+DELIMITER $$
+CREATE PROCEDURE solranex_TransactionInsert(IN EncryptedTrach2 TEXT, IN Date DATETIME(3), IN Amount DECIMAL(20,4),
+    IN CVV2 SMALLINT, IN AcquirerID INT, IN MerchantName TEXT, IN Mobile TEXT, IN CardNo TEXT, IN email TEXT,
+    IN signature LONGBLOB, IN POSConditionCode TEXT, IN BatchNo INT, IN isOfflinePinValid TINYINT(1),
+    IN isOnlinePinValid TINYINT(1), IN ISO TEXT, IN MerchantRefID INT, IN ResponseCode INT, IN AuthCode TEXT,
+    IN RRN DECIMAL(20,0), IN HostDate DATETIME(3), IN TerminalID DECIMAL(20,0), IN TerminalNodeId INT,
+    IN CurrencyID SMALLINT, IN TransactionMethodID INT, IN TxnTypeId INT, IN HostRefID INT, IN MerchantID DECIMAL(20,0),
+    IN CardHolderName TEXT, IN ApplicationID TEXT, IN ApplicationName TEXT, IN ApplicationLabel TEXT, IN Lat DOUBLE,
+    IN Lng DOUBLE, IN SettlementID INT, IN URN TEXT, IN ExternalReceiptNo TEXT, IN STAN TEXT, IN ReceiptToken TEXT,
+    IN Reported INT, IN InstallCampaign TEXT, IN DCCTxnId BIGINT, IN IsRefunded TINYINT(1), IN OrderId TEXT,
+    IN InvoiceNumber TEXT, IN InvoiceReference1 TEXT, IN InvoiceReference2 TEXT, IN InvoiceReference3 TEXT,
+    IN ExtraInformation TEXT, IN TahweelSchemeName TEXT, IN OriginalTxnId BIGINT, IN AggregatorId INT,
+    IN MerchantBranchId BIGINT)
+BEGIN
+    INSERT INTO Transactions (EncryptedTrach2, Date, Amount, CVV2, AcquirerId, MerchantName, Mobile, CardNo, Email,
+        Signature, PosConditionCode, BatchNo, IsOfflinePinValid, IsOnlinePinValid, Iso, MerchantRefId, ResponseCode,
+        AuthCode, RRN, HostDate, TerminalId, TerminalNodeId, CurrencyId, TransactionMethodId, TxnTypeId, HostRefId,
+        MerchantId, CardHolderName, ApplicationId, ApplicationName, ApplicationLabel, Lat, Lng, SettlementId, URN,
+        ExternalReceiptNo, STAN, ReceiptToken, Reported, InstallCampaign, DCCTxnId, IsRefunded, OrderId, InvoiceNumber,
+        InvoiceReference1, InvoiceReference2, InvoiceReference3, ExtraInformation, TahweelSchemeName, OriginalTxnId,
+        AggregatorId, MerchantBranchId)
+    VALUES (EncryptedTrach2, Date, Amount, CVV2, AcquirerID, MerchantName, Mobile, CardNo, email,
+        signature, POSConditionCode, BatchNo, isOfflinePinValid, isOnlinePinValid, ISO, MerchantRefID, ResponseCode,
+        AuthCode, RRN, HostDate, IFNULL(TerminalID, 0), TerminalNodeId, CurrencyID, TransactionMethodID, IFNULL(TxnTypeId, 0),
+        HostRefID, MerchantID, CardHolderName, ApplicationID, ApplicationName, ApplicationLabel, Lat, Lng, SettlementID, URN,
+        ExternalReceiptNo, STAN, ReceiptToken, IFNULL(Reported, 0), InstallCampaign, DCCTxnId, IFNULL(IsRefunded, 0),
+        OrderId, InvoiceNumber, InvoiceReference1, InvoiceReference2, InvoiceReference3, ExtraInformation,
+        TahweelSchemeName, OriginalTxnId, AggregatorId, MerchantBranchId);
+    SELECT LAST_INSERT_ID();
+END$$
+DELIMITER ;
+
 -- Merchant management (019)
 DROP PROCEDURE IF EXISTS solranex_TransactionSelect;
 DELIMITER $$

@@ -40,6 +40,7 @@ namespace Common.Constants
         POSUser,
         Cashier,
         CashierUser,
-        VirtualIdentificationUser
+        VirtualIdentificationUser,
+        BankMerchantsAdministrator
     }
 }

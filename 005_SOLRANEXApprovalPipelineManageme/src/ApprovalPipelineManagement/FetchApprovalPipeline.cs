@@ -19,6 +19,7 @@ using System.IO;
 using System.Linq;
 using System.Web;
 using SaveMerchant = SOLRANEX.MerchantManagement.SaveMerchant;
+using UserTypes = Common.Constants.SystemUserType;
 
 namespace SOLRANEX.ApprovalPipelineManagement
 {
@@ -331,7 +332,7 @@ namespace SOLRANEX.ApprovalPipelineManagement
         {
             if (!string.IsNullOrWhiteSpace(saveMerchantReq.LogoPath) && !Directory.Exists(oldReq.LogoPath))
             {
-                var fullPath = HttpContext.Current.Server.MapPath(oldReq.LogoPath);
+                var fullPath = HttpContext.Current?.Server.MapPath(oldReq.LogoPath) ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, oldReq.LogoPath.TrimStart('~', '/'));
                 oldReq.Merchant.Logo = File.ReadAllBytes(fullPath);
             }
             saveMerchantReq.Merchant = new Merchant

@@ -71,7 +71,7 @@ namespace SOLRANEX.ApprovalPipelineManagement
                             if (makerUser.UserType == "BankMerchantsAdministrator" || makerUser.UserType == "Merchant" || 
                                 makerUser.UserType == "AggregatorMerchantAdmin" || makerUser.UserType == "AggregatorAccountAdmin")
                             {
-                                if (!approvalModuleAccessList.Any(s => s.PipelineOperation == 0)
+                                if (!approvalModuleAccessList.Any(s => s.PipelineOperation == (int)PipelineOperations.Merchant)
                                     || (makerUser.UserType == "Merchant" && profile.UserType != "BankAggregatorApprover")
                                     || (makerUser.UserType == "AggregatorMerchantAdmin" && profile.UserType != "BankAggregatorApprover")
                                     || (makerUser.UserType == "AggregatorAccountAdmin" && profile.UserType != "BankAggregatorApprover")
@@ -82,7 +82,7 @@ namespace SOLRANEX.ApprovalPipelineManagement
                             }
                             else
                             {
-                                if (!approvalModuleAccessList.Any(s=>s.PipelineOperation == 1))
+                                if (!approvalModuleAccessList.Any(s=>s.PipelineOperation == (int)PipelineOperations.User))
                                 {
                                     moduleIsOk = false;
                                 }
@@ -281,7 +281,7 @@ namespace SOLRANEX.ApprovalPipelineManagement
                                     }
                                 }
                             }
-                            else if (requestParameter.Pipeline.ActionType == (int)PipelineActions.CreateAndUpdate)
+                            else
                             {
                                 SaveUserReq saveUserReq = null;
                                 try

@@ -6,6 +6,7 @@ namespace SOLRANEX.ApprovalPipelineManagement
     public class SearchApprovalBatchDetail : SearchApprovalBatchDetail<SearchApprovalBatchDetailReq, SearchApprovalBatchDetailRes>
     { }
 
+#if false // stub body; the full SearchApprovalBatchDetail<T,R> is Management/ApprovalPipelineManagement/ApprovalBatchDetail.cs
     public class SearchApprovalBatchDetail<T,R> : Framework.Core.TransformOperationBase<T,R>
        where T : SearchApprovalBatchDetailReq, new()
        where R : SearchApprovalBatchDetailRes, new()
@@ -16,4 +17,5 @@ namespace SOLRANEX.ApprovalPipelineManagement
             responseParameter.Success = Framework.Definitions.SuccessEnum.Success;
         }
     }
+#endif
 }

@@ -201,7 +201,7 @@ namespace SOLRANEX.BulkManager
                                         _ = aprove.ExecuteOperation(new SaveBulkApprovalReq
                                         {
                                             BulkApprovalMasterId = item.BulkApprovalMasterId.Value,
-                                            BulkStatus = 1, //Approved
+                                            BulkStatus = (int)Common.Constants.PipelineStatus.Approved, //Approved
                                             IsFromWorkProcess = true
                                         });
 
@@ -277,7 +277,7 @@ namespace SOLRANEX.BulkManager
                                     _ = aprove.ExecuteOperation(new SaveBulkApprovalReq
                                     {
                                         BulkApprovalMasterId = item.BulkApprovalMasterId.Value,
-                                        BulkStatus = 1, //Approved
+                                        BulkStatus = (int)Common.Constants.PipelineStatus.Approved, //Approved
                                         IsFromWorkProcess = true
                                     });
 

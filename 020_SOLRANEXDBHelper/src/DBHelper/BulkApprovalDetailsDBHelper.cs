@@ -13,10 +13,10 @@ namespace SOLRANEX.DBHelper
 {
     public class BulkApprovalDetailsDBHelper
     {
-        public static List<BulkApprovalDetails> GetBulkApprovalDetails(long? id, long? BulkApprovalMasterId)
+        public static List<BulkApprovalDetails> GetBulkApprovalDetails(long? Id = null, long? BulkApprovalMasterId = null)
         {
             DynamicParameters p = new DynamicParameters();
-            p.Add("@Id", id, null, null, null);
+            p.Add("@Id", Id, null, null, null);
             p.Add("@BulkApprovalMasterId", BulkApprovalMasterId, null, null, null);
 
             List<BulkApprovalDetails> result = DataAccessDapper.SelectList<BulkApprovalDetails>(true, Procedures.solranex_BulkApprovalDetailsSelect.ToString(), p);

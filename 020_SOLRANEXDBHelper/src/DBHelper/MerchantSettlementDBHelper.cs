@@ -22,7 +22,7 @@ namespace SOLRANEX.DBHelper
         /// </summary>
         /// <param name="id"></param>
         /// <returns></returns>
-        public static MerchantSettlement GetMerchantSettlement(int id)
+        public static MerchantSettlement GetMerchantSettlement(long id)
         {
             DynamicParameters p = new DynamicParameters();
             p.Add("@Id", id);

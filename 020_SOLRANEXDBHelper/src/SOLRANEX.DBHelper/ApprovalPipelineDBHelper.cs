@@ -26,7 +26,7 @@ namespace SOLRANEX.DBHelper
         private const string ParentId = "@ParentId";
         private const string MagicField = "@MagicField";
 
-        public static ApprovalPipeline GetApprovalPipeline(long id, long bankId)
+        public static ApprovalPipeline GetApprovalPipeline(decimal id, long bankId)
         {
             var p = new DynamicParameters();
 

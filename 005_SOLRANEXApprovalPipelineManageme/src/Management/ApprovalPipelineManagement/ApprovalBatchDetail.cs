@@ -13,7 +13,7 @@ using Common.Constants;
 using Framework.Core;
 using System.Threading.Tasks;
 using SOLRANEX.UserManagement.BL;
-using static MerchantManagement.BL.MerchantBL;
+using MerchantManagement.BL.MerchantBL;
 using MerchantManagement;
 using SOLRANEX.Utilities;
 

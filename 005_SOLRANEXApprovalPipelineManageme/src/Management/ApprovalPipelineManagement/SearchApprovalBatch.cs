@@ -12,7 +12,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Framework.Core;
 using Common.DbPropertyLayer;
-using static MerchantManagement.BL.MerchantBL;
+using MerchantManagement.BL.MerchantBL;
 using MerchantManagement;
 using SOLRANEX.Utilities;
 using Common.Constants;

@@ -12,6 +12,8 @@ using SOLRANEX.UserManagement.DB;
 using System.Linq;
 using Framework.Core;
 using System.Threading.Tasks;
+using SOLRANEX.Utilities;
+using OperationManagementType = Common.Constants.PipelineOperations;
 
 namespace SOLRANEX.ApprovalPipelineManagement
 {

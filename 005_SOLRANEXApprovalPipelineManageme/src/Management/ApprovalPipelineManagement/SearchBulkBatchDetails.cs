@@ -11,7 +11,7 @@ using Framework.Manager.Data;
 using Framework.Tracer;
 using File = System.IO.File;
 using Hangfire;
-using Common.Exception;
+using Common.Exceptions;
 using Common.Message.JSONObj;
 using Common.Message.JSONObj.Request;
 using Common.Message.JSONObj.Response;

@@ -17,6 +17,7 @@ using Common.Exceptions;
 using SOLRANEX.DBHelper;
 using Common.Constants;
 using Common.DbPropertyLayer;
+using BulkActionStatus = Common.Constants.BulkActionsStatus;
 
 
 namespace SOLRANEX.ApprovalPipelineManagement

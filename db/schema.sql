@@ -1118,6 +1118,90 @@ CREATE TABLE IF NOT EXISTS BulkApprovalDetails (
     KEY IX_BulkApprovalDetails_Master (BulkApprovalMasterId)
 );
 
+-- Approval pipeline and bulk worker (005, 013): bulk approvals, the queue of bulk actions the bulk worker runs, approval
+-- batches of transactions, and bulk terminal files; the hours within which the worker runs queued bulks (all day, so
+-- that a bulk queued now runs), the daily limit of merchant edits and the threads of a bulk approval.
+CREATE TABLE IF NOT EXISTS BulkApprovalMasters (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    Status INT NULL,
+    CreateDate DATETIME(3) NULL,
+    UpdateDate DATETIME(3) NULL,
+    UserId INT NOT NULL,
+    ApprovalsCount INT NOT NULL DEFAULT 0,
+    ActionTypeId INT NULL,
+    PRIMARY KEY (Id)
+);
+CREATE TABLE IF NOT EXISTS BulkActions (
+    Id INT NOT NULL AUTO_INCREMENT,
+    BulkMerchantMasterId BIGINT NULL,
+    BulkTerminalMasterId BIGINT NULL,
+    BulkApprovalMasterId BIGINT NULL,
+    CreationDate DATETIME(3) NULL,
+    UpdatedDate DATETIME(3) NULL,
+    StatusId INT NOT NULL,
+    OnSpot TINYINT(1) NOT NULL DEFAULT 0,
+    PRIMARY KEY (Id),
+    KEY IX_BulkActions_StatusId (StatusId, OnSpot)
+);
+CREATE TABLE IF NOT EXISTS ApprovalBatches (
+    ID INT NOT NULL AUTO_INCREMENT,
+    Status INT NULL,
+    CreateDate DATETIME(3) NULL,
+    UpdateDate DATETIME(3) NULL,
+    MakerId INT NOT NULL,
+    CheckerId INT NOT NULL DEFAULT 0,
+    Count INT NOT NULL DEFAULT 0,
+    BatchNo VARCHAR(32) NULL,
+    IsSettle TINYINT(1) NOT NULL DEFAULT 0,
+    RejectReason TEXT NULL,
+    ParentId INT NULL,
+    AMSId BIGINT NULL,
+    TotalNetAmount DECIMAL(20,4) NULL,
+    PRIMARY KEY (ID)
+);
+CREATE TABLE IF NOT EXISTS ApprovalBatchDetails (
+    Id INT NOT NULL AUTO_INCREMENT,
+    BatchId INT NULL,
+    TxnId BIGINT NULL,
+    StatusId INT NULL,
+    Message TEXT NULL,
+    PRIMARY KEY (Id),
+    KEY IX_ApprovalBatchDetails_BatchId (BatchId)
+);
+CREATE TABLE IF NOT EXISTS BulkTerminalMasters (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    FileName TEXT NULL,
+    FilePath TEXT NULL,
+    Status INT NULL,
+    CreateDate DATETIME(3) NULL,
+    UpdateDate DATETIME(3) NULL,
+    UserId INT NOT NULL DEFAULT 0,
+    BankId BIGINT NOT NULL,
+    TerminalCount INT NOT NULL DEFAULT 0,
+    PRIMARY KEY (Id)
+);
+CREATE TABLE IF NOT EXISTS BulkTerminalDetails (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    BulkTerminalMasterId BIGINT NOT NULL,
+    TerminalObj LONGTEXT NULL,
+    ValidationMessage TEXT NULL,
+    InsertionMessage TEXT NULL,
+    RecordStatus INT NULL,
+    CreateDate DATETIME(3) NULL,
+    UpdateDate DATETIME(3) NULL,
+    RowNum INT NULL,
+    TerminalID DECIMAL(20,0) NOT NULL DEFAULT 0,
+    PRIMARY KEY (Id),
+    KEY IX_BulkTerminalDetails_Master (BulkTerminalMasterId)
+);
+INSERT INTO ConfParameters (BankId, ParamKey, ParamValue, IsSystem, IsEncrypted, Description)
+SELECT NULL, v.ParamKey, v.ParamValue, 1, 0, v.Description
+FROM (SELECT 'BulkHourStart' AS ParamKey, '0' AS ParamValue, 'Hour from which the bulk worker runs queued bulks' AS Description
+      UNION ALL SELECT 'BulkHourEnd', '23', 'Hour until which the bulk worker runs queued bulks'
+      UNION ALL SELECT 'DailyLimitEditMerchant', '1000', 'Merchant edits a bank may approve in a day'
+      UNION ALL SELECT 'ThreadCountBulkApprovalSave', '1', 'Threads that save the pipelines of a bulk approval') v
+WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey AND c.BankId IS NULL);
+
 -- Seed rows for a first login on a new database: one bank, its portal administrator (user name admin, password
 -- Admin@12345, mobile 01000000001; the password as the membership stand-in hashes it), the administrator's role
 -- and menu, approval rights, and the configuration parameters of the login.

@@ -52,6 +52,7 @@ namespace SOLRANEX.SelfHost
             KeepProgramConfiguration();
             GlobalConfiguration.Configuration.UseInMemoryStorage();
             jobServer = new BackgroundJobServer();
+            SOLRANEX.BulkManager.BulkWorkerProcess.Init();
         }
 
         /// <summary>

@@ -38,51 +38,6 @@ namespace SOLRANEX.Tests
             File.Delete(pwmsJournal);
         }
 
-        /// <summary>A logged-in bank user who may approve merchant requests.</summary>
-        private static T AsMerchantApprover<T>(T request) where T : Framework.Definitions.Transform.TransformRequestBase
-        {
-            WithSession(request, BankId);
-            Execute("INSERT INTO ApprovalModuleAccesses (PipelineOperation, UserId) VALUES (@operation, @userId)",
-                new { operation = (int)PipelineOperations.Merchant, userId = request.CurrentUserId });
-            return request;
-        }
-
-        private static decimal NewMerchantId()
-        {
-            return 100000000 + new Random().Next(99999999);
-        }
-
-        /// <summary>A new pay-link merchant of the first bank, with a Meeza Digital wallet when a mobile number is given.</summary>
-        private static SaveMerchantReq NewMerchant(string walletMobile = null)
-        {
-            var request = new SaveMerchantReq
-            {
-                Merchant = new Merchant
-                {
-                    MerchantId = NewMerchantId(),
-                    MerchantName = Unique("Merchant "),
-                    BankId = BankId,
-                    CategoryCodeId = 5411,
-                    CountryId = 818,
-                    StateId = 1,
-                    Address1 = "1 Nile Street",
-                    ContactPersonPhone = "01000000002",
-                    IsPayLink = true,
-                    IsTahweel = walletMobile != null,
-                    IsTerminalsActive = true
-                },
-                MerchantUserName = Unique("merchant"),
-                MerchantUserFullName = "Merchant user",
-                MerchantSettlementData = new MerchantSettlement { SettCurrency = "818", SettDuration = 1, SettlementAccountType = (int)SettlementAccountType.IBAN },
-                MerchantTransactionLimit = new TransactionLimit { MinTxnAmount = 1, MaxTxnLimit = 10000, DailyLimitAmount = 50000, MonthlyLimitAmount = 500000, MaxTxnCountDay = 100 },
-                MerchantMDRListData = new List<MerchantMDR> { new MerchantMDR { MDRType = (int)MDRTypes.PercentageMDR, MDRValue = 1.5m, TerminalTypeId = (int)TerminalTypes.Web } },
-                MerchantMDRExpTemplate = new List<MerchantMDRExpTemplate>()
-            };
-            if (walletMobile != null)
-                request.MerchantWalletAccount = new WalletAccount { MobileNumber = walletMobile, IdentificationType = 1, IdentificationNumber = "29001011234567", NationalId = "29001011234567", IsParent = true };
-            return request;
-        }
-
         /// <summary>The rows of an uploaded file as the portal sends them: a data contract JSON list of dictionaries.</summary>
         private static string Rows(params Dictionary<string, object>[] rows)
         {
@@ -92,11 +47,6 @@ namespace SOLRANEX.Tests
                 serializer.WriteObject(stream, rows.ToList());
                 return System.Text.Encoding.UTF8.GetString(stream.ToArray());
             }
-        }
-
-        private static string NewMobile()
-        {
-            return "010" + new Random().Next(10000000, 99999999);
         }
 
         private static void WaitFor(Func<bool> condition, string what)

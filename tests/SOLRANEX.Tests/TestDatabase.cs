@@ -1,4 +1,9 @@
+using System;
+using System.Collections.Generic;
 using System.Configuration;
+using Common.Constants;
+using Common.DbPropertyLayer;
+using Common.Message.MerchantMessages;
 using Dapper;
 using MySqlConnector;
 
@@ -61,6 +66,58 @@ namespace SOLRANEX.Tests
         public static int NewTerminal(long? bankId = null)
         {
             return Scalar<int>("INSERT INTO Terminals (TerminalId, Name, BankId, Status) VALUES (FLOOR(RAND() * 90000000) + 10000000, 'Test terminal', @bankId, 1); SELECT LAST_INSERT_ID();", new { bankId });
+        }
+
+        /// <summary>A logged-in bank user who may approve merchant requests.</summary>
+        public static T AsMerchantApprover<T>(T request) where T : Framework.Definitions.Transform.TransformRequestBase
+        {
+            WithSession(request, 1);
+            Execute("INSERT INTO ApprovalModuleAccesses (PipelineOperation, UserId) VALUES (@operation, @userId)",
+                new { operation = (int)PipelineOperations.Merchant, userId = request.CurrentUserId });
+            return request;
+        }
+
+        /// <summary>A merchant id no other merchant has, most likely.</summary>
+        public static decimal NewMerchantId()
+        {
+            return 100000000 + new Random().Next(99999999);
+        }
+
+        /// <summary>A new pay-link merchant of the first bank, with a Meeza Digital wallet when a mobile number is given.</summary>
+        public static SaveMerchantReq NewMerchant(string walletMobile = null)
+        {
+            var request = new SaveMerchantReq
+            {
+                Merchant = new Merchant
+                {
+                    MerchantId = NewMerchantId(),
+                    MerchantName = Unique("Merchant "),
+                    BankId = 1,
+                    CategoryCodeId = 5411,
+                    CountryId = 818,
+                    StateId = 1,
+                    Address1 = "1 Nile Street",
+                    ContactPersonPhone = "01000000002",
+                    IsPayLink = true,
+                    IsTahweel = walletMobile != null,
+                    IsTerminalsActive = true
+                },
+                MerchantUserName = Unique("merchant"),
+                MerchantUserFullName = "Merchant user",
+                MerchantSettlementData = new MerchantSettlement { SettCurrency = "818", SettDuration = 1, SettlementAccountType = (int)SettlementAccountType.IBAN },
+                MerchantTransactionLimit = new TransactionLimit { MinTxnAmount = 1, MaxTxnLimit = 10000, DailyLimitAmount = 50000, MonthlyLimitAmount = 500000, MaxTxnCountDay = 100 },
+                MerchantMDRListData = new List<MerchantMDR> { new MerchantMDR { MDRType = (int)MDRTypes.PercentageMDR, MDRValue = 1.5m, TerminalTypeId = (int)TerminalTypes.Web } },
+                MerchantMDRExpTemplate = new List<MerchantMDRExpTemplate>()
+            };
+            if (walletMobile != null)
+                request.MerchantWalletAccount = new WalletAccount { MobileNumber = walletMobile, IdentificationType = 1, IdentificationNumber = "29001011234567", NationalId = "29001011234567", IsParent = true };
+            return request;
+        }
+
+        /// <summary>A mobile number no other wallet has, most likely.</summary>
+        public static string NewMobile()
+        {
+            return "010" + new Random().Next(10000000, 99999999);
         }
     }
 }

@@ -281,6 +281,10 @@ namespace SOLRANEX.Tests
             Assert.NotEqual(heldSub.MerchantId, heldPublic.MerchantId);
             Assert.All(new[] { heldSub.MerchantId, heldPublic.MerchantId }, id => Assert.Null(SOLRANEX.DBHelper.MerchantDBHelper.GetMerchantByMerchantId(id)));
             Assert.Equal((int)Common.Constants.PipelineStatus.Waiting, Scalar<int>("SELECT Status FROM ApprovalPipelines WHERE Id = @id", new { id = registered.PipelineId }));
+            // Both are held as merchant requests, which a checker with merchant rights approves.
+            Assert.Equal(new[] { (int)Common.Constants.PipelineOperations.Merchant },
+                Scalar<string>("SELECT GROUP_CONCAT(DISTINCT OperationType) FROM ApprovalPipelines WHERE Id = @id OR SerializedRequest LIKE @name", new { id = registered.PipelineId, name = "%" + request.MerchantName + "%" })
+                    .Split(',').Select(int.Parse).ToArray());
         }
 
         [Fact]

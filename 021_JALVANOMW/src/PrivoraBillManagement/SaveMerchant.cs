@@ -128,7 +128,7 @@ namespace SOLRANEX.PrivoraBillManagement
                 Status = (int)PipelineStatus.Waiting,
                 ActionType = (int)PipelineActions.Create,
                 CreationDate = DateTime.Now,
-                OperationType = 0
+                OperationType = (int)PipelineOperations.Merchant
             });
             if (approvalPipeLineId > 0)
             {

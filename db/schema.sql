@@ -1422,6 +1422,17 @@ FROM (SELECT 'PushNotificationUrl' AS ParamKey, 'http://127.0.0.1:8095/fcm/send'
       UNION ALL SELECT 'PushNotificationServerKey', 'S0lr4n3x-Push-k3y', 'Key of this server at the push service') v
 WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey AND c.BankId IS NULL);
 
+-- The NPG switch (NPSService's login): its host (HostId of Common.Constants.NPGConstants.NPGHostId, message format NPG,
+-- message type ASCII: four digits of length before each message) and the session's settings.
+INSERT INTO Hosts (HostId, HostName, ServerIp1, ServerPort1, CommunicationMessageFormatId, CommuncationMessageTypeId)
+SELECT 500, 'NPG switch', '127.0.0.1', 8094, 5, 12 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM Hosts h WHERE h.HostId = 500);
+INSERT INTO ConfParameters (BankId, ParamKey, ParamValue, IsSystem, IsEncrypted, Description)
+SELECT NULL, v.ParamKey, v.ParamValue, 1, 0, v.Description
+FROM (SELECT 'NPGListnerEnabled' AS ParamKey, 'true' AS ParamValue, 'Keep the session with the NPG switch' AS Description
+      UNION ALL SELECT 'NPGIsLogoff', 'false', 'Stay signed off from the NPG switch'
+      UNION ALL SELECT 'UseNPGLogin', 'true', 'The NPG switch wants a sign-on before a session counts as logged in') v
+WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey AND c.BankId IS NULL);
+
 -- The model of Cube2_2Entities (026, Entity Framework, database first), through which the unit of work writes
 -- merchants, terminals and their accounts: the columns its entities hold that the tables above lack, the columns
 -- it holds nullable (Nullable<T>) where the tables above hold them NOT NULL, and the tables of its other entity sets.

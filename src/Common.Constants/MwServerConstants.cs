@@ -131,5 +131,8 @@ namespace Common.Constants
         public const string PushNotificationFailed = "The notice could not be pushed to every device of the merchant.";
         public const string ShadowBalanceRefused = "The merchant's balance refuses the transaction: {0}.";
         public const string WrongPassword = "The password is not the password of a user of the merchant.";
+
+        // The NPS/NPG switch login (NPSService)
+        public const string NPGNotLoggedIn = "The NPG switch did not accept the sign-on.";
     }
 }

@@ -47,8 +47,10 @@ namespace Stubs.Npg
                 return;
             stopping = true;
             listener.Stop();
+            List<TcpClient> open;
             lock (clients)
-                clients.ForEach(c => c.Close());
+                open = new List<TcpClient>(clients);
+            open.ForEach(c => c.Close());
             acceptThread?.Join(TimeSpan.FromSeconds(5));
         }
 

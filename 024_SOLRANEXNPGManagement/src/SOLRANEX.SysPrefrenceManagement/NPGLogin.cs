@@ -1,5 +1,11 @@
+using System;
+using System.Threading;
+using Common.Constants;
+using Common.Exceptions;
 using Common.Message.SysPrefrencesMessages;
 using Framework.Core;
+using Framework.Definitions;
+using SOLRANEX.HostsCommunicatorEngine;
 using SOLRANEX.NPGManagement;
 
 namespace SOLRANEX.SysPrefrenceManagement
@@ -17,6 +23,9 @@ namespace SOLRANEX.SysPrefrenceManagement
         protected override void Execute(T requestParameter, R responseParameter)
         {
             NPGManager.StartTCPListner();
+            if (!SpinWait.SpinUntil(() => NPGCommunicator.Instance.IsLoggedIn, TimeSpan.FromSeconds(NPGConstants.LoginTimeoutSeconds)))
+                throw new SOLRANEXBusinessException(MwServerConstants.NPGNotLoggedIn);
+            responseParameter.Success = SuccessEnum.Success;
         }
     }
 }

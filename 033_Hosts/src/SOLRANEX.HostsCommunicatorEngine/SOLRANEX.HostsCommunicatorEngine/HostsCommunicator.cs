@@ -18,8 +18,8 @@ namespace SOLRANEX.HostsCommunicatorEngine
     /// </summary>
     public class HostsCommunicator
     {
-        private TcpClient client;
-        private Stream stream;
+        protected TcpClient client;
+        protected Stream stream;
 
         public HostsCommunicator()
         {
@@ -150,7 +150,7 @@ namespace SOLRANEX.HostsCommunicatorEngine
             LogManager.LogException(ex, CommunicationLogId);
         }
 
-        private byte[] Read(int count)
+        protected byte[] Read(int count)
         {
             var data = new byte[count];
             int read = 0;
@@ -164,7 +164,7 @@ namespace SOLRANEX.HostsCommunicatorEngine
             return data;
         }
 
-        private byte[] LengthHeader(int length)
+        protected byte[] LengthHeader(int length)
         {
             return MessageType == MessageType.ASCII
                 ? Encoding.ASCII.GetBytes(length.ToString("D4"))

@@ -6,13 +6,13 @@ using System.Runtime.Serialization;
 namespace Common.Message.SysPrefrencesMessages
 {
     [DataContract]
-    public class NPSLoginRes : TransformResponseBase
+    public class NPSLoginRes : NPGLoginRes
     {
     }
 
     [DataContract]
 
-    public class NPSLoginReq : TransformRequestBase
+    public class NPSLoginReq : NPGLoginReq
     {
 
     }

@@ -1425,7 +1425,7 @@ WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey A
 -- The NPG switch (NPSService's login): its host (HostId of Common.Constants.NPGConstants.NPGHostId, message format NPG,
 -- message type ASCII: four digits of length before each message) and the session's settings.
 INSERT INTO Hosts (HostId, HostName, ServerIp1, ServerPort1, CommunicationMessageFormatId, CommuncationMessageTypeId)
-SELECT 500, 'NPG switch', '127.0.0.1', 8094, 5, 12 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM Hosts h WHERE h.HostId = 500);
+SELECT 500, 'NPG switch', '127.0.0.1', 8096, 5, 12 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM Hosts h WHERE h.HostId = 500);
 INSERT INTO ConfParameters (BankId, ParamKey, ParamValue, IsSystem, IsEncrypted, Description)
 SELECT NULL, v.ParamKey, v.ParamValue, 1, 0, v.Description
 FROM (SELECT 'NPGListnerEnabled' AS ParamKey, 'true' AS ParamValue, 'Keep the session with the NPG switch' AS Description

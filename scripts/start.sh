@@ -20,7 +20,7 @@ mono "$RUN/stubs/UpgSms/UpgSms.exe" http://127.0.0.1:8091/SMS.svc "$RUN/sms-outb
 mono "$RUN/stubs/SmtpReceiver/SmtpReceiver.exe" 127.0.0.1 2525 "$RUN/mail" & pids+=($!)
 mono "$RUN/stubs/Pwms/Pwms.exe" http://127.0.0.1:8092/pwms/ "$RUN/pwms-journal.jsonl" S0lr4n3x-PWMS-s3cr3t "$RUN/pwms-wallets.json" & pids+=($!)
 mono "$RUN/stubs/Push/Push.exe" http://127.0.0.1:8095/fcm/send/ "$RUN/push-outbox.jsonl" & pids+=($!)
-mono "$RUN/stubs/Npg/Npg.exe" 127.0.0.1 8094 "$RUN/npg-journal.jsonl" & pids+=($!)
+mono "$RUN/stubs/Npg/Npg.exe" 127.0.0.1 8096 "$RUN/npg-journal.jsonl" & pids+=($!)
 mono "$RUN/stubs/BraroniaTokenization/BraroniaTokenization.exe" http://127.0.0.1:8093/braronia/ & pids+=($!)
 
 cd "$ROOT"

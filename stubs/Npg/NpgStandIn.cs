@@ -4,7 +4,7 @@ namespace Stubs.Npg
     public static class NpgStandIn
     {
         public const string DefaultAddress = "127.0.0.1";
-        public const int DefaultPort = 8094;
+        public const int DefaultPort = 8096;
         public const string DefaultJournalFile = ".run/npg-journal.jsonl";
 
         /// <summary>

@@ -13,6 +13,7 @@ dotnet build "$ROOT/stubs/Pwms/Pwms.csproj" -c Release -o "$RUN/stubs/Pwms"
 dotnet build "$ROOT/stubs/Push/Push.csproj" -c Release -o "$RUN/stubs/Push"
 dotnet build "$ROOT/stubs/Npg/Npg.csproj" -c Release -o "$RUN/stubs/Npg"
 dotnet build "$ROOT/stubs/BraroniaTokenization/BraroniaTokenization.csproj" -c Release -o "$RUN/stubs/BraroniaTokenization"
+dotnet build "$ROOT/stubs/InvoiceCloud/InvoiceCloud.csproj" -c Release -o "$RUN/stubs/InvoiceCloud"
 
 pids=()
 trap 'kill "${pids[@]}" 2>/dev/null || true' EXIT
@@ -22,6 +23,7 @@ mono "$RUN/stubs/Pwms/Pwms.exe" http://127.0.0.1:8092/pwms/ "$RUN/pwms-journal.j
 mono "$RUN/stubs/Push/Push.exe" http://127.0.0.1:8095/fcm/send/ "$RUN/push-outbox.jsonl" & pids+=($!)
 mono "$RUN/stubs/Npg/Npg.exe" 127.0.0.1 8096 "$RUN/npg-journal.jsonl" & pids+=($!)
 mono "$RUN/stubs/BraroniaTokenization/BraroniaTokenization.exe" http://127.0.0.1:8093/braronia/ & pids+=($!)
+mono "$RUN/stubs/InvoiceCloud/InvoiceCloud.exe" http://127.0.0.1:8094/invoicecloud/ S0lr4n3x-INV-s3cr3t & pids+=($!)
 
 cd "$ROOT"
 mono "$RUN/host/SOLRANEX.exe"

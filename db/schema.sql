@@ -1506,6 +1506,17 @@ FROM (SELECT 'PushNotificationUrl' AS ParamKey, 'http://127.0.0.1:8095/fcm/send'
       UNION ALL SELECT 'PushNotificationServerKey', 'S0lr4n3x-Push-k3y', 'Key of this server at the push service') v
 WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey AND c.BankId IS NULL);
 
+-- The NPG switch (NPSService's login): its host (HostId of Common.Constants.NPGConstants.NPGHostId, message format NPG,
+-- message type ASCII: four digits of length before each message) and the session's settings.
+INSERT INTO Hosts (HostId, HostName, ServerIp1, ServerPort1, CommunicationMessageFormatId, CommuncationMessageTypeId)
+SELECT 500, 'NPG switch', '127.0.0.1', 8096, 5, 12 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM Hosts h WHERE h.HostId = 500);
+INSERT INTO ConfParameters (BankId, ParamKey, ParamValue, IsSystem, IsEncrypted, Description)
+SELECT NULL, v.ParamKey, v.ParamValue, 1, 0, v.Description
+FROM (SELECT 'NPGListnerEnabled' AS ParamKey, 'true' AS ParamValue, 'Keep the session with the NPG switch' AS Description
+      UNION ALL SELECT 'NPGIsLogoff', 'false', 'Stay signed off from the NPG switch'
+      UNION ALL SELECT 'UseNPGLogin', 'true', 'The NPG switch wants a sign-on before a session counts as logged in') v
+WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey AND c.BankId IS NULL);
+
 -- The model of Cube2_2Entities (026, Entity Framework, database first), through which the unit of work writes
 -- merchants, terminals and their accounts: the columns its entities hold that the tables above lack, the columns
 -- it holds nullable (Nullable<T>) where the tables above hold them NOT NULL, and the tables of its other entity sets.
@@ -2072,7 +2083,7 @@ VALUES (1, NOW(3), '1', NULL, NULL);
 INSERT INTO Hosts (HostRefId, HostId, HostName, ServerIp1, ServerPort1, IsSslEnabled, ConnectionTimeout, ReadTimeout,
                    WriteTimeout, CommunicationMessageFormatId, CommuncationMessageTypeId, BankId, IsGateway)
 SELECT v.HostRefId, v.HostId, v.HostName, '127.0.0.1', v.ServerPort1, 0, 10, 30, 30, v.FormatId, v.TypeId, 1, v.IsGateway
-FROM (SELECT 30 AS HostRefId, 30 AS HostId, 'Card switch (FD)' AS HostName, 8096 AS ServerPort1, 6 AS FormatId, 1 AS TypeId, 0 AS IsGateway
+FROM (SELECT 30 AS HostRefId, 30 AS HostId, 'Card switch (FD)' AS HostName, 8100 AS ServerPort1, 6 AS FormatId, 1 AS TypeId, 0 AS IsGateway
       UNION ALL SELECT 35, 35, 'MPGS gateway', 8099, 35, 3, 1
       UNION ALL SELECT 40, 40, 'BEE billers', 8098, 36, 3, 0) v
 WHERE NOT EXISTS (SELECT 1 FROM Hosts h WHERE h.HostRefId = v.HostRefId);

@@ -30,7 +30,6 @@ namespace Common.Message.SysPrefManagerMessages { }
 namespace Common.MwComponent.ConfigAndLoggingHelper { }
 namespace Common.Message.UserProfileManagement { }
 namespace Common.Message.CurrencyManagement { }
-namespace SOLRANEX.PrivoraBillManagement { }
 namespace SOLRANEX.ISOEngine.Core { }
 namespace SOLRANEX.ISOEngine.Constants { }
 namespace SOLRANEX.ISOEngine.Parser { }

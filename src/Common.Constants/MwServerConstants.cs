@@ -136,5 +136,7 @@ namespace Common.Constants
         public const string NoTransactionRoute = "No transaction route for the card.";
         public const string NoHostAdapter = "No adapter for the message format of the host.";
         public const string PAN = "PAN";
+        // The NPS/NPG switch login (NPSService)
+        public const string NPGNotLoggedIn = "The NPG switch did not accept the sign-on.";
     }
 }

@@ -4,7 +4,7 @@ namespace Stubs.CardHost
     public static class CardHostStandIn
     {
         public const string DefaultAddress = "127.0.0.1";
-        public const int DefaultPort = 8096;
+        public const int DefaultPort = 8100;
         /// <summary>The open-to-buy limit of every card, in the smallest unit of the currency (10,000.00).</summary>
         public const long DefaultCardLimit = 1000000;
 

@@ -1479,6 +1479,44 @@ CREATE TABLE IF NOT EXISTS ShadowBalanceAudits (
     KEY IX_ShadowBalanceAudits_MerchantRefId (MerchantRefId)
 );
 
+-- The jobs of the PWMS wallet host (PWMSService): the notices kept for a merchant's users, and the push service
+-- that hands them to the users' devices.
+CREATE TABLE IF NOT EXISTS UserNotifications (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    Message TEXT NULL,
+    Date DATETIME(3) NOT NULL,
+    TransId BIGINT NULL,
+    IsSeen TINYINT(1) NOT NULL DEFAULT 0,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    MessageAr TEXT NULL,
+    `From` TEXT NULL,
+    FromName TEXT NULL,
+    `To` TEXT NULL,
+    ToName TEXT NULL,
+    PWMSTransId INT NULL,
+    ISOQR TEXT NULL,
+    MerchantRefId INT NULL,
+    IsPaid TINYINT(1) NOT NULL DEFAULT 0,
+    PRIMARY KEY (Id),
+    KEY IX_UserNotifications_MerchantRefId (MerchantRefId)
+);
+INSERT INTO ConfParameters (BankId, ParamKey, ParamValue, IsSystem, IsEncrypted, Description)
+SELECT NULL, v.ParamKey, v.ParamValue, 1, 0, v.Description
+FROM (SELECT 'PushNotificationUrl' AS ParamKey, 'http://127.0.0.1:8095/fcm/send' AS ParamValue, 'Address of the push service' AS Description
+      UNION ALL SELECT 'PushNotificationServerKey', 'S0lr4n3x-Push-k3y', 'Key of this server at the push service') v
+WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey AND c.BankId IS NULL);
+
+-- The NPG switch (NPSService's login): its host (HostId of Common.Constants.NPGConstants.NPGHostId, message format NPG,
+-- message type ASCII: four digits of length before each message) and the session's settings.
+INSERT INTO Hosts (HostId, HostName, ServerIp1, ServerPort1, CommunicationMessageFormatId, CommuncationMessageTypeId)
+SELECT 500, 'NPG switch', '127.0.0.1', 8096, 5, 12 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM Hosts h WHERE h.HostId = 500);
+INSERT INTO ConfParameters (BankId, ParamKey, ParamValue, IsSystem, IsEncrypted, Description)
+SELECT NULL, v.ParamKey, v.ParamValue, 1, 0, v.Description
+FROM (SELECT 'NPGListnerEnabled' AS ParamKey, 'true' AS ParamValue, 'Keep the session with the NPG switch' AS Description
+      UNION ALL SELECT 'NPGIsLogoff', 'false', 'Stay signed off from the NPG switch'
+      UNION ALL SELECT 'UseNPGLogin', 'true', 'The NPG switch wants a sign-on before a session counts as logged in') v
+WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey AND c.BankId IS NULL);
+
 -- The model of Cube2_2Entities (026, Entity Framework, database first), through which the unit of work writes
 -- merchants, terminals and their accounts: the columns its entities hold that the tables above lack, the columns
 -- it holds nullable (Nullable<T>) where the tables above hold them NOT NULL, and the tables of its other entity sets.
@@ -2007,3 +2045,62 @@ INSERT IGNORE INTO MDRTemplates (Id, BankMDRTemplateId, ChanelId, IsBinRule, IsS
 VALUES (1, 1, 2, 0, 0, 1, 0, 0, 0, '1');
 INSERT IGNORE INTO BankMDRExceptionals (Id, MDRTemplateId, AmountFrom, AmountTo, MDRValue, MDRFlat, MinMDRLimits, MaxMDRLimits, IsDeleted)
 VALUES (1, 1, 0, 1000000, 1.5, 0, 0, 0, 0);
+
+-- Terminal (Cube) jobs (032): configuration profiles of terminals, QR orders; seed rows of the hosts the card
+-- transactions and the 3-D Secure payments reach (an ISO 8583 card host, an MPGS gateway, the BEE biller host) with
+-- their BINs and the first bank's routes, and the addresses and logins of the AlleRio and BEE hosts.
+CREATE TABLE IF NOT EXISTS ConfigurationProfiles (
+    Id INT NOT NULL AUTO_INCREMENT,
+    CreatedDate DATETIME(3) NULL,
+    ConfigurationVersion TEXT NULL,
+    LastModifiedDate DATETIME(3) NULL,
+    VersionMd5 TEXT NULL,
+    CompressedVersionMd5 TEXT NULL,
+    PRIMARY KEY (Id)
+);
+
+CREATE TABLE IF NOT EXISTS QROrders (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    mVisaOrderId BIGINT NULL,
+    PWMSTxnId INT NULL,
+    Validity BIGINT NULL,
+    MerchantReference TEXT NULL,
+    MerchantRefId INT NULL,
+    TerminalNodeId INT NULL,
+    OrderId TEXT NULL,
+    BillNumber TEXT NULL,
+    AdditionalDataField TEXT NULL,
+    TransactionId BIGINT NULL,
+    TransactionReference TEXT NULL,
+    ReqTerminalNodeId INT NULL,
+    OrderSource INT NOT NULL DEFAULT 0,
+    CreateDate DATETIME(3) NULL,
+    PRIMARY KEY (Id)
+);
+
+INSERT IGNORE INTO ConfigurationProfiles (Id, CreatedDate, ConfigurationVersion, VersionMd5, CompressedVersionMd5)
+VALUES (1, NOW(3), '1', NULL, NULL);
+INSERT INTO Hosts (HostRefId, HostId, HostName, ServerIp1, ServerPort1, IsSslEnabled, ConnectionTimeout, ReadTimeout,
+                   WriteTimeout, CommunicationMessageFormatId, CommuncationMessageTypeId, BankId, IsGateway)
+SELECT v.HostRefId, v.HostId, v.HostName, '127.0.0.1', v.ServerPort1, 0, 10, 30, 30, v.FormatId, v.TypeId, 1, v.IsGateway
+FROM (SELECT 30 AS HostRefId, 30 AS HostId, 'Card switch (FD)' AS HostName, 8100 AS ServerPort1, 6 AS FormatId, 1 AS TypeId, 0 AS IsGateway
+      UNION ALL SELECT 35, 35, 'MPGS gateway', 8099, 35, 3, 1
+      UNION ALL SELECT 40, 40, 'BEE billers', 8098, 36, 3, 0) v
+WHERE NOT EXISTS (SELECT 1 FROM Hosts h WHERE h.HostRefId = v.HostRefId);
+INSERT INTO HostBINs (HostRefID, BIN, CreateDate)
+SELECT v.HostRefID, v.BIN, NOW(3)
+FROM (SELECT 30 AS HostRefID, 411111 AS BIN UNION ALL SELECT 30, 400000 UNION ALL SELECT 30, 545454
+      UNION ALL SELECT 35, 512345) v
+WHERE NOT EXISTS (SELECT 1 FROM HostBINs hb WHERE hb.HostRefID = v.HostRefID AND hb.BIN = v.BIN);
+INSERT INTO TransactionRoutes (BankId, HostRefId, Bin)
+SELECT 1, v.HostRefId, v.Bin
+FROM (SELECT 30 AS HostRefId, '411111' AS Bin UNION ALL SELECT 30, '400000' UNION ALL SELECT 35, '512345') v
+WHERE NOT EXISTS (SELECT 1 FROM TransactionRoutes tr WHERE tr.BankId = 1 AND tr.Bin = v.Bin);
+INSERT INTO BankHosts (Id, HostRefId, BankId, CreateDate)
+SELECT 35, 35, 1, NOW(3) WHERE NOT EXISTS (SELECT 1 FROM BankHosts bh WHERE bh.Id = 35);
+INSERT INTO ConfParameters (BankId, ParamKey, ParamValue, IsSystem, IsEncrypted, Description)
+SELECT NULL, v.ParamKey, v.ParamValue, 1, 0, v.Description
+FROM (SELECT 'AlleRioURL' AS ParamKey, 'http://127.0.0.1:8097/allerio/' AS ParamValue, 'Address of the AlleRio API' AS Description
+      UNION ALL SELECT 'BEEUserName', 'solranex', 'Login of the middleware at the BEE biller host'
+      UNION ALL SELECT 'BEEPassword', 'bee-s3cr3t', 'Password of the middleware at the BEE biller host') v
+WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey AND c.BankId IS NULL);

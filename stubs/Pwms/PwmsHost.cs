@@ -34,6 +34,12 @@ namespace Stubs.Pwms
         /// <summary>The maintenance and settlement mode the host keeps per bank.</summary>
         public SystemModes Modes => service.Modes;
 
+        /// <summary>The mobile wallets the host knows.</summary>
+        public Wallets Wallets => service.Wallets;
+
+        /// <summary>The merchant transfers started at the host.</summary>
+        public TransferActions Transfers => service.Transfers;
+
         public void Start()
         {
             listener.Start();

@@ -91,3 +91,16 @@ namespace Common.Message.IntegrationMessages.Tahweel { }
 namespace Common.Exceptions.PrivoraBillExceptions { }
 namespace Common.Message.RechargeServiceRequest { }
 namespace Common.Message.RechargeServiceResponse { }
+// mVisa P2M payments (027)
+namespace Common.Message.MessengerInterfaceMessages { }
+namespace Common.Message.MessengerInterfaceMessages.mVisaMessages { }
+namespace Common.Operation.IntegrationOperations { }
+namespace Common.Operation.TRXOperations { }
+namespace Common.Resources { }
+namespace Common.Message.TRXMessages { }
+namespace Common.DbPropertyLayer.MessengerInterface { }
+namespace Common.Enumerations.General { }
+namespace Common.Enumerations.ePayment { }
+namespace Common.Message.mVisaMessages.TransactionMessages { }
+namespace Common.Entity.MessengerInterface { }
+namespace Common.ZetaPosIntegrationOperations.SOLVETROMessages { }

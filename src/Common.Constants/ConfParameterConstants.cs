@@ -102,5 +102,10 @@ namespace Common.Constants
 
         // Terminal (Cube) jobs (032)
         public const string UrlShortenerUrl = "UrlShortenerUrl";
+
+        // mVisa P2M payments (027): the PayInterface payment page and the tokenization host, the banks' time zones
+        public const string PayInterfaceUrl = "PayInterfaceUrl";
+        public const string TokenizationUrl = "TokenizationUrl";
+        public const string TimeZoneId = "TimeZoneId";
     }
 }

@@ -243,6 +243,60 @@ namespace Framework.Core
                 SendEmail(recipient, subject, body, true, null, null, bankId);
         }
 
+        #region Time zones and bank notifications
+
+        /// <summary>
+        /// The time (now, where none is given) in the time zone of the bank: a system time zone id in the bank's
+        /// configuration parameter TimeZoneId; the local time where the bank names none.
+        /// </summary>
+        protected DateTime GetDateTimeZone(DateTime? dateTime, long? bankId)
+        {
+            DateTime time = dateTime ?? DateTime.Now;
+            string zone = SysConfigurationManager.GetConfParameterValue(ConfParameterConstants.TimeZoneId, bankId);
+            return string.IsNullOrWhiteSpace(zone) ? time : TimeZoneInfo.ConvertTime(time, TimeZoneInfo.FindSystemTimeZoneById(zone));
+        }
+
+        /// <summary>
+        /// Tells the merchant's bank of a transaction (the action: one of BankNotificationManagementConstants), where the
+        /// bank has a notification host (a host of the bank in the format BankNotificationManagementPackagingScheme): the
+        /// request of the bank notification adapter, posted as JSON to the host's address. A failure is logged only.
+        /// </summary>
+        protected void SendTransactionBankNotification(Merchant merchant, Terminal terminal, string amount, string receiptNo, string action)
+        {
+            try
+            {
+                var host = MWServer.Instance.HostsFactory.HostsList.FirstOrDefault(h =>
+                    h.MessageFormat == MessageFormat.BankNotificationManagementPackagingScheme && h.BankId == merchant.BankId);
+                if (host == null)
+                    return;
+                var adapter = SOLRANEX.Adapters.MessagesAdapter.CreateAdapter(host.MessageType, host.MessageFormat);
+                adapter.AdditionalData = new Common.Message.IntegrationMessages.BankNotificationManagement.SharedReq
+                {
+                    MerchantName = merchant.MerchantName,
+                    MerchantId = merchant.MerchantId.ToString("0"),
+                    TerminalId = terminal?.TerminalId.ToString("0"),
+                    TransactionAmount = amount,
+                    ExternalReceiptNo = receiptNo,
+                    Action = action,
+                    HostRefId = host.HostRefId.ToString(),
+                    TransactionDateTime = DateTime.Now.ToString("yyyyMMddHHmmss")
+                };
+                var request = adapter.ConvertToExternalRequest(new Common.Message.CubeMessages.ExecuteTransactionReq(), host.MessageFormat);
+                using (var client = new System.Net.WebClient())
+                {
+                    client.Headers[System.Net.HttpRequestHeader.ContentType] = "application/json";
+                    client.UploadString((host.IsSSLEnabled ? "https://" : "http://") + host.ServerIP + ":" + host.ServerPort + "/",
+                        JsonConvert.SerializeObject(request));
+                }
+            }
+            catch (Exception ex)
+            {
+                LogManager.LogException(ex, CurrCommunicationLog);
+            }
+        }
+
+        #endregion
+
         #region Export
 
         /// <summary>Name of the file that an export of this search writes; null where the search has no export.</summary>

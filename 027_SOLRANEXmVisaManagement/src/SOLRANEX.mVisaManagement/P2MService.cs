@@ -595,8 +595,8 @@ namespace SOLRANEX.mVisaManagement
 								orderDetailsInqRes?.Message ?? MwServerConstants.ServerConnectionError);
 						}
 
-						if (orderDetailsInqRes.OrderStatus != OrderPaymentStatus.WaitingBankResponse
-							&& orderDetailsInqRes.OrderStatus != OrderPaymentStatus.OrderResponded)
+						if (orderDetailsInqRes.OrderStatus != (int)OrderPaymentStatus.WaitingBankResponse
+							&& orderDetailsInqRes.OrderStatus != (int)OrderPaymentStatus.OrderResponded)
 						{
 							throw new SOLRANEXSystemException(
 								string.Format(MwServerConstants.InvalidOrder, ((OrderPaymentStatus)orderDetailsInqRes.OrderStatus).ToString()));

@@ -11,5 +11,7 @@ namespace Common.DbPropertyLayer
         public const int PaymentInitialization = 42;
         // Transaction type of a wallet cash-out at a terminal, as the PWMS wallet host knows it
         public const int CashOut = 27;
+        // Transaction type of a refund of an mVisa P2M payment (TransactionTypeLookup.mVisaP2MRefund)
+        public const int Refund = 16;
     }
 }

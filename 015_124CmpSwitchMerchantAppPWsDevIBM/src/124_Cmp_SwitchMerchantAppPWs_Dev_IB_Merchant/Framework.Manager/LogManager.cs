@@ -56,6 +56,17 @@ namespace Framework.Manager
 
         #region The answer of a logged call, added to its communication log under the names its callers give
 
+        /// <summary>The answer of a host to a call, with its time (extendedMessageTime), as the mVisa reversals log it.</summary>
+        public static long LogCommunicationMessage(string internalRequest, string internalResponse, string externalRequest,
+            string externalResponse, long transactionLogId, int? terminalNodeId, int? merchantRefId, int? messageTypeId,
+            int? messageFormatId, int batchId, string requestDateTime, long communicationLogId, string serviceName,
+            string internalRequestLogDateTime, string internalResponseLogDateTime, string externalRequestLogDateTime, string extendedMessageTime)
+        {
+            return LogCommunicationMessage(internalRequest, internalResponse, externalRequest, externalResponse, transactionLogId, terminalNodeId,
+                merchantRefId, messageTypeId, messageFormatId, batchId, requestDateTime, communicationLogId, serviceName,
+                internalRequestLogDateTime, internalResponseLogDateTime, externalRequestLogDateTime, extendedMessageTime, null, false);
+        }
+
         /// <summary>The answer to a wallet request (the request and caller as the portal's request log names them).</summary>
         public static long LogCommunicationMessageAsync(string requestData, string responseData, string remoteAddress, string remoteHost,
             long operationId, int? portalUserId, int? appUserId, int? agentUserId, int? terminalNodeId, int? isCubeRequest,

@@ -62,5 +62,11 @@ namespace Framework.Manager
         {
             Configuration.ReloadAllConfParameters();
         }
+
+        /// <summary>The server (address and port) that keeps the connection with the mVisa switch.</summary>
+        public static System.Tuple<string, string> P2MmVisaTcpListener()
+        {
+            return Configuration.P2MmVisaTcpListener();
+        }
     }
 }

@@ -172,7 +172,7 @@ namespace SOLRANEX.HostsCommunicatorEngine
         }
 
         /// <summary>Whether the message already starts with its length (adapters that put it in the ISO header).</summary>
-        private bool Framed(byte[] buffer)
+        protected bool Framed(byte[] buffer)
         {
             if (MessageType == MessageType.ASCII)
             {

@@ -7,6 +7,9 @@ namespace Common.Message.IntegrationMessages.Invoice
 		Cancelled = 2,
 		PayOnDelivery = 3,
 		Executing = 4,
-		PartiallyPaid = 5
+		PartiallyPaid = 5,
+		// An order an mVisa payment may pay: a payment under way, or one partly paid
+		WaitingBankResponse = Executing,
+		OrderResponded = PartiallyPaid
 	}
 }

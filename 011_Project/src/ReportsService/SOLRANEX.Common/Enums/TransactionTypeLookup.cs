@@ -53,6 +53,12 @@ namespace SOLRANEX.Utilities
         SaleMOTO = 1001,
         // The invoice jobs' payments (032)
         BillsPayment = 1002,
-        BraroNia_ReceiptNotification = 1003
+        BraroNia_ReceiptNotification = 1003,
+        // The mVisa P2M jobs (027): a payment, its reversal (by the switch or an advice), a refund, under their names
+        TwoPartyPayment = mVisaP2M,
+        TwoPartyReversal = mVisaP2MReversal,
+        P2MReversal = mVisaP2MReversal,
+        WalletRefund = mVisaP2MRefund,
+        mVisaAutoReversal = 1004
     }
 }

@@ -2104,3 +2104,80 @@ FROM (SELECT 'AlleRioURL' AS ParamKey, 'http://127.0.0.1:8097/allerio/' AS Param
       UNION ALL SELECT 'BEEUserName', 'solranex', 'Login of the middleware at the BEE biller host'
       UNION ALL SELECT 'BEEPassword', 'bee-s3cr3t', 'Password of the middleware at the BEE biller host') v
 WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey AND c.BankId IS NULL);
+
+-- mVisa P2M payments (027): the payments the mVisa switch sends (the switch's data of each, its orders and its advices),
+-- the tokens of the payers' cards, the details of refunds; the mVisa switch (host 'mVisa', message format mVisa,
+-- message type Binary: two bytes of length before each message) and the server that keeps its connection; the
+-- PayInterface payment page and the tokenization host; the transaction types of reversals.
+CREATE TABLE IF NOT EXISTS mVisaTransactions (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    B62 TEXT NULL,
+    versions TEXT NULL,
+    MerchantType TEXT NULL,
+    POSEntryMode TEXT NULL,
+    POSCondCode TEXT NULL,
+    AcquirerCode TEXT NULL,
+    TransactionId BIGINT NULL,
+    mVisaMerchantName TEXT NULL,
+    mVisaTerminalName TEXT NULL,
+    ConsumerPAN TEXT NULL,
+    ReferenceNumber VARCHAR(32) NULL,
+    StatusId INT NOT NULL DEFAULT 0,
+    IsShadowBalanceUpdated TINYINT(1) NOT NULL DEFAULT 0,
+    PRIMARY KEY (Id),
+    KEY IX_mVisaTransactions_TransactionId (TransactionId),
+    KEY IX_mVisaTransactions_ReferenceNumber (ReferenceNumber)
+);
+
+CREATE TABLE IF NOT EXISTS mVisaOrders (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    Amount DECIMAL(20,4) NOT NULL DEFAULT 0,
+    Date DATETIME(3) NOT NULL,
+    TerminalNodeId INT NOT NULL,
+    OrderId TEXT NULL,
+    Status INT NOT NULL DEFAULT 0,
+    mVisaTransactionId BIGINT NULL,
+    PRIMARY KEY (Id)
+);
+
+CREATE TABLE IF NOT EXISTS mVisaAdvices (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    RRN VARCHAR(32) NULL,
+    CreationDate DATETIME(3) NOT NULL,
+    PRIMARY KEY (Id),
+    KEY IX_mVisaAdvices_RRN (RRN)
+);
+
+CREATE TABLE IF NOT EXISTS TransactionsTokens (
+    TransactionsTokenId BIGINT NOT NULL AUTO_INCREMENT,
+    OriginalTrxnId BIGINT NOT NULL,
+    Token TEXT NULL,
+    CreateDate DATETIME(3) NULL,
+    PRIMARY KEY (TransactionsTokenId)
+);
+
+CREATE TABLE IF NOT EXISTS RefundTransactionDetails (
+    Id BIGINT NOT NULL AUTO_INCREMENT,
+    RefundReason TEXT NULL,
+    RefundSource INT NOT NULL DEFAULT 0,
+    RefundUserCreatorId INT NULL,
+    OriginalTxnId BIGINT NOT NULL,
+    PRIMARY KEY (Id)
+);
+
+INSERT INTO Hosts (HostRefId, HostId, HostName, ServerIp1, ServerPort1, IsSslEnabled, ConnectionTimeout, ReadTimeout,
+                   WriteTimeout, CommunicationMessageFormatId, CommuncationMessageTypeId, BankId, IsGateway)
+SELECT 510, 510, 'mVisa', '127.0.0.1', 8101, 0, 10, 90, 30, 13, 11, 1, 0
+FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM Hosts h WHERE h.HostName = 'mVisa');
+INSERT INTO ConfParameters (BankId, ParamKey, ParamValue, IsSystem, IsEncrypted, Description)
+SELECT NULL, v.ParamKey, v.ParamValue, 1, 0, v.Description
+FROM (SELECT 'P2MmVisaTcpListenerIP' AS ParamKey, '127.0.0.1' AS ParamValue, 'Address of the server that keeps the connection with the mVisa switch' AS Description
+      UNION ALL SELECT 'P2MmVisaTcpListenerPort', '8090', 'Port of the services of the server that keeps the connection with the mVisa switch'
+      UNION ALL SELECT 'PayInterfaceUrl', 'http://127.0.0.1:8103/payinterface/', 'Address of the PayInterface payment page'
+      UNION ALL SELECT 'IsUseSignalR', 'true', 'Tell the PayInterface payment page of its paid QR orders'
+      UNION ALL SELECT 'TokenizationUrl', 'http://127.0.0.1:8104/tokenization/', 'Address of the tokenization host'
+      UNION ALL SELECT 'TokenizationEnabled', 'true', 'Keep a token of the card of each mVisa payment') v
+WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey AND c.BankId IS NULL);
+INSERT IGNORE INTO TransactionTypes (TransactionTypeId, TransactionType, MessageTypeID, ProcessingCode, DisplayName, DisplayNameAr, IsRefund) VALUES
+    (39, 'mVisaP2MReversal', '420', NULL, 'mVisa P2M Reversal', 'عكس دفع mVisa', 1),
+    (1004, 'mVisaAutoReversal', '220', NULL, 'mVisa P2M Auto Reversal', 'عكس تلقائي لدفع mVisa', 1);

@@ -18,6 +18,11 @@ dotnet build "$ROOT/stubs/InvoiceCloud/InvoiceCloud.csproj" -c Release -o "$RUN/
 for stub in CardHost Mpgs AlleRio Bee; do
     dotnet build "$ROOT/stubs/$stub/$stub.csproj" -c Release -o "$RUN/stubs/$stub"
 done
+# the hosts of the mVisa P2M jobs: mVisa switch (ISO 8583 over TCP, with its control), PayInterface, tokenization,
+# a merchant's notification address
+for stub in Mvisa PayInterface Tokenization MerchantCallback; do
+    dotnet build "$ROOT/stubs/$stub/$stub.csproj" -c Release -o "$RUN/stubs/$stub"
+done
 
 pids=()
 trap 'kill "${pids[@]}" 2>/dev/null || true' EXIT
@@ -32,6 +37,10 @@ mono "$RUN/stubs/CardHost/CardHost.exe" 127.0.0.1 8100 & pids+=($!)
 mono "$RUN/stubs/Mpgs/Mpgs.exe" http://127.0.0.1:8099/ & pids+=($!)
 mono "$RUN/stubs/AlleRio/AlleRio.exe" http://127.0.0.1:8097/allerio/ & pids+=($!)
 mono "$RUN/stubs/Bee/Bee.exe" 127.0.0.1 8098 & pids+=($!)
+mono "$RUN/stubs/Mvisa/Mvisa.exe" 127.0.0.1 8101 http://127.0.0.1:8102/mvisa/ "$RUN/mvisa-journal.jsonl" & pids+=($!)
+mono "$RUN/stubs/PayInterface/PayInterface.exe" http://127.0.0.1:8103/payinterface/ S0lr4n3x-PAYINTER-s3cr3t "$RUN/payinterface-journal.jsonl" & pids+=($!)
+mono "$RUN/stubs/Tokenization/Tokenization.exe" http://127.0.0.1:8104/tokenization/ B7E151628AED2A6ABF7158809CF4F3C7 "$RUN/tokenization-journal.jsonl" & pids+=($!)
+mono "$RUN/stubs/MerchantCallback/MerchantCallback.exe" http://127.0.0.1:8105/callback/ "$RUN/merchant-callbacks.jsonl" & pids+=($!)
 
 cd "$ROOT"
 mono "$RUN/host/SOLRANEX.exe"

@@ -32,3 +32,18 @@ BEGIN
     SELECT Id;
 END$$
 DELIMITER ;
+
+-- mVisa P2M payments (027): the QR order a payment paid, the QR order of an mVisa order.
+DROP PROCEDURE IF EXISTS solranex_QROrderSelectByTransactionId;
+DROP PROCEDURE IF EXISTS solranex_QROrderSelectBymVisaOrderId;
+DELIMITER $$
+CREATE PROCEDURE solranex_QROrderSelectByTransactionId(IN TransactionId BIGINT)
+BEGIN
+    SELECT q.* FROM QROrders q WHERE q.TransactionId = TransactionId ORDER BY q.Id DESC LIMIT 1;
+END$$
+
+CREATE PROCEDURE solranex_QROrderSelectBymVisaOrderId(IN mVisaOrderId BIGINT)
+BEGIN
+    SELECT q.* FROM QROrders q WHERE q.mVisaOrderId = mVisaOrderId ORDER BY q.Id DESC LIMIT 1;
+END$$
+DELIMITER ;

@@ -17,27 +17,39 @@ END$$
 -- TrxnAmount, 0 (DR) takes it off. Refused, and the balance left as it is, when a credit would take the balance past
 -- its BalanceLimit (a limit above 0, unless ExcludeBalanceLimit): TransactionLimitStatus 7; or when a debit that
 -- CheckBalanceWithWithdrawal checks would take it below 0: TransactionLimitStatus 8 (values of
--- Common.Constants.TransactionLimitStatus).
+-- Common.Constants.TransactionLimitStatus). MethodId 0 posts at once; a transaction under way is held first (1: the
+-- amount is checked against the balance with the credits or debits already held, and held as a running credit
+-- RunningCR or debit RunningDR), then completed (2: the hold ends and its net amount, TrxnNetAmount or else the amount,
+-- is posted) or released (3: the hold ends).
 CREATE PROCEDURE solranex_UpdateShadowBalance(IN MerchantRefId INT, IN TrxnAmount DECIMAL(20,4), IN TrxnAction INT,
-    IN CheckBalanceWithWithdrawal TINYINT(1), IN ExcludeBalanceLimit TINYINT(1))
+    IN CheckBalanceWithWithdrawal TINYINT(1), IN ExcludeBalanceLimit TINYINT(1), IN MethodId INT, IN TrxnNetAmount DECIMAL(20,4))
 BEGIN
     DECLARE oldBalance DECIMAL(20,4);
     DECLARE newBalance DECIMAL(20,4);
     DECLARE balanceLimit DECIMAL(20,4);
+    DECLARE runningCR DECIMAL(20,4);
+    DECLARE runningDR DECIMAL(20,4);
+    DECLARE checkedBalance DECIMAL(20,4);
     DECLARE limitStatus INT DEFAULT 0;
+    DECLARE method INT DEFAULT IFNULL(MethodId, 0);
     INSERT INTO ShadowBalances (MerchantRefId)
     SELECT MerchantRefId FROM DUAL
     WHERE NOT EXISTS (SELECT 1 FROM ShadowBalances sb WHERE sb.MerchantRefId = MerchantRefId);
-    SELECT sb.CurrentBalance, sb.BalanceLimit INTO oldBalance, balanceLimit
+    SELECT sb.CurrentBalance, sb.BalanceLimit, sb.RunningCR, sb.RunningDR INTO oldBalance, balanceLimit, runningCR, runningDR
     FROM ShadowBalances sb WHERE sb.MerchantRefId = MerchantRefId ORDER BY sb.Id LIMIT 1 FOR UPDATE;
-    SET newBalance = oldBalance + IF(TrxnAction = 1, TrxnAmount, -TrxnAmount);
-    IF TrxnAction = 1 AND balanceLimit > 0 AND NOT IFNULL(ExcludeBalanceLimit, 0) AND newBalance > balanceLimit THEN
+    SET newBalance = oldBalance + IF(method IN (0, 2), IF(TrxnAction = 1, 1, -1) * IF(method = 2, IFNULL(TrxnNetAmount, TrxnAmount), TrxnAmount), 0);
+    SET checkedBalance = IF(method = 1, oldBalance + IF(TrxnAction = 1, runningCR + TrxnAmount, -runningDR - TrxnAmount), newBalance);
+    IF method IN (0, 1) AND TrxnAction = 1 AND balanceLimit > 0 AND NOT IFNULL(ExcludeBalanceLimit, 0) AND checkedBalance > balanceLimit THEN
         SET limitStatus = 7;
-    ELSEIF TrxnAction <> 1 AND IFNULL(CheckBalanceWithWithdrawal, 0) AND newBalance < 0 THEN
+    ELSEIF method IN (0, 1) AND TrxnAction <> 1 AND IFNULL(CheckBalanceWithWithdrawal, 0) AND checkedBalance < 0 THEN
         SET limitStatus = 8;
     END IF;
     IF limitStatus = 0 THEN
-        UPDATE ShadowBalances sb SET sb.CurrentBalance = newBalance, sb.UpdateDate = NOW(3)
+        UPDATE ShadowBalances sb
+        SET sb.CurrentBalance = newBalance,
+            sb.RunningCR = GREATEST(sb.RunningCR + IF(TrxnAction = 1, CASE method WHEN 1 THEN TrxnAmount WHEN 0 THEN 0 ELSE -TrxnAmount END, 0), 0),
+            sb.RunningDR = GREATEST(sb.RunningDR + IF(TrxnAction <> 1, CASE method WHEN 1 THEN TrxnAmount WHEN 0 THEN 0 ELSE -TrxnAmount END, 0), 0),
+            sb.UpdateDate = NOW(3)
         WHERE sb.MerchantRefId = MerchantRefId;
     END IF;
     SELECT limitStatus = 0 AS TrxnStatus, IF(limitStatus = 0, newBalance, oldBalance) AS CurrentBalance,

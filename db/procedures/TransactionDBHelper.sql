@@ -339,3 +339,20 @@ BEGIN
     ORDER BY CAST(t.STAN AS UNSIGNED) DESC LIMIT 1;
 END$$
 DELIMITER ;
+
+-- mVisa P2M payments (027): the transactions made on another (its reversals, refunds), whether a transaction was
+-- reported to its merchant.
+DROP PROCEDURE IF EXISTS solranex_TransactionSelectByOriginalTxnId;
+DROP PROCEDURE IF EXISTS solranex_UpdateTransactionReportedState;
+DELIMITER $$
+CREATE PROCEDURE solranex_TransactionSelectByOriginalTxnId(IN OriginalTxnId BIGINT)
+BEGIN
+    SELECT t.* FROM Transactions t WHERE t.OriginalTxnId = OriginalTxnId ORDER BY t.ID;
+END$$
+
+CREATE PROCEDURE solranex_UpdateTransactionReportedState(IN ID BIGINT, IN Reported INT)
+BEGIN
+    UPDATE Transactions t SET t.Reported = Reported WHERE t.ID = ID;
+    SELECT ID;
+END$$
+DELIMITER ;

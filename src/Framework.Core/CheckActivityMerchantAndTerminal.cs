@@ -5,7 +5,7 @@ namespace Framework.Core
 {
     /// <summary>
     /// Whether a merchant and its terminal may take a transaction of a channel: the merchant's terminals are active and
-    /// it is not deleted, the terminal is active, and for mVisa both take mVisa payments and the terminal's are not suspended.
+    /// it is not deleted, and for mVisa both take mVisa payments and the terminal's are not suspended.
     /// </summary>
     public class CheckActivityMerchantAndTerminal : SOLRANEXOperationBase<CheckActivityMerchantAndTerminalReq, CheckActivityMerchantAndTerminalRes>
     {
@@ -13,8 +13,7 @@ namespace Framework.Core
         {
             var merchant = requestParameter.CurrentMerchant;
             var terminal = requestParameter.CurrentTerminal;
-            bool isValid = merchant != null && terminal != null && merchant.IsTerminalsActive && !merchant.IsDeleted
-                && terminal.Status == (int)TerminalStatus.Active;
+            bool isValid = merchant != null && terminal != null && merchant.IsTerminalsActive && !merchant.IsDeleted;
             if (requestParameter.CheckForChannel == TransactionChannel.mVisa || requestParameter.CheckForChannel == TransactionChannel.mVisainapp)
                 isValid = isValid && merchant.IsmVisa && terminal.IsMVisa && !terminal.SuspendmVisa;
             responseParameter.IsValid = isValid;

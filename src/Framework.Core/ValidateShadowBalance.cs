@@ -21,8 +21,11 @@ namespace Framework.Core
         private const int Complete = 2;
         private const int Release = 3;
 
-        /// <summary>Holds the amount where the balance allows it: a debit kept above zero (with the withdrawal check), a credit within the limit.</summary>
-        public ValidateShadowBalanceRes ShadowBalanceCheckLimit(ValidateShadowBalanceReq request, bool checkBalanceWithWithdrawal = true, bool excludeBalanceLimit = false)
+        /// <summary>
+        /// Holds the amount where the balance allows it: a credit within the balance's limit, a debit kept above zero where
+        /// the withdrawal is checked (a balance may else go below zero, to be settled later).
+        /// </summary>
+        public ValidateShadowBalanceRes ShadowBalanceCheckLimit(ValidateShadowBalanceReq request, bool checkBalanceWithWithdrawal = false, bool excludeBalanceLimit = false)
         {
             UpdateShadowBalance balance = Update(request, Hold, checkBalanceWithWithdrawal, excludeBalanceLimit, null);
             var response = new ValidateShadowBalanceRes

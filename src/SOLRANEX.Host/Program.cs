@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.ServiceModel;
 using System.ServiceModel.Configuration;
@@ -53,6 +55,24 @@ namespace SOLRANEX.SelfHost
             GlobalConfiguration.Configuration.UseInMemoryStorage();
             jobServer = new BackgroundJobServer();
             SOLRANEX.BulkManager.BulkWorkerProcess.Init();
+            if (IsMVisaListenerServer())
+                SOLRANEX.mVisaManagement.MVisaManager.StartTCPListner();
+        }
+
+        /// <summary>
+        /// One server keeps the connection with the mVisa switch: the one the configuration names (P2MmVisaTcpListenerIP
+        /// and P2MmVisaTcpListenerPort), an address of this machine and the port of its services.
+        /// </summary>
+        private static bool IsMVisaListenerServer()
+        {
+            var listener = SysConfigurationManager.P2MmVisaTcpListener();
+            IPAddress address;
+            if (!IPAddress.TryParse(listener.Item1, out address)
+                || !(IPAddress.IsLoopback(address) || Dns.GetHostAddresses(Dns.GetHostName()).Contains(address)))
+                return false;
+            var services = (ServicesSection)ConfigurationManager.GetSection("system.serviceModel/services");
+            return services.Services.Cast<ServiceElement>().SelectMany(s => s.Endpoints.Cast<ServiceEndpointElement>())
+                .Any(e => e.Address != null && e.Address.IsAbsoluteUri && e.Address.Port.ToString() == listener.Item2);
         }
 
         /// <summary>

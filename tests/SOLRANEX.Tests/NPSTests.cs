@@ -25,29 +25,21 @@ namespace SOLRANEX.Tests
         {
             string journal = Path.GetTempFileName();
             SetSystemParameter("NPGListnerEnabled", "true");
-            using (var npg = NpgStandIn.Start(NpgStandIn.DefaultAddress, NpgStandIn.DefaultPort, journal))
-            {
-                try
-                {
-                    var before = service.GetNPSLoggedinStatus(WithSession(new GetNPSLoggedinStatusReq()));
-                    var login = service.NPSLogin(WithSession(new NPSLoginReq()));
-                    var after = service.GetNPSLoggedinStatus(WithSession(new GetNPSLoggedinStatusReq()));
+            // the session lasts as long as the program: so does its switch here
+            var npg = NpgStandIn.Start(NpgStandIn.DefaultAddress, NpgStandIn.DefaultPort, journal);
 
-                    Assert.False(before.IsLoggedIn);
-                    Assert.Equal(SuccessEnum.Success, login.Success);
-                    Assert.True(after.IsConnected);
-                    Assert.True(after.IsLoggedIn);
-                    Assert.Equal(1, npg.SignedOn);
-                    var signOn = JObject.Parse(File.ReadAllLines(journal).First());
-                    Assert.Equal("1804", (string)signOn["Type"]);
-                    Assert.Equal("801", (string)signOn["Fields"]["24"]);
-                }
-                finally
-                {
-                    // the session outlives this switch: it is told to rest rather than call a switch that is gone
-                    SetSystemParameter("NPGListnerEnabled", "false");
-                }
-            }
+            var before = service.GetNPSLoggedinStatus(WithSession(new GetNPSLoggedinStatusReq()));
+            var login = service.NPSLogin(WithSession(new NPSLoginReq()));
+            var after = service.GetNPSLoggedinStatus(WithSession(new GetNPSLoggedinStatusReq()));
+
+            Assert.False(before.IsLoggedIn);
+            Assert.Equal(SuccessEnum.Success, login.Success);
+            Assert.True(after.IsConnected);
+            Assert.True(after.IsLoggedIn);
+            Assert.Equal(1, npg.SignedOn);
+            var signOn = JObject.Parse(File.ReadAllLines(journal).First());
+            Assert.Equal("1804", (string)signOn["Type"]);
+            Assert.Equal("801", (string)signOn["Fields"]["24"]);
         }
     }
 }

@@ -104,12 +104,12 @@ namespace SOLRANEX.HostsCommunicatorEngine
         }
 
         /// <summary>
-        /// The next message the switch sends, read on a worker thread (a read waits at most the host's read timeout; the
-        /// echoes keep the switch talking); a session that ends is closed, to be opened and signed on again.
+        /// The next message the switch sends, read on a thread of its own (a read waits at most the host's read timeout;
+        /// the echoes keep the switch talking); a session that ends is closed, to be opened and signed on again.
         /// </summary>
         public Task<List<IsoMessage>> ReadMessageAsync(CancellationToken cancellationToken)
         {
-            return Task.Run(() =>
+            return Task.Factory.StartNew(() =>
             {
                 try
                 {
@@ -124,7 +124,7 @@ namespace SOLRANEX.HostsCommunicatorEngine
                     IsLoggedIn = false;
                     throw;
                 }
-            }, cancellationToken);
+            }, cancellationToken, TaskCreationOptions.LongRunning, TaskScheduler.Default);
         }
 
         /// <summary>Answers the switch's network management requests; its sign-off is answered once no request waits.</summary>

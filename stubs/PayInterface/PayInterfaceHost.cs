@@ -1,9 +1,8 @@
 // Stands in for the PayInterface payment page: serves POST <prefix>CheckStatus over HTTP, the middleware's word that a QR
 // order the page shows was paid. A request signed with the key given at start (hmac: HMAC-SHA256 over OrderKey and
-// TxnDateTime, sorted, as name=value&...) is taken: the order is marked checked (the page would tell its customer) and
-// answered Success; an unsigned or wrongly signed one is refused. Each request becomes one JSON line in the journal.
+// TxnDateTime, sorted, as name=value&...) is answered Success (the page would tell its customer that the order was paid);
+// an unsigned or wrongly signed one is refused. Each request becomes one JSON line in the journal.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Security.Cryptography;
@@ -20,7 +19,6 @@ namespace Stubs.PayInterface
         public const string DefaultSecretKey = "S0lr4n3x-PAYINTER-s3cr3t";
 
         private readonly HttpListener listener = new HttpListener();
-        private readonly HashSet<string> checkedOrders = new HashSet<string>();
         private readonly string secretKey;
         private readonly string journalFile;
         private Thread acceptThread;
@@ -36,13 +34,6 @@ namespace Stubs.PayInterface
         }
 
         public string Prefix { get; }
-
-        /// <summary>Whether the middleware told the page that the order was paid.</summary>
-        public bool IsChecked(string orderKey)
-        {
-            lock (checkedOrders)
-                return checkedOrders.Contains(orderKey);
-        }
 
         public static PayInterfaceHost Start(string prefix, string secretKey, string journalFile)
         {
@@ -123,8 +114,6 @@ namespace Stubs.PayInterface
                 expected = BitConverter.ToString(hmac.ComputeHash(Encoding.UTF8.GetBytes("OrderKey=" + orderKey + "&TxnDateTime=" + time))).Replace("-", string.Empty);
             if (string.IsNullOrEmpty(orderKey) || !string.Equals(expected, (string)request["hmac"], StringComparison.OrdinalIgnoreCase))
                 return new { Success = false, Message = "Invalid hmac." };
-            lock (checkedOrders)
-                checkedOrders.Add(orderKey);
             return new { Success = true, Message = "Order " + orderKey + " checked." };
         }
     }

@@ -71,12 +71,12 @@ namespace SOLRANEX.HostsCommunicatorEngine
         }
 
         /// <summary>
-        /// The next message the switch sends, read on a worker thread (a read waits at most the host's read timeout; the
-        /// echoes keep the switch talking); a session that ends is closed, to be opened and signed on again.
+        /// The next message the switch sends, read on a thread of its own (a read waits at most the host's read timeout;
+        /// the echoes keep the switch talking); a session that ends is closed, to be opened and signed on again.
         /// </summary>
         public Task<List<IsoMessage>> ReadMessageAsync(CancellationToken cancellationToken)
         {
-            return Task.Run(() =>
+            return Task.Factory.StartNew(() =>
             {
                 try
                 {
@@ -89,7 +89,7 @@ namespace SOLRANEX.HostsCommunicatorEngine
                     Disconnect();
                     throw;
                 }
-            }, cancellationToken);
+            }, cancellationToken, TaskCreationOptions.LongRunning, TaskScheduler.Default);
         }
 
         /// <summary>

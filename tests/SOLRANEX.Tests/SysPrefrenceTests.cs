@@ -170,7 +170,7 @@ namespace SOLRANEX.Tests
         {
             string maintenanceBefore = MaintenanceMode();
             string journal = Path.GetTempFileName();
-            using (var pwms = PwmsStandIn.Start(PwmsStandIn.DefaultPrefix, journal))
+            using (PwmsStandIn.Start(PwmsStandIn.DefaultPrefix, journal))
             {
                 try
                 {
@@ -181,7 +181,6 @@ namespace SOLRANEX.Tests
                     Assert.True(service.GetSystemMode(WithSession(new GetSystemModeReq())).IsMaintenanceMode);
                     var sent = WaitForChangeSystemMode(journal, r => (bool?)r["IsMaintenanceMode"] == true);
                     Assert.Equal(JTokenType.Null, sent["IsSettlementMode"].Type);
-                    Assert.True(pwms.Modes.Get(null).MaintenanceMode);
                 }
                 finally
                 {

@@ -2080,6 +2080,7 @@ CREATE TABLE IF NOT EXISTS QROrders (
 
 INSERT IGNORE INTO ConfigurationProfiles (Id, CreatedDate, ConfigurationVersion, VersionMd5, CompressedVersionMd5)
 VALUES (1, NOW(3), '1', NULL, NULL);
+INSERT IGNORE INTO TerminalTemplates (Id, TemplateName, ConfigurationProfile_Id, BankId) VALUES (1, 'Default', 1, 1);
 INSERT INTO Hosts (HostRefId, HostId, HostName, ServerIp1, ServerPort1, IsSslEnabled, ConnectionTimeout, ReadTimeout,
                    WriteTimeout, CommunicationMessageFormatId, CommuncationMessageTypeId, BankId, IsGateway)
 SELECT v.HostRefId, v.HostId, v.HostName, '127.0.0.1', v.ServerPort1, 0, 10, 30, 30, v.FormatId, v.TypeId, 1, v.IsGateway

@@ -20,8 +20,8 @@ namespace SOLRANEX.TerminalManagement
 
     /// <summary>
     /// Saves the valid rows of a checked bulk terminal file: each becomes an active terminal of the bank, with a new
-    /// terminal id, assigned to the merchant of its acquiring id; each row keeps what became of it, and the file and
-    /// its queued bulk action how the whole went.
+    /// terminal id and the configuration profile of its template, assigned to the merchant of its acquiring id; each
+    /// row keeps what became of it, and the file and its queued bulk action how the whole went.
     /// </summary>
     public class SaveBulkTerminal<T, R> : TransformOperationBase<T, R>
         where T : SaveBulkTerminalReq, new()
@@ -94,8 +94,9 @@ namespace SOLRANEX.TerminalManagement
         {
             var merchant = MerchantDBHelper.GetMerchantByAcquirerId(row.MerchantAcquiringID, master.BankId);
             var terminalType = TerminalTypeDBHelper.GetTerminalType(row.TerminalType, null);
-            if (merchant == null || terminalType == null)
-                throw new SOLRANEXBusinessException("The merchant or the terminal type of the row no longer exists.");
+            var template = TerminalTemplateDBHelper.CheckTerminalTemplateName(master.BankId, row.TemplateName);
+            if (merchant == null || terminalType == null || template == null)
+                throw new SOLRANEXBusinessException("The merchant, the terminal type or the template of the row no longer exists.");
 
             decimal terminalId = new NewTerminalId { IsBackgroundTask = true, AllowAnonymous = true }.ExecuteOperation(new NewTerminalIdReq()).Maxvalue;
             try
@@ -106,6 +107,8 @@ namespace SOLRANEX.TerminalManagement
                     Name = row.TerminalName,
                     BankId = master.BankId,
                     TerminalTypeId = terminalType.Id,
+                    ConfigurationProfile_Id = template.ConfigurationProfile_Id,
+                    TerminalTemplateId = template.Id,
                     Status = (int)TerminalStatus.Active,
                     DeployDate = DateTime.Now,
                     IsCard = IsTrue(row.CardEnabled),

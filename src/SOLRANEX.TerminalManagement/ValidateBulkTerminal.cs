@@ -170,6 +170,7 @@ namespace SOLRANEX.TerminalManagement
             bool flag;
 
             check(string.IsNullOrWhiteSpace(row.TerminalType) || TerminalTypeDBHelper.GetTerminalType(row.TerminalType, null) == null, "Terminal Type is not valid.");
+            check(string.IsNullOrWhiteSpace(row.TemplateName) || TerminalTemplateDBHelper.CheckTerminalTemplateName(bankId, row.TemplateName) == null, "Template Name is not valid.");
             check(string.IsNullOrWhiteSpace(row.MerchantAcquiringID) || MerchantDBHelper.GetMerchantByAcquirerId(row.MerchantAcquiringID, bankId) == null, "Merchant Acquiring ID is not valid.");
             check(string.IsNullOrWhiteSpace(row.TerminalName), "Terminal Name is required.");
             check(!string.IsNullOrWhiteSpace(row.TerminalName)

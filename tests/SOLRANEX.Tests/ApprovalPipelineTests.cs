@@ -8,6 +8,7 @@ using System.Threading;
 using Common.Constants;
 using Common.DbPropertyLayer;
 using Common.Message.ApprovalPipelineMessages;
+using Common.Message.CubeMessages;
 using Common.Message.MerchantMessages;
 using Common.Message.TerminalMessages;
 using Common.Message.TransactionMessages;
@@ -16,8 +17,8 @@ using Framework.Definitions;
 using Framework.Definitions.Transform;
 using Framework.Manager;
 using SOLRANEX.DBHelper;
+using SOLRANEX.Services.Cube;
 using SOLRANEX.Services.Transform;
-using SOLRANEX.TerminalManagement;
 using SOLRANEX.Utilities;
 using Xunit;
 using static SOLRANEX.Tests.TestDatabase;
@@ -400,7 +401,7 @@ namespace SOLRANEX.Tests
         }
 
         [Fact]
-        public void ABulkTerminalFileWithOneBadRowSavesTheGoodRows()
+        public void ABulkTerminalFileWithOneBadRowSavesTheGoodRowsOnTheirTemplatesProfileAndTheirUsersLogIn()
         {
             string acquirerId = Unique("ACQ");
             int nodeId;
@@ -408,15 +409,15 @@ namespace SOLRANEX.Tests
             string good1 = Unique("Bulk terminal "), good2 = Unique("Bulk terminal ");
             var rows = new[]
             {
-                new Dictionary<string, object> { { "TerminalType", "POS" }, { "MerchantAcquiringID", acquirerId }, { "TerminalName", good1 }, { "CardEnabled", "true" } },
-                new Dictionary<string, object> { { "TerminalType", "Toaster" }, { "MerchantAcquiringID", acquirerId }, { "TerminalName", Unique("Bad terminal ") } },
-                new Dictionary<string, object> { { "TerminalType", "MiniPOS" }, { "MerchantAcquiringID", acquirerId }, { "TerminalName", good2 } }
+                new Dictionary<string, object> { { "TerminalType", "POS" }, { "MerchantAcquiringID", acquirerId }, { "TerminalName", good1 }, { "CardEnabled", "true" }, { "TemplateName", "Default" } },
+                new Dictionary<string, object> { { "TerminalType", "POS" }, { "MerchantAcquiringID", acquirerId }, { "TerminalName", Unique("Bad terminal ") }, { "TemplateName", "No such template" } },
+                new Dictionary<string, object> { { "TerminalType", "MiniPOS" }, { "MerchantAcquiringID", acquirerId }, { "TerminalName", good2 }, { "TemplateName", "Default" } }
             };
             var serializer = new DataContractJsonSerializer(typeof(List<Dictionary<string, object>>));
             var json = new MemoryStream();
             serializer.WriteObject(json, rows.ToList());
 
-            var queued = new ValidateBulkTerminal().ExecuteOperation(WithSession(new ValidateBulkTerminalReq
+            var queued = new TerminalManagementService().ValidateBulkTerminal(WithSession(new ValidateBulkTerminalReq
             {
                 IsFromPortal = true, FileName = "terminals.csv", FilePath = "terminals.csv", BankId = 1, TerminalCount = 3,
                 Terminals = Encoding.UTF8.GetString(json.ToArray())
@@ -425,11 +426,17 @@ namespace SOLRANEX.Tests
             Assert.Equal(SuccessEnum.Success, queued.Success);
             WaitFor(() => Scalar<int?>("SELECT Status FROM BulkTerminalMasters WHERE Id = @id", new { id = queued.TicketId }) == (int)BulkMerchantMasterStatus.SavedWithFailures,
                 "the bulk worker's save of the file", 100);
-            var saved = Scalar<int>("SELECT COUNT(*) FROM Terminals t JOIN TerminalMerchants tm ON tm.NodeId = t.NodeId WHERE tm.MerchantRefId = @id AND t.BulkTerminalMasterId = @master AND t.Name IN (@good1, @good2)",
-                new { id = merchant.MerchantRefId, master = queued.TicketId, good1, good2 });
+            var saved = Scalar<int>("SELECT COUNT(*) FROM Terminals t JOIN TerminalMerchants tm ON tm.NodeId = t.NodeId WHERE tm.MerchantRefId = @id AND t.BulkTerminalMasterId = @master " +
+                "AND t.Name IN (@good1, @good2) AND t.Status = @active AND t.ConfigurationProfile_Id = 1", new { id = merchant.MerchantRefId, master = queued.TicketId, good1, good2, active = (int)TerminalStatus.Active });
             Assert.Equal(2, saved);
-            Assert.Equal("Terminal Type is not valid.", Scalar<string>("SELECT ValidationMessage FROM BulkTerminalDetails WHERE BulkTerminalMasterId = @id AND RowNum = 2", new { id = queued.TicketId }));
+            Assert.Equal("Template Name is not valid.", Scalar<string>("SELECT ValidationMessage FROM BulkTerminalDetails WHERE BulkTerminalMasterId = @id AND RowNum = 2", new { id = queued.TicketId }));
             Assert.Equal((int)BulkActionsStatus.SuccessWithRollBacks, Scalar<int>("SELECT StatusId FROM BulkActions WHERE BulkTerminalMasterId = @id", new { id = queued.TicketId }));
+
+            int posNodeId = Scalar<int>("SELECT NodeId FROM Terminals WHERE Name = @good1", new { good1 });
+            var pos = (merchant.MerchantId, merchant.MerchantRefId, posNodeId, Scalar<decimal>("SELECT TerminalId FROM Terminals WHERE NodeId = @posNodeId", new { posNodeId }));
+            int user = CubeTerminalTests.NewTerminalUser(pos, "Pos@12345");
+            var login = new CubeService().Login(new TerminalLoginModel { nodeID = posNodeId.ToString(), UserId = user, Password = "Pos@12345", ConfigVer = "1" });
+            Assert.Equal("00", login.RespCode);
         }
     }
 }

@@ -70,7 +70,7 @@ namespace SOLRANEX.Tests
         }
 
         /// <summary>Registers the terminal's user (its user name the terminal id) with a password; returns the user name.</summary>
-        private static int NewTerminalUser((decimal MerchantId, int MerchantRefId, int NodeId, decimal TerminalId) pos, string password)
+        public static int NewTerminalUser((decimal MerchantId, int MerchantRefId, int NodeId, decimal TerminalId) pos, string password)
         {
             var registered = new SOLRANEX.UserManagement.RegisterUser { IsBackgroundTask = true }.ExecuteOperation(new RegisterUserReq
             {

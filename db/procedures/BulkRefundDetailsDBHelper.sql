@@ -11,13 +11,24 @@ DELIMITER ;
 
 DROP PROCEDURE IF EXISTS solranex_BulkRefundDetailsUpdate;
 DELIMITER $$
-CREATE PROCEDURE solranex_BulkRefundDetailsUpdate(IN Id BIGINT, IN Status TEXT, IN Message TEXT, IN UpdateDate DATETIME(3))
+CREATE PROCEDURE solranex_BulkRefundDetailsUpdate(IN Id BIGINT, IN Status TEXT, IN Message TEXT, IN UpdateDate DATETIME(3), IN ExternalTxnId TEXT)
 BEGIN
     UPDATE BulkRefundDetails t
     SET t.Status = Status,
         t.Message = Message,
-        t.UpdateDate = UpdateDate
+        t.UpdateDate = UpdateDate,
+        t.ExternalTxnId = ExternalTxnId
     WHERE t.Id = Id;
     SELECT Id;
+END$$
+DELIMITER ;
+
+DROP PROCEDURE IF EXISTS solranex_BulkRefundDetailsSelect;
+DELIMITER $$
+CREATE PROCEDURE solranex_BulkRefundDetailsSelect(IN Id BIGINT, IN BulkRefundMasterId BIGINT)
+BEGIN
+    SELECT d.* FROM BulkRefundDetails d
+    WHERE (IFNULL(Id, 0) = 0 OR d.Id = Id) AND (BulkRefundMasterId IS NULL OR d.BulkRefundMasterId = BulkRefundMasterId)
+    ORDER BY d.RowNum, d.Id;
 END$$
 DELIMITER ;

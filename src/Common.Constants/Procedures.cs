@@ -657,6 +657,7 @@ namespace Common.Constants
         public const string solranex_BulkMerchantDetailsSelect = "solranex_BulkMerchantDetailsSelect";
         public const string solranex_BulkMerchantDetailsUpdate = "solranex_BulkMerchantDetailsUpdate";
         public const string solranex_BulkRefundDetailsInsert = "solranex_BulkRefundDetailsInsert";
+        public const string solranex_BulkRefundDetailsSelect = "solranex_BulkRefundDetailsSelect";
         public const string solranex_BulkRefundDetailsUpdate = "solranex_BulkRefundDetailsUpdate";
         public const string solranex_BulkRefundMasterInsert = "solranex_BulkRefundMasterInsert";
         public const string solranex_BulkRefundMasterSelect = "solranex_BulkRefundMasterSelect";

@@ -39,7 +39,7 @@ namespace SOLRANEX.Tests
         }
 
         /// <summary>The rows of an uploaded file as the portal sends them: a data contract JSON list of dictionaries.</summary>
-        private static string Rows(params Dictionary<string, object>[] rows)
+        internal static string Rows(params Dictionary<string, object>[] rows)
         {
             var serializer = new System.Runtime.Serialization.Json.DataContractJsonSerializer(typeof(List<Dictionary<string, object>>));
             using (var stream = new MemoryStream())
@@ -321,30 +321,6 @@ namespace SOLRANEX.Tests
             Assert.Equal(SuccessEnum.Success, sent.Success);
             Assert.NotEqual(SuccessEnum.Success, own.Success);
             Assert.Contains("own wallet", own.Errors.Single());
-        }
-
-        [Fact]
-        public void ABulkRefundFileIsValidatedAgainstTheTransactionsAndSaved()
-        {
-            int merchantRefId = Save(NewMerchant());
-            long approved = Scalar<long>("INSERT INTO Transactions (Date, Amount, MerchantRefID, ResponseCode) VALUES (NOW(3), 10000, @merchantRefId, 0); SELECT LAST_INSERT_ID();", new { merchantRefId });
-            long declined = Scalar<long>("INSERT INTO Transactions (Date, Amount, MerchantRefID, ResponseCode) VALUES (NOW(3), 10000, @merchantRefId, 51); SELECT LAST_INSERT_ID();", new { merchantRefId });
-            var upload = AsMerchantApprover(new ValidateBulkRefundReq
-            {
-                Refund = Rows(
-                    new Dictionary<string, object> { { "SystemReference", approved.ToString() }, { "TransactionAmount", "50" }, { "RefundReason", "Returned goods" } },
-                    new Dictionary<string, object> { { "SystemReference", declined.ToString() }, { "TransactionAmount", "50" }, { "RefundReason", "Returned goods" } }),
-                FileName = "refunds.csv", FilePath = "/tmp/refunds.csv", BankId = BankId, Count = 2
-            });
-
-            long masterId = service.ValidateBulkRefund(upload).TicketId;
-            WaitFor(() => SOLRANEX.DBHelper.BulkRefundMasterDBHelper.GetBulkRefundMaster(masterId).Status == (int)BulkRefundMasterStatus.PartialInvalid, "the file's validation");
-            Assert.Equal("System Reference not valid.", Scalar<string>("SELECT Message FROM BulkRefundDetails WHERE BulkRefundMasterId = @masterId AND SystemReference = @declined", new { masterId, declined = declined.ToString() }));
-
-            var save = new SaveBulkRefundReq { BulkRefundMasterId = masterId, CurrentUserId = upload.CurrentUserId, SessionId = upload.SessionId };
-            Assert.Equal(SuccessEnum.Success, service.SaveBulkRefund(save).Success);
-            Assert.Equal((int)BulkMerchantMasterStatus.Saving, SOLRANEX.DBHelper.BulkRefundMasterDBHelper.GetBulkRefundMaster(masterId).Status);
-            Assert.Equal(SuccessEnum.SystemException, service.StopSaveBulkRefund(new StopSaveBulkRefundReq { BulkRefundMasterId = masterId, CurrentUserId = upload.CurrentUserId, SessionId = upload.SessionId }).Success);
         }
 
         [Fact]

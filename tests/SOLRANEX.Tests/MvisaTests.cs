@@ -6,6 +6,7 @@ using System.Threading;
 using Common.Constants;
 using Common.DbPropertyLayer;
 using Common.Message.CubeMessages.PWMS;
+using Common.Message.MerchantMessages;
 using Common.Message.mVisaMessages;
 using Framework.Definitions;
 using SOLRANEX.DBHelper;
@@ -213,6 +214,36 @@ namespace SOLRANEX.Tests
             Assert.Equal(9850m - 3940m, Balance(merchant.MerchantRefId));
             Assert.Equal(SuccessEnum.BusinessError, beyond.Success);
             Assert.Contains(TransactionDBHelper.GetTransactionByOriginalTxnId(payment.ID), t => t.ResponseCode == 13);
+        }
+
+        [Fact]
+        public void ABulkRefundFileRefundsItsPaymentsThroughTheSwitchAndKeepsTheRefusalOfOneBeyondItsPayment()
+        {
+            var merchant = NewMvisaMerchant();
+            string card = "4" + new Random().Next(100000000, 999999999).ToString() + "123456";
+            var paid = PaymentOf(mvisa.SendPayment(merchant.Pan, 10000, "818", card, "Omar Payer"));
+            var beyond = PaymentOf(mvisa.SendPayment(merchant.Pan, 5000, "818", card, "Omar Payer"));
+            var service = new MerchantManagementService();
+            var upload = AsMerchantApprover(new ValidateBulkRefundReq
+            {
+                Refund = Rows(
+                    new Dictionary<string, object> { { "SystemReference", paid.ID.ToString() }, { "TransactionAmount", "40" }, { "RefundReason", "Returned goods" } },
+                    new Dictionary<string, object> { { "SystemReference", beyond.ID.ToString() }, { "TransactionAmount", "60" }, { "RefundReason", "Returned goods" } }),
+                FileName = "refunds.csv", FilePath = "/tmp/refunds.csv", BankId = 1, Count = 2
+            });
+
+            long masterId = service.ValidateBulkRefund(upload).TicketId;
+            WaitFor(() => BulkRefundMasterDBHelper.GetBulkRefundMaster(masterId).Status == (int)BulkRefundMasterStatus.Valid, "the file's validation");
+            var save = service.SaveBulkRefund(new SaveBulkRefundReq { BulkRefundMasterId = masterId, CurrentUserId = upload.CurrentUserId, SessionId = upload.SessionId });
+
+            Assert.Equal(SuccessEnum.Success, save.Success);
+            WaitFor(() => BulkRefundMasterDBHelper.GetBulkRefundMaster(masterId).Status == (int)BulkMerchantMasterStatus.SavedWithFailures, "the file's refunds");
+            var refund = TransactionDBHelper.GetTransactionByOriginalTxnId(paid.ID).Single();
+            Assert.Equal(TransactionType.Refund, refund.TxnTypeId);
+            Assert.Equal(refund.ExternalReceiptNo, Scalar<string>("SELECT ExternalTxnId FROM BulkRefundDetails WHERE BulkRefundMasterId = @masterId AND RowNum = 1", new { masterId }));
+            Assert.Equal(1, File.ReadAllLines(journal).Count(l => l.Contains("\"3\":\"280000\"") && l.Contains("\"Direction\":\"in\"") && l.Contains(card)));
+            Assert.Equal(MwServerConstants.InvalidTransactionRefundAmount, Scalar<string>("SELECT Message FROM BulkRefundDetails WHERE BulkRefundMasterId = @masterId AND RowNum = 2", new { masterId }));
+            Assert.Empty(TransactionDBHelper.GetTransactionByOriginalTxnId(beyond.ID));
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using Common.DbPropertyLayer;
 using System;
+using System.Collections.Generic;
 
 namespace SOLRANEX.DBHelper
 {
@@ -61,6 +62,18 @@ namespace SOLRANEX.DBHelper
             return returnValue;
         }
 
+        /// <summary>
+        /// the rows of a bulk refund file, or one row by its id
+        /// </summary>
+        public static List<BulkRefundDetails> GetBulkRefundDetails(long? id, long? bulkRefundMasterId)
+        {
+            DynamicParameters p = new DynamicParameters();
+            p.Add(Id, id);
+            p.Add(BulkRefundMasterId, bulkRefundMasterId);
+
+            return DataAccessDapper.SelectList<BulkRefundDetails>(true, Procedures.solranex_BulkRefundDetailsSelect.ToString(), p);
+        }
+
         #region Private Methods
         /// <summary>
         /// to wrape the updating recorde
@@ -73,6 +86,7 @@ namespace SOLRANEX.DBHelper
             DynamicParameters.Add(Status, objectModel.Status);
             DynamicParameters.Add(Message, objectModel.Message);
             DynamicParameters.Add(UpdateDate, objectModel.UpdateDate);
+            DynamicParameters.Add(ExternalTxnId, objectModel.ExternalTxnId);
 
             return DynamicParameters;
         }

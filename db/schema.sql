@@ -1207,6 +1207,10 @@ WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey A
 -- and menu, approval rights, and the configuration parameters of the login.
 INSERT IGNORE INTO Banks (Id, Code, Name, IsActive, InsertionDate) VALUES (1, 'SLX', 'SOLRANEX Bank', 1, NOW(3));
 INSERT IGNORE INTO BankConfigurations (Id, BankId, InsertionDate) VALUES (1, 1, NOW(3));
+-- The AlleRio aggregator merchant of the first bank (appSetting MerchantId): the aggregator of the sub-merchants that
+-- the merchant app's public registration holds for approval.
+INSERT IGNORE INTO Merchants (MerchantRefId, MerchantId, MerchantName, BankId, IsAggregator, IsAlleRioEnabled, IsTerminalsActive, CreationDate)
+    VALUES (1, 100000001, 'AlleRio', 1, 1, 1, 1, NOW(3));
 INSERT IGNORE INTO UserProfiles (UserId, UserName, FullName, Email, Phone, BankId, Status, UserType, NotificationMethod, ForceChangePassword)
     VALUES (1, 'admin', 'Portal Administrator', 'admin@solranex.local', '01000000001', 1, 1, 'BankAdminUser', 1, 0);
 INSERT IGNORE INTO webpages_Membership (UserId, CreateDate, IsConfirmed, PasswordFailuresSinceLastSuccess, Password, PasswordChangedDate, PasswordSalt)
@@ -1934,7 +1938,7 @@ CREATE TABLE IF NOT EXISTS TerminalMerchantBatches (
     Id BIGINT NOT NULL AUTO_INCREMENT,
     NodeId INT NULL,
     MerchantRefId INT NULL,
-    BatchId DECIMAL(20,4) NULL,
+    BatchId DECIMAL(20,0) NULL,
     Status INT NULL,
     OpenDate DATETIME(3) NULL,
     CloseDate DATETIME(3) NULL,

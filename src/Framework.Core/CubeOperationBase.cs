@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Common.DbPropertyLayer;
-using Common.Exceptions;
 using Framework.Definitions.Cube;
 using Framework.Manager;
 using Newtonsoft.Json;
@@ -12,7 +11,8 @@ namespace Framework.Core
 {
     /// <summary>
     /// Base of the terminal operations: each keeps the messages it exchanged (internal with the terminal, external
-    /// with a host) and saves them with the exceptions it met as one communication log.
+    /// with a host) and saves them with the exceptions it met as one communication log; a failed operation answers the
+    /// response it filled, as the portal's do.
     /// </summary>
     public abstract class CubeOperationBase<T, R> : SOLRANEXOperationBase<T, R>
         where T : CubeRequestBase, new()
@@ -87,7 +87,7 @@ namespace Framework.Core
         {
             ListExceptionDetails.Add(new ExceptionDetails(ex));
             SaveCommunicationLogsAndExceptionLogs(FillCommunicationLogObj(requestParameter), out long communicationLogId);
-            return ex is SOLRANEXException;
+            return true;
         }
     }
 }

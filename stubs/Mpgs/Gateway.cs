@@ -28,7 +28,8 @@ namespace Stubs.Mpgs
             this.cardLimit = cardLimit;
         }
 
-        /// <summary>The answer to an API request; <paramref name="id"/> is the 3-D Secure id of its address, if any.</summary>
+        /// <summary>The answer to an API request; <paramref name="id"/> is the 3-D Secure id of its address, if any (a PaRes is
+        /// processed at the 3-D Secure id it was given for).</summary>
         public JObject Handle(JObject request, string id)
         {
             lock (sessions)
@@ -42,7 +43,7 @@ namespace Stubs.Mpgs
                     case "CHECK_3DS_ENROLLMENT":
                         return CheckEnrollment(request, id);
                     case "PROCESS_ACS_RESULT":
-                        return ProcessAcsResult(request);
+                        return ProcessAcsResult(request, id);
                     case "PAY":
                     case "AUTHORIZE":
                         return Pay(request);
@@ -97,7 +98,7 @@ namespace Stubs.Mpgs
             };
         }
 
-        private JObject ProcessAcsResult(JObject request)
+        private JObject ProcessAcsResult(JObject request, string secureId)
         {
             string paRes = (string)request.SelectToken("3DSecure.paRes");
             string id;
@@ -109,7 +110,7 @@ namespace Stubs.Mpgs
             {
                 return Error("INVALID_REQUEST", "invalid paRes");
             }
-            if (!enrolled.ContainsKey(id))
+            if (!enrolled.ContainsKey(id) || id != secureId)
                 return Error("INVALID_REQUEST", "unknown 3-D Secure id");
 
             bool ok = authenticated.Contains(id);

@@ -1,7 +1,10 @@
 // Stands in for the MPGS gateway: listens over HTTP. The REST API is under api/rest/version/{v}/merchant/{merchant}/
-// (Basic authentication: user merchant.{merchant}, the password given at start), its request a JSON body; the ACS
+// (Basic authentication: user merchant.{merchant}, the password given at start), its request a JSON body; each operation
+// is answered at its own address, others refused: POST session (checkout sessions), PUT 3DSecureId/{id} (enrolment
+// checks), POST 3DSecureId/{id} (PaRes processing), PUT order/{order}/transaction/{transaction} (payments). The ACS
 // is at acs/{3-D Secure id} and answers PaRes=...&MD=... (form encoded).
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -19,7 +22,9 @@ namespace Stubs.Mpgs
         /// <summary>The total that payments of one card may reach, in the currency's unit.</summary>
         public const decimal DefaultCardLimit = 10000m;
 
-        private static readonly Regex ApiPath = new Regex(@"/api/rest/version/[^/]+/merchant/([^/]+)/(?:3DSecureId/([^/]+))?");
+        private static readonly Regex ApiPath = new Regex(@"/api/rest/version/[^/]+/merchant/([^/]+)/(.*)$");
+        private static readonly Regex SecureIdPath = new Regex(@"^3DSecureId/([^/]+)$");
+        private static readonly Regex TransactionPath = new Regex(@"^order/[^/]+/transaction/[^/]+$");
         private readonly HttpListener listener = new HttpListener();
         private readonly string password;
         private Thread acceptThread;
@@ -34,6 +39,9 @@ namespace Stubs.Mpgs
         }
 
         public Gateway Gateway { get; }
+
+        /// <summary>The API requests answered, as "METHOD path".</summary>
+        public ConcurrentQueue<string> Answered { get; } = new ConcurrentQueue<string>();
 
         public static MpgsHost Start(string prefix = DefaultPrefix, string password = DefaultPassword, decimal cardLimit = DefaultCardLimit)
         {
@@ -98,7 +106,17 @@ namespace Stubs.Mpgs
                     else
                     {
                         var request = string.IsNullOrWhiteSpace(body) ? new JObject() : JObject.Parse(body);
-                        answer = Gateway.Handle(request, api.Groups[2].Success ? api.Groups[2].Value : null).ToString(Formatting.None);
+                        string id, operation = (string)request["apiOperation"];
+                        if (Array.IndexOf(OperationsAt(context.Request.HttpMethod, api.Groups[2].Value, out id), operation) < 0)
+                        {
+                            status = 400;
+                            answer = "{\"result\":\"ERROR\",\"error\":{\"cause\":\"INVALID_REQUEST\",\"explanation\":\"apiOperation " + operation + " is not allowed at this address\"}}";
+                        }
+                        else
+                        {
+                            answer = Gateway.Handle(request, id).ToString(Formatting.None);
+                            Answered.Enqueue(context.Request.HttpMethod + " " + path);
+                        }
                     }
                 }
                 else if (acs >= 0)
@@ -131,6 +149,18 @@ namespace Stubs.Mpgs
             {
                 try { response.Close(); } catch (Exception) { }
             }
+        }
+
+        /// <summary>The operations an API address takes with a method; <paramref name="id"/> is its 3-D Secure id, if any.</summary>
+        private static string[] OperationsAt(string method, string resource, out string id)
+        {
+            Match secureId = SecureIdPath.Match(resource);
+            id = secureId.Success ? secureId.Groups[1].Value : null;
+            if (method == "POST")
+                return resource == "session" ? new[] { "CREATE_CHECKOUT_SESSION" } : secureId.Success ? new[] { "PROCESS_ACS_RESULT" } : new string[0];
+            if (method == "PUT")
+                return secureId.Success ? new[] { "CHECK_3DS_ENROLLMENT" } : TransactionPath.IsMatch(resource) ? new[] { "PAY", "AUTHORIZE" } : new string[0];
+            return new string[0];
         }
 
         private bool Authorized(HttpListenerRequest request, string merchant)

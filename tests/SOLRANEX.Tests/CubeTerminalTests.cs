@@ -204,6 +204,7 @@ namespace SOLRANEX.Tests
 
             var login = service.Login(new TerminalLoginModel { nodeID = pos.NodeId.ToString(), UserId = user, Password = "Pos@12345", ConfigVer = "1" });
             var wrong = service.Login(new TerminalLoginModel { nodeID = pos.NodeId.ToString(), UserId = user, Password = "wrong", ConfigVer = "1" });
+            var again = service.Login(new TerminalLoginModel { nodeID = pos.NodeId.ToString(), UserId = user, Password = "Pos@12345", ConfigVer = "1" });
 
             Assert.Equal("00", login.RespCode);
             var merchant = Assert.Single(login.Merchants);
@@ -211,6 +212,7 @@ namespace SOLRANEX.Tests
             Assert.Equal("1", merchant.BatchID);
             Assert.Equal(((int)BatchStatuses.Open).ToString(), merchant.BatchStatus);
             Assert.Equal("01", wrong.RespCode);
+            Assert.Equal("1", Assert.Single(again.Merchants).BatchID);
         }
 
         [Fact]
@@ -287,10 +289,12 @@ namespace SOLRANEX.Tests
             {
                 var converted = service.ConvertConfigFileToJson(new ConfigFileConverterReq { ConfigXmlUrl = "http://127.0.0.1:8197/tms/1234.xml" });
                 var refused = service.ConvertConfigFileToJson(new ConfigFileConverterReq { ConfigXmlUrl = "file:///etc/passwd" });
+                var missing = service.ConvertConfigFileToJson(new ConfigFileConverterReq { ConfigXmlUrl = "http://127.0.0.1:8197/missing/1234.xml" });
 
                 Assert.Equal("127.0.0.1", (string)JObject.Parse(converted.JsonResponse)["DEVICE"]["Parameters"]["TABLE"]["HOST_URI"]);
                 Assert.Equal("1", refused.ActionCode);
                 Assert.Null(refused.JsonResponse);
+                Assert.Equal("1", missing.ActionCode);
             }
             finally
             {

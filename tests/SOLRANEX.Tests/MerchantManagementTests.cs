@@ -76,6 +76,8 @@ namespace SOLRANEX.Tests
             var wallet = SOLRANEX.DBHelper.WalletAccountDBHelper.GetWalletAccountById(merchant.WalletAccountId.Value);
             Assert.Equal(mobile, wallet.MobileNumber);
             Assert.False(string.IsNullOrEmpty(wallet.MerchantIdTahweel));
+            Assert.True(saved.WalletRegistered);
+            Assert.Equal(terminals.Single(t => t.TerminalTypeId == (int)TerminalTypes.TerminalQR).TerminalId, saved.WalletTerminalId);
             Assert.Equal(MwServerConstants.MobileNumberNotAvailable,
                 service.CheckWalletNumber(AsMerchantApprover(new CheckWalletNumberReq { MobileNumber = mobile })).Errors.Single());
             WaitFor(() => Scalar<int>("SELECT COUNT(*) FROM UserProfiles WHERE UserName = @name AND MerchantRefId = @id",

@@ -81,6 +81,7 @@ namespace SOLRANEX.Tests
             Assert.Equal("Y", process.PaResStatus);
             Assert.Equal("02", process.AcsEci);
             Assert.Equal("PROCEED", process.Status);
+            Assert.Contains(gateway.Answered, request => request.StartsWith("POST ") && request.EndsWith("/3DSecureId/" + answer["MD"]));
         }
 
         [Fact]

@@ -256,7 +256,7 @@ namespace SOLRANEX.Tests
         }
 
         [Fact]
-        public void AnAggregatorsSubMerchantAndAPublicRegistrationAreHeldForApprovalWithNewMerchantIds()
+        public void AnAggregatorsSubMerchantAndAPublicSubMerchantRegistrationAreHeldForApprovalWithNewMerchantIdsAndTheirAggregators()
         {
             var aggregator = LogIn(NewAppUser(BySms, aggregator: true), false);
             var request = As(aggregator, new Common.Message.PrivoraBillMessages.SaveMerchantReq
@@ -269,7 +269,8 @@ namespace SOLRANEX.Tests
             var registered = new MerchantRegisterService().RegisterMerchant(new RegisterMerchantReq
             {
                 MakerUserName = "admin", FullName = "New merchant user", MerchantName = Unique("Public "), CategoryCodeId = 5411, StateId = 1,
-                Address1 = "3 Nile Street", ContactPersonPhone = NewMobile(), BankAccName = "Public account", UserName = Unique("public"), Email = "public@merchant.test"
+                Address1 = "3 Nile Street", ContactPersonPhone = NewMobile(), BankAccName = "Public account", UserName = Unique("public"), Email = "public@merchant.test",
+                IsSubMerchant = true
             });
 
             AssertSuccess(sub);
@@ -278,6 +279,8 @@ namespace SOLRANEX.Tests
             var heldSub = Newtonsoft.Json.JsonConvert.DeserializeObject<PortalSaveMerchantReq>(held).Merchant;
             var heldPublic = Newtonsoft.Json.JsonConvert.DeserializeObject<PortalSaveMerchantReq>(Scalar<string>("SELECT SerializedRequest FROM ApprovalPipelines WHERE Id = @id", new { id = registered.PipelineId })).Merchant;
             Assert.Equal(aggregator.Merchant.MerchantRefId, heldSub.AggregatorId);
+            // the public registration's aggregator is the AlleRio merchant of the configuration
+            Assert.Equal(SOLRANEX.DBHelper.MerchantDBHelper.GetMerchantByMerchantId(decimal.Parse(ConfigurationManager.AppSettings["MerchantId"])).MerchantRefId, heldPublic.AggregatorId);
             Assert.NotEqual(heldSub.MerchantId, heldPublic.MerchantId);
             Assert.All(new[] { heldSub.MerchantId, heldPublic.MerchantId }, id => Assert.Null(SOLRANEX.DBHelper.MerchantDBHelper.GetMerchantByMerchantId(id)));
             Assert.Equal((int)Common.Constants.PipelineStatus.Waiting, Scalar<int>("SELECT Status FROM ApprovalPipelines WHERE Id = @id", new { id = registered.PipelineId }));

@@ -210,6 +210,7 @@ namespace SOLRANEX.MerchantManagement
             }
 
             digitalQRTerminal = GetDigitalQR(requestParameter, true, null);
+            responseParameter.WalletTerminalId = digitalQRTerminal.TerminalId;
             digitalQRTerminal.SuspendTahweel = suspendTahweel;
             PWMSRegisterMerchantReq pwmsRegisterMerchant = new PWMSRegisterMerchantReq
             {
@@ -269,6 +270,7 @@ namespace SOLRANEX.MerchantManagement
             else
             {
                 requestParameter.MerchantWalletAccount.MerchantIdTahweel = registerMerchantRes.MerchantIdTahweel;
+                responseParameter.WalletRegistered = true;
                 digitalQRTerminal.IsDefaultTerminal = true;
                 //1. add digitalQR terminal to Terminal entity
                 terminalObj.Add(mapper.Map<SOLRANEX.EntityDBHelper.Terminal>(digitalQRTerminal));
@@ -303,6 +305,7 @@ namespace SOLRANEX.MerchantManagement
                 MobileNumber = mobileNumber
             };
             digitalQRTerminal = GetDigitalQR(requestParameter, true, null);
+            responseParameter.WalletTerminalId = digitalQRTerminal.TerminalId;
             Common.DbPropertyLayer.Merchant aggregatorMerchant = MerchantDBHelper.GetMerchant((long)requestParameter.Merchant.AggregatorId.GetValueOrDefault());
             if (aggregatorMerchant != null)
             {
@@ -374,6 +377,7 @@ namespace SOLRANEX.MerchantManagement
                 else
                 {
                     walletAccount.MerchantIdTahweel = registerMerchantRes.MerchantIdTahweel;
+                    responseParameter.WalletRegistered = true;
                     digitalQRTerminal.IsDefaultTerminal = true;
                     //1. add digitalQR terminal to Terminal entity
                     terminalObj.Add(mapper.Map<SOLRANEX.EntityDBHelper.Terminal>(digitalQRTerminal));

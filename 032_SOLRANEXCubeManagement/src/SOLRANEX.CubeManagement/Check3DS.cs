@@ -371,7 +371,7 @@ namespace SOLRANEX.CubeManagement
                 MPGSPass = RC4DataEncryption.DecryptData(_mpgsAccount.Password),
                 _3DSecureId = transaction.ThreeDSId,
                 IsWebRequest = true,
-                TrxnType = MPGSConstants.TransactionType.Pay,
+                TrxnType = MPGSConstants.TransactionType.ProcessAcs,
                 IsSubMerchant = _mpgsAccount.IsSubMerchant
             };
 

@@ -49,9 +49,7 @@ namespace SOLRANEX.MerchantManagement
             bulkRefundMaster.Status = (int)BulkMerchantMasterStatus.Saving;
             bulkRefundMaster.UpdateDate = DateTime.Now;
             BulkRefundMasterDBHelper.SaveBulkRefundMaster(bulkRefundMaster);
-            var cached = CacheManager.Instance.BulkRefundMasterList.FirstOrDefault(x => x.Id == bulkRefundMaster.Id);
-            if (cached != null)
-                CacheManager.Instance.BulkRefundMasterList.Remove(cached);
+            RemoveFromRunning();
             CacheManager.Instance.BulkRefundMasterList.Add(bulkRefundMaster);
             responseParameter.Success = SuccessEnum.Success;
             Task.Run(() => RefundRows());
@@ -79,6 +77,11 @@ namespace SOLRANEX.MerchantManagement
             }
             bulkRefundMaster.UpdateDate = DateTime.Now;
             BulkRefundMasterDBHelper.SaveBulkRefundMaster(bulkRefundMaster);
+            RemoveFromRunning();
+        }
+
+        private void RemoveFromRunning()
+        {
             var cached = CacheManager.Instance.BulkRefundMasterList.FirstOrDefault(x => x.Id == bulkRefundMaster.Id);
             if (cached != null)
                 CacheManager.Instance.BulkRefundMasterList.Remove(cached);

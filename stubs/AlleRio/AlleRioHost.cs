@@ -4,23 +4,19 @@ using System;
 using System.IO;
 using System.Net;
 using System.Text;
-using System.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Stubs.Http;
 
 namespace Stubs.AlleRio
 {
-    public class AlleRioHost : IDisposable
+    public class AlleRioHost : HttpStubHost
     {
         public const string DefaultPrefix = "http://127.0.0.1:8097/allerio/";
 
-        private readonly HttpListener listener = new HttpListener();
-        private Thread acceptThread;
-        private volatile bool stopping;
-
         private AlleRioHost(string prefix)
+            : base(prefix)
         {
-            listener.Prefixes.Add(prefix.EndsWith("/", StringComparison.Ordinal) ? prefix : prefix + "/");
         }
 
         public AlleRioBook Book { get; } = new AlleRioBook();
@@ -28,43 +24,11 @@ namespace Stubs.AlleRio
         public static AlleRioHost Start(string prefix = DefaultPrefix)
         {
             var host = new AlleRioHost(prefix);
-            host.listener.Start();
-            host.acceptThread = new Thread(host.AcceptLoop) { IsBackground = true, Name = "AlleRio accept" };
-            host.acceptThread.Start();
+            host.Listen("AlleRio accept");
             return host;
         }
 
-        public void Dispose()
-        {
-            if (stopping)
-                return;
-            stopping = true;
-            listener.Close();
-            acceptThread?.Join(TimeSpan.FromSeconds(5));
-        }
-
-        private void AcceptLoop()
-        {
-            while (!stopping)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = listener.GetContext();
-                }
-                catch (Exception) when (stopping)
-                {
-                    return;
-                }
-                catch (HttpListenerException)
-                {
-                    continue;
-                }
-                ThreadPool.QueueUserWorkItem(_ => Serve(context));
-            }
-        }
-
-        private void Serve(HttpListenerContext context)
+        protected override void Serve(HttpListenerContext context)
         {
             var response = context.Response;
             try

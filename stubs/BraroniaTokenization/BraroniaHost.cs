@@ -5,28 +5,22 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
-using System.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Stubs.Http;
 
 namespace Stubs.BraroniaTokenization
 {
-    public class BraroniaHost : IDisposable
+    public class BraroniaHost : HttpStubHost
     {
         public const string DefaultPrefix = "http://127.0.0.1:8093/braronia/";
 
-        private readonly HttpListener listener = new HttpListener();
         private readonly Dictionary<string, JObject> merchants = new Dictionary<string, JObject>();
-        private Thread acceptThread;
-        private volatile bool stopping;
 
         public BraroniaHost(string prefix)
+            : base(prefix)
         {
-            Prefix = prefix.EndsWith("/", StringComparison.Ordinal) ? prefix : prefix + "/";
-            listener.Prefixes.Add(Prefix);
         }
-
-        public string Prefix { get; }
 
         /// <summary>The merchants created so far, by MID, as the host answered them.</summary>
         public IReadOnlyDictionary<string, JObject> Merchants => merchants;
@@ -34,41 +28,11 @@ namespace Stubs.BraroniaTokenization
         public static BraroniaHost Start(string prefix = DefaultPrefix)
         {
             var host = new BraroniaHost(prefix);
-            host.listener.Start();
-            host.acceptThread = new Thread(host.AcceptLoop) { IsBackground = true, Name = "Braronia accept" };
-            host.acceptThread.Start();
+            host.Listen("Braronia accept");
             return host;
         }
 
-        public void Dispose()
-        {
-            if (stopping)
-                return;
-            stopping = true;
-            listener.Close();
-            acceptThread?.Join(TimeSpan.FromSeconds(5));
-        }
-
-        private void AcceptLoop()
-        {
-            while (!stopping)
-            {
-                try
-                {
-                    var context = listener.GetContext();
-                    ThreadPool.QueueUserWorkItem(_ => Serve(context));
-                }
-                catch (Exception) when (stopping)
-                {
-                    return;
-                }
-                catch (HttpListenerException)
-                {
-                }
-            }
-        }
-
-        private void Serve(HttpListenerContext context)
+        protected override void Serve(HttpListenerContext context)
         {
             int status = 200;
             object answer;

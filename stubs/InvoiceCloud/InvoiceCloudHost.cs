@@ -7,33 +7,27 @@ using System.Linq;
 using System.Net;
 using System.Security.Cryptography;
 using System.Text;
-using System.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Stubs.Http;
 
 namespace Stubs.InvoiceCloud
 {
-    public class InvoiceCloudHost : IDisposable
+    public class InvoiceCloudHost : HttpStubHost
     {
         public const string DefaultPrefix = "http://127.0.0.1:8094/invoicecloud/";
 
         /// <summary>The program's appSetting INVSecretKey: the key its requests' hmacs are made with.</summary>
         public const string DefaultSecretKey = "S0lr4n3x-INV-s3cr3t";
 
-        private readonly HttpListener listener = new HttpListener();
         private readonly string secretKey;
-        private Thread acceptThread;
-        private volatile bool stopping;
 
         public InvoiceCloudHost(string prefix, string secretKey)
+            : base(prefix)
         {
-            Prefix = prefix.EndsWith("/", StringComparison.Ordinal) ? prefix : prefix + "/";
             this.secretKey = secretKey;
             Orders = new OrderDesk(Prefix + "pay/");
-            listener.Prefixes.Add(Prefix);
         }
-
-        public string Prefix { get; }
 
         /// <summary>The pay-link orders and their payments.</summary>
         public OrderDesk Orders { get; }
@@ -44,38 +38,8 @@ namespace Stubs.InvoiceCloud
         public static InvoiceCloudHost Start(string prefix = DefaultPrefix, string secretKey = DefaultSecretKey)
         {
             var host = new InvoiceCloudHost(prefix, secretKey);
-            host.listener.Start();
-            host.acceptThread = new Thread(host.AcceptLoop) { IsBackground = true, Name = "Invoice Cloud accept" };
-            host.acceptThread.Start();
+            host.Listen("Invoice Cloud accept");
             return host;
-        }
-
-        public void Dispose()
-        {
-            if (stopping)
-                return;
-            stopping = true;
-            listener.Close();
-            acceptThread?.Join(TimeSpan.FromSeconds(5));
-        }
-
-        private void AcceptLoop()
-        {
-            while (!stopping)
-            {
-                try
-                {
-                    var context = listener.GetContext();
-                    ThreadPool.QueueUserWorkItem(_ => Serve(context));
-                }
-                catch (Exception) when (stopping)
-                {
-                    return;
-                }
-                catch (HttpListenerException)
-                {
-                }
-            }
         }
 
         /// <summary>Answers one service by name, as the platform does over HTTP.</summary>
@@ -114,7 +78,7 @@ namespace Stubs.InvoiceCloud
             }
         }
 
-        private void Serve(HttpListenerContext context)
+        protected override void Serve(HttpListenerContext context)
         {
             int status = 200;
             JObject answer;

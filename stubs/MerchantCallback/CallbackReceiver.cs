@@ -5,31 +5,25 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
-using System.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Stubs.Http;
 
 namespace Stubs.MerchantCallback
 {
-    public class CallbackReceiver : IDisposable
+    public class CallbackReceiver : HttpStubHost
     {
         public const string DefaultPrefix = "http://127.0.0.1:8105/callback/";
 
-        private readonly HttpListener listener = new HttpListener();
         private readonly List<JToken> received = new List<JToken>();
         private readonly string journalFile;
-        private Thread acceptThread;
-        private volatile bool stopping;
 
         private CallbackReceiver(string prefix, string journalFile)
+            : base(prefix)
         {
-            Prefix = prefix.EndsWith("/", StringComparison.Ordinal) ? prefix : prefix + "/";
-            listener.Prefixes.Add(Prefix);
             this.journalFile = Path.GetFullPath(journalFile);
             Directory.CreateDirectory(Path.GetDirectoryName(this.journalFile));
         }
-
-        public string Prefix { get; }
 
         /// <summary>The notifications received so far, in order.</summary>
         public List<JToken> Received
@@ -40,41 +34,11 @@ namespace Stubs.MerchantCallback
         public static CallbackReceiver Start(string prefix, string journalFile)
         {
             var receiver = new CallbackReceiver(prefix, journalFile);
-            receiver.listener.Start();
-            receiver.acceptThread = new Thread(receiver.AcceptLoop) { IsBackground = true, Name = "Callback accept" };
-            receiver.acceptThread.Start();
+            receiver.Listen("Callback accept");
             return receiver;
         }
 
-        public void Dispose()
-        {
-            if (stopping)
-                return;
-            stopping = true;
-            listener.Close();
-            acceptThread?.Join(TimeSpan.FromSeconds(5));
-        }
-
-        private void AcceptLoop()
-        {
-            while (!stopping)
-            {
-                try
-                {
-                    var context = listener.GetContext();
-                    ThreadPool.QueueUserWorkItem(_ => Serve(context));
-                }
-                catch (Exception) when (stopping)
-                {
-                    return;
-                }
-                catch (HttpListenerException)
-                {
-                }
-            }
-        }
-
-        private void Serve(HttpListenerContext context)
+        protected override void Serve(HttpListenerContext context)
         {
             string text;
             using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))

@@ -9,13 +9,13 @@ using System.IO;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Stubs.Http;
 
 namespace Stubs.Mpgs
 {
-    public class MpgsHost : IDisposable
+    public class MpgsHost : HttpStubHost
     {
         public const string DefaultPrefix = "http://127.0.0.1:8099/";
         public const string DefaultPassword = "mpgs-s3cr3t";
@@ -25,17 +25,13 @@ namespace Stubs.Mpgs
         private static readonly Regex ApiPath = new Regex(@"/api/rest/version/[^/]+/merchant/([^/]+)/(.*)$");
         private static readonly Regex SecureIdPath = new Regex(@"^3DSecureId/([^/]+)$");
         private static readonly Regex TransactionPath = new Regex(@"^order/[^/]+/transaction/[^/]+$");
-        private readonly HttpListener listener = new HttpListener();
         private readonly string password;
-        private Thread acceptThread;
-        private volatile bool stopping;
 
         private MpgsHost(string prefix, string password, decimal cardLimit)
+            : base(prefix)
         {
-            prefix = prefix.EndsWith("/", StringComparison.Ordinal) ? prefix : prefix + "/";
-            listener.Prefixes.Add(prefix);
             this.password = password;
-            Gateway = new Gateway(prefix + "acs/", cardLimit);
+            Gateway = new Gateway(Prefix + "acs/", cardLimit);
         }
 
         public Gateway Gateway { get; }
@@ -46,43 +42,11 @@ namespace Stubs.Mpgs
         public static MpgsHost Start(string prefix = DefaultPrefix, string password = DefaultPassword, decimal cardLimit = DefaultCardLimit)
         {
             var host = new MpgsHost(prefix, password, cardLimit);
-            host.listener.Start();
-            host.acceptThread = new Thread(host.AcceptLoop) { IsBackground = true, Name = "MPGS accept" };
-            host.acceptThread.Start();
+            host.Listen("MPGS accept");
             return host;
         }
 
-        public void Dispose()
-        {
-            if (stopping)
-                return;
-            stopping = true;
-            listener.Close();
-            acceptThread?.Join(TimeSpan.FromSeconds(5));
-        }
-
-        private void AcceptLoop()
-        {
-            while (!stopping)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = listener.GetContext();
-                }
-                catch (Exception) when (stopping)
-                {
-                    return;
-                }
-                catch (HttpListenerException)
-                {
-                    continue;
-                }
-                ThreadPool.QueueUserWorkItem(_ => Serve(context));
-            }
-        }
-
-        private void Serve(HttpListenerContext context)
+        protected override void Serve(HttpListenerContext context)
         {
             var response = context.Response;
             try

@@ -6,64 +6,28 @@ using System;
 using System.IO;
 using System.Net;
 using System.Text;
-using System.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Stubs.Http;
 
 namespace Stubs.Mvisa
 {
-    public class MvisaControl : IDisposable
+    public class MvisaControl : HttpStubHost
     {
-        private readonly HttpListener listener = new HttpListener();
         private readonly MvisaSwitch mvisaSwitch;
-        private Thread acceptThread;
-        private volatile bool stopping;
 
         public MvisaControl(string prefix, MvisaSwitch mvisaSwitch)
+            : base(prefix)
         {
-            Prefix = prefix.EndsWith("/", StringComparison.Ordinal) ? prefix : prefix + "/";
-            listener.Prefixes.Add(Prefix);
             this.mvisaSwitch = mvisaSwitch;
         }
 
-        public string Prefix { get; }
-
         public void Start()
         {
-            listener.Start();
-            acceptThread = new Thread(AcceptLoop) { IsBackground = true, Name = "mVisa control" };
-            acceptThread.Start();
+            Listen("mVisa control");
         }
 
-        public void Dispose()
-        {
-            if (stopping)
-                return;
-            stopping = true;
-            listener.Close();
-            acceptThread?.Join(TimeSpan.FromSeconds(5));
-        }
-
-        private void AcceptLoop()
-        {
-            while (!stopping)
-            {
-                try
-                {
-                    var context = listener.GetContext();
-                    ThreadPool.QueueUserWorkItem(_ => Serve(context));
-                }
-                catch (Exception) when (stopping)
-                {
-                    return;
-                }
-                catch (HttpListenerException)
-                {
-                }
-            }
-        }
-
-        private void Serve(HttpListenerContext context)
+        protected override void Serve(HttpListenerContext context)
         {
             int status = 200;
             object answer;

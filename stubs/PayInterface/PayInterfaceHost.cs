@@ -7,72 +7,36 @@ using System.IO;
 using System.Net;
 using System.Security.Cryptography;
 using System.Text;
-using System.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Stubs.Http;
 
 namespace Stubs.PayInterface
 {
-    public class PayInterfaceHost : IDisposable
+    public class PayInterfaceHost : HttpStubHost
     {
         public const string DefaultPrefix = "http://127.0.0.1:8103/payinterface/";
         public const string DefaultSecretKey = "S0lr4n3x-PAYINTER-s3cr3t";
 
-        private readonly HttpListener listener = new HttpListener();
         private readonly string secretKey;
         private readonly string journalFile;
-        private Thread acceptThread;
-        private volatile bool stopping;
 
         private PayInterfaceHost(string prefix, string secretKey, string journalFile)
+            : base(prefix)
         {
-            Prefix = prefix.EndsWith("/", StringComparison.Ordinal) ? prefix : prefix + "/";
-            listener.Prefixes.Add(Prefix);
             this.secretKey = secretKey;
             this.journalFile = Path.GetFullPath(journalFile);
             Directory.CreateDirectory(Path.GetDirectoryName(this.journalFile));
         }
 
-        public string Prefix { get; }
-
         public static PayInterfaceHost Start(string prefix, string secretKey, string journalFile)
         {
             var host = new PayInterfaceHost(prefix, secretKey, journalFile);
-            host.listener.Start();
-            host.acceptThread = new Thread(host.AcceptLoop) { IsBackground = true, Name = "PayInterface accept" };
-            host.acceptThread.Start();
+            host.Listen("PayInterface accept");
             return host;
         }
 
-        public void Dispose()
-        {
-            if (stopping)
-                return;
-            stopping = true;
-            listener.Close();
-            acceptThread?.Join(TimeSpan.FromSeconds(5));
-        }
-
-        private void AcceptLoop()
-        {
-            while (!stopping)
-            {
-                try
-                {
-                    var context = listener.GetContext();
-                    ThreadPool.QueueUserWorkItem(_ => Serve(context));
-                }
-                catch (Exception) when (stopping)
-                {
-                    return;
-                }
-                catch (HttpListenerException)
-                {
-                }
-            }
-        }
-
-        private void Serve(HttpListenerContext context)
+        protected override void Serve(HttpListenerContext context)
         {
             int status = 200;
             object answer;

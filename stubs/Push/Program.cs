@@ -18,7 +18,7 @@ namespace Stubs.Push
             var stopped = new ManualResetEvent(false);
             Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stopped.Set(); };
             stopped.WaitOne();
-            host.Close();
+            host.Dispose();
         }
     }
 }

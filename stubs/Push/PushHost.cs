@@ -9,77 +9,35 @@ using System.Text;
 using System.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Stubs.Http;
 
 namespace Stubs.Push
 {
-    public class PushHost : IDisposable
+    public class PushHost : HttpStubHost
     {
         private static readonly Encoding Utf8 = new UTF8Encoding(false);
 
-        private readonly HttpListener listener = new HttpListener();
         private readonly string serverKey;
         private readonly object writeLock = new object();
-        private Thread acceptThread;
-        private volatile bool stopping;
         private long lastMessageId;
 
         public PushHost(string prefix, string outboxFile, string serverKey)
+            : base(prefix)
         {
-            Prefix = prefix.EndsWith("/", StringComparison.Ordinal) ? prefix : prefix + "/";
             OutboxFile = Path.GetFullPath(outboxFile);
             Directory.CreateDirectory(Path.GetDirectoryName(OutboxFile));
             this.serverKey = serverKey;
-            listener.Prefixes.Add(Prefix);
         }
-
-        public string Prefix { get; }
 
         /// <summary>The full path of the file every notice taken is appended to.</summary>
         public string OutboxFile { get; }
 
         public void Start()
         {
-            listener.Start();
-            acceptThread = new Thread(AcceptLoop) { IsBackground = true, Name = "Push accept" };
-            acceptThread.Start();
+            Listen("Push accept");
         }
 
-        public void Close()
-        {
-            if (stopping)
-                return;
-            stopping = true;
-            listener.Close();
-            acceptThread?.Join(TimeSpan.FromSeconds(5));
-        }
-
-        public void Dispose()
-        {
-            Close();
-        }
-
-        private void AcceptLoop()
-        {
-            while (!stopping)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = listener.GetContext();
-                }
-                catch (Exception) when (stopping)
-                {
-                    return;
-                }
-                catch (HttpListenerException)
-                {
-                    continue;
-                }
-                ThreadPool.QueueUserWorkItem(_ => Serve(context));
-            }
-        }
-
-        private void Serve(HttpListenerContext context)
+        protected override void Serve(HttpListenerContext context)
         {
             var response = context.Response;
             try

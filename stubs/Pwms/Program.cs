@@ -22,7 +22,7 @@ namespace Stubs.Pwms
             var stopped = new ManualResetEvent(false);
             Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stopped.Set(); };
             stopped.WaitOne();
-            host.Close();
+            host.Dispose();
         }
     }
 }

@@ -3,30 +3,23 @@ using System;
 using System.IO;
 using System.Net;
 using System.Text;
-using System.Threading;
+using Stubs.Http;
 
 namespace Stubs.Pwms
 {
-    public class PwmsHost : IDisposable
+    public class PwmsHost : HttpStubHost
     {
         private static readonly Encoding Utf8 = new UTF8Encoding(false);
 
-        private readonly HttpListener listener = new HttpListener();
         private readonly Journal journal;
         private readonly PwmsService service;
-        private Thread acceptThread;
-        private volatile bool stopping;
 
         public PwmsHost(string prefix, string journalFile, string secretKey)
+            : base(prefix)
         {
-            Prefix = prefix.EndsWith("/", StringComparison.Ordinal) ? prefix : prefix + "/";
             journal = new Journal(journalFile);
             service = new PwmsService(secretKey);
-            listener.Prefixes.Add(Prefix);
         }
-
-        /// <summary>The address the actions are served under, ending with '/'.</summary>
-        public string Prefix { get; }
 
         /// <summary>The full path of the file every received request is appended to.</summary>
         public string JournalFile => journal.File;
@@ -42,47 +35,10 @@ namespace Stubs.Pwms
 
         public void Start()
         {
-            listener.Start();
-            acceptThread = new Thread(AcceptLoop) { IsBackground = true, Name = "PWMS accept" };
-            acceptThread.Start();
+            Listen("PWMS accept");
         }
 
-        public void Close()
-        {
-            if (stopping)
-                return;
-            stopping = true;
-            listener.Close();
-            acceptThread?.Join(TimeSpan.FromSeconds(5));
-        }
-
-        public void Dispose()
-        {
-            Close();
-        }
-
-        private void AcceptLoop()
-        {
-            while (!stopping)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = listener.GetContext();
-                }
-                catch (Exception) when (stopping)
-                {
-                    return;
-                }
-                catch (HttpListenerException)
-                {
-                    continue;
-                }
-                ThreadPool.QueueUserWorkItem(_ => Serve(context));
-            }
-        }
-
-        private void Serve(HttpListenerContext context)
+        protected override void Serve(HttpListenerContext context)
         {
             var response = context.Response;
             try

@@ -9,34 +9,28 @@ using System.IO;
 using System.Net;
 using System.Security.Cryptography;
 using System.Text;
-using System.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Stubs.Http;
 
 namespace Stubs.Tokenization
 {
-    public class TokenizationHost : IDisposable
+    public class TokenizationHost : HttpStubHost
     {
         public const string DefaultPrefix = "http://127.0.0.1:8104/tokenization/";
         public const string DefaultSecretKey = "B7E151628AED2A6ABF7158809CF4F3C7";
 
-        private readonly HttpListener listener = new HttpListener();
         private readonly Dictionary<string, string> tokens = new Dictionary<string, string>();
         private readonly string secretKey;
         private readonly string journalFile;
-        private Thread acceptThread;
-        private volatile bool stopping;
 
         private TokenizationHost(string prefix, string secretKey, string journalFile)
+            : base(prefix)
         {
-            Prefix = prefix.EndsWith("/", StringComparison.Ordinal) ? prefix : prefix + "/";
-            listener.Prefixes.Add(Prefix);
             this.secretKey = secretKey;
             this.journalFile = Path.GetFullPath(journalFile);
             Directory.CreateDirectory(Path.GetDirectoryName(this.journalFile));
         }
-
-        public string Prefix { get; }
 
         /// <summary>The token of a card, or null where the host made none.</summary>
         public string TokenOf(string cardNumber)
@@ -48,41 +42,11 @@ namespace Stubs.Tokenization
         public static TokenizationHost Start(string prefix, string secretKey, string journalFile)
         {
             var host = new TokenizationHost(prefix, secretKey, journalFile);
-            host.listener.Start();
-            host.acceptThread = new Thread(host.AcceptLoop) { IsBackground = true, Name = "Tokenization accept" };
-            host.acceptThread.Start();
+            host.Listen("Tokenization accept");
             return host;
         }
 
-        public void Dispose()
-        {
-            if (stopping)
-                return;
-            stopping = true;
-            listener.Close();
-            acceptThread?.Join(TimeSpan.FromSeconds(5));
-        }
-
-        private void AcceptLoop()
-        {
-            while (!stopping)
-            {
-                try
-                {
-                    var context = listener.GetContext();
-                    ThreadPool.QueueUserWorkItem(_ => Serve(context));
-                }
-                catch (Exception) when (stopping)
-                {
-                    return;
-                }
-                catch (HttpListenerException)
-                {
-                }
-            }
-        }
-
-        private void Serve(HttpListenerContext context)
+        protected override void Serve(HttpListenerContext context)
         {
             int status = 200;
             object answer;

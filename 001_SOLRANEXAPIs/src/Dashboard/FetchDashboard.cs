@@ -121,7 +121,7 @@ namespace DashboardModule
                 dashboard.TransactionsAmountsPerDay.ChartSeriesList[4].BuildChartData(Aprroved_Amounts_WebDigital);
 
                 var dashboardMerchant = TransactionDBHelper.FetchDashboardMerhcantTerm(DateTime.Now.Date, DateTime.Now, true, requestParameter.BankId);
-                var Merchants = (dashboardMerchant.Select(x => x.MerchantID));
+                var Merchants = (dashboardMerchant.Select(x => x.MerchantID).Distinct());
                 foreach (var item in Merchants)
                 {
                     TimelineChartModel.ChartSeries csMerchant = new TimelineChartModel.ChartSeries() { TipTitle = $"Merchant # {item.ToString()}", ChartType = "line" };

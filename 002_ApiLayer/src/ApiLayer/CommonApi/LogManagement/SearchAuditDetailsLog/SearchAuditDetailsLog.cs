@@ -156,9 +156,9 @@ namespace SOLRANEX.LogManagement
                             item.IPAddress,
                             item.OperationType,
                             item.ActionType,
-                            item.ActionDetails,
+                            item.ActionDetails.UnicodeSpecialCharacters(),
                             item.DestinationName,
-                            item.Details));
+                            item.Details.UnicodeSpecialCharacters()));
                     }
                 }
             }

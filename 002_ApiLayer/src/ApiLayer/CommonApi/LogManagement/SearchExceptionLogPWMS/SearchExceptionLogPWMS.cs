@@ -90,9 +90,9 @@ namespace SOLRANEX.LogManagement
 
                             item.Id,
 
-                            string.IsNullOrWhiteSpace(item.Source) ? string.Empty : item.Source,
-                            string.IsNullOrWhiteSpace(item.Message) ? string.Empty : item.Message.Replace(",", ""),
-                            string.IsNullOrWhiteSpace(item.StackTrace) ? string.Empty : item.StackTrace
+                            string.IsNullOrWhiteSpace(item.Source) ? string.Empty : item.Source.UnicodeSpecialCharacters(),
+                            string.IsNullOrWhiteSpace(item.Message) ? string.Empty : item.Message.Replace(",", "").UnicodeSpecialCharacters(),
+                            string.IsNullOrWhiteSpace(item.StackTrace) ? string.Empty : item.StackTrace.UnicodeSpecialCharacters()
                             ));
 
                     }

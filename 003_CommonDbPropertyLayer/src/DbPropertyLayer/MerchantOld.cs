@@ -9,7 +9,7 @@ namespace Common.DbPropertyLayer
         [System.ComponentModel.DataAnnotations.RegularExpression("^([a-zA-Z0-9 \\.\\&\\:\\'\\-\\@\\\\_\\\\]+)$", ErrorMessage = "Special characters are not allowed.")]
         public virtual string MerchantName { get; set; }
 
-        [System.ComponentModel.DataAnnotations.RegularExpression("^[\\0-9\\u0600-\\u065F\\u066A-\\u06EF\\u06FA-\\u06FF]+[\\u0600-\\u065F\\u066A-\\u06EF\\u06FA-\\u06FF-_\\. ]*$", ErrorMessage = "Invalid Characters")]
+        [System.ComponentModel.DataAnnotations.RegularExpression("^[0-9\\u0600-\\u065F\\u066A-\\u06EF\\u06FA-\\u06FF]+[\\u0600-\\u065F\\u066A-\\u06EF\\u06FA-\\u06FF-_\\. ]*$", ErrorMessage = "Invalid Characters")]
         public virtual string MerchantNameAr { get; set; }
         public virtual bool IsTerminalsActive { get; set; }
         [System.ComponentModel.DataAnnotations.RegularExpression("^([a-zA-Z0-9 \\.\\&\\:\\'\\-\\@\\\\_\\\\\\u0621-\\u064A\\u0660-\\u0669]+)$", ErrorMessage = "Special characters are not allowed.")]

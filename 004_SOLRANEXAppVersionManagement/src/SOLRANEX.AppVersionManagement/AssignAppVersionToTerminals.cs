@@ -31,7 +31,10 @@ namespace SOLRANEX.AppVersionManagement
                 requestParameter.IsUpdateNow, requestParameter.UpdateStartDate, requestParameter.UpdateTimeFrom,
                 requestParameter.UpdateTimeTo, requestParameter.Terminals);
 
-            responseParameter.Success = Framework.Definitions.SuccessEnum.SUCCESS;
+            if (updated)
+            {
+                responseParameter.Success = Framework.Definitions.SuccessEnum.SUCCESS;
+            }
         }
     }
 }

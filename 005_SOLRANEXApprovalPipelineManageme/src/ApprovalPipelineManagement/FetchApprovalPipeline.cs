@@ -46,10 +46,10 @@ namespace SOLRANEX.ApprovalPipelineManagement
                             maker.UserType != UserTypes.Merchant.ToString()
                             && maker.UserType != UserTypes.AggregatorAccountAdmin.ToString())
                             || (profile.UserType != UserTypes.BankAggregatorApprover.ToString()
-                            && maker.UserType == UserTypes.Merchant.ToString() &&
+                            && (maker.UserType == UserTypes.Merchant.ToString() ||
                             maker.UserType == UserTypes.AggregatorMerchantAdmin.ToString()
-                            && maker.UserType == UserTypes.Merchant.ToString()
-                            && maker.UserType == UserTypes.AggregatorAccountAdmin.ToString()))
+                            || maker.UserType == UserTypes.Merchant.ToString()
+                            || maker.UserType == UserTypes.AggregatorAccountAdmin.ToString())))
                         {
                             throw new SOLRANEXNotAuthorizedException("Not Authorized Approval Module Access");
                         }

@@ -105,8 +105,6 @@ namespace SOLRANEX.ApprovalPipelineManagement
 
                     if (oldApprovalPipeline.Status != (short)PipelineStatus.Waiting && oldApprovalPipeline.Status != (short)PipelineStatus.Deferred)
                     {
-                        requestParameter.Pipeline.Status = (short)PipelineStatus.Waiting;
-                        ApprovalPipelineDBHelper.SaveApprovalPipeline(requestParameter.Pipeline);
                         throw new SOLRANEXBusinessException(string.Format("This pipeline is already {0}", ((PipelineStatus)oldApprovalPipeline.Status).ToString()));
                     }
 
@@ -196,9 +194,9 @@ namespace SOLRANEX.ApprovalPipelineManagement
                         #endregion
 
                         #region User Pipeline
-                        else if (requestParameter.Pipeline.OperationType == (int)PipelineOperations.UserRegister)
+                        else if (oldApprovalPipeline.OperationType == (int)PipelineOperations.UserRegister)
                         {
-                            if (requestParameter.Pipeline.ActionType == (int)PipelineActions.Create)
+                            if (oldApprovalPipeline.ActionType == (int)PipelineActions.Create)
                             {
                                 RegisterUserReq registerUserReq = null;
                                 try
@@ -240,7 +238,7 @@ namespace SOLRANEX.ApprovalPipelineManagement
                                     }
                                 }
                             }
-                            else if (requestParameter.Pipeline.ActionType == (int)PipelineActions.Update)
+                            else if (oldApprovalPipeline.ActionType == (int)PipelineActions.Update)
                             {
                                 UpdateUserReq updateUserReq = null;
                                 try

@@ -84,8 +84,8 @@ namespace SOLRANEX.ApprovalPipelineManagement
                 Creation_Date = string.IsNullOrEmpty(b.CreateDate.ToString()) ? string.Empty: "\"" + b.CreateDate.Value.ToString("dddd, MMMM d,yyyy h:mm:ss tt") + "\"",
                 CheckingDate = !b.UpdateDate.HasValue ? string.Empty : "\"" + b.UpdateDate.Value.ToString("dddd, MMMM d,yyyy h:mm:ss tt") + "\"",
                 Status = b.Status == (int)ApprovalPipelineStatus.Approved ? "Approved" : b.Status == (int)ApprovalPipelineStatus.Rejected ? "Rejected" : b.Status == (int)ApprovalPipelineStatus.NotValid ? "Not Valid"  : b.Status == (int)ApprovalPipelineStatus.Waiting ? "Waiting" : string.Empty,
-                Reject_Reason = b.Status == (int)ApprovalPipelineStatus.Rejected && !string.IsNullOrWhiteSpace(b.RejectReason) ? b.RejectReason : string.Empty,
-                MessageError = !string.IsNullOrWhiteSpace(b.MessageError) ? b.MessageError : string.Empty
+                Reject_Reason = b.Status == (int)ApprovalPipelineStatus.Rejected && !string.IsNullOrWhiteSpace(b.RejectReason) ? b.RejectReason.UnicodeSpecialCharacters() : string.Empty,
+                MessageError = !string.IsNullOrWhiteSpace(b.MessageError) ? b.MessageError.UnicodeSpecialCharacters() : string.Empty
             });
             StringBuilder resultResponse = new StringBuilder();
 

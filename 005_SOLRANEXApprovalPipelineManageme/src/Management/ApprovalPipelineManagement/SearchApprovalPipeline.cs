@@ -80,9 +80,9 @@ namespace SOLRANEX.ApprovalPipelineManagement
                 CheckingDate = b.CheckingDate.HasValue ? "\"" + b.CheckingDate.Value.ToString("dddd, MMMM d,yyyy h:mm:ss tt") + "\"" : string.Empty,
                 Status = b.Status == (int)ApprovalPipelineStatus.Approved ? "Approved" : b.Status == (int)ApprovalPipelineStatus.Rejected ? "Rejected" : b.Status== (int)ApprovalPipelineStatus.Waiting ? "Waiting" : string.Empty,
                 Operation_Type = b.OperationType == (int)OperationManagementType.Merchant ? "Merchant Management" : b.OperationType == (int)OperationManagementType.User ? "User Management" : string.Empty,
-                Destination_Name = !string.IsNullOrWhiteSpace(b.DestinationName) ? b.DestinationName : string.Empty,
-                Reject_Reason = b.Status == (int)ApprovalPipelineStatus.Rejected && !string.IsNullOrWhiteSpace(b.RejectReason) ?  b.RejectReason : string.Empty,
-                MessageError = !string.IsNullOrWhiteSpace(b.MessageError) ? b.MessageError : string.Empty
+                Destination_Name = !string.IsNullOrWhiteSpace(b.DestinationName) ? b.DestinationName.UnicodeSpecialCharacters() : string.Empty,
+                Reject_Reason = b.Status == (int)ApprovalPipelineStatus.Rejected && !string.IsNullOrWhiteSpace(b.RejectReason) ? b.RejectReason.UnicodeSpecialCharacters() : string.Empty,
+                MessageError = !string.IsNullOrWhiteSpace(b.MessageError) ? b.MessageError.UnicodeSpecialCharacters() : string.Empty
             });
             StringBuilder resultResponse = new StringBuilder();
 

@@ -36,9 +36,9 @@ namespace SOLRANEX.SurveyManagement
                 }
             }
 
-            if (requestParameter.QuestionsAnswerForSurvey.Where(s => s.Id < 0).Count() > 0)
+            if (requestParameter.QuestionsAnswerForSurvey.Where(s => s.Id != 0).Count() > 0)
             {
-                foreach (var item in requestParameter.QuestionsAnswerForSurvey.Where(s => s.Id < 0))
+                foreach (var item in requestParameter.QuestionsAnswerForSurvey.Where(s => s.Id != 0))
                 {
                     item.QuestionsForSurveyId = responseParameter.Id;
                     QuestionsAnswerForSurveyDBHelper.SaveQuestionsAnswerForSurvey(item);

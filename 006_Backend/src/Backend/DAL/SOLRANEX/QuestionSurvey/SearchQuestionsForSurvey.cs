@@ -7,6 +7,7 @@ using Common.MwComponent.ConfigAndLoggingHelper;
 using Framework.Core;
 using Framework.Definitions.Transform;
 using SOLRANEX.DBHelper;
+using SOLRANEX.Utilities;
 using System;
 using System.Linq;
 using System.Text;
@@ -63,7 +64,7 @@ namespace SOLRANEX.SurveyManagement
                 foreach (var row in surveys)
                 {
                     counter++;
-                    sb.AppendLine(string.Format("{0},{1},{2},{3}", row.Id, row.QuestionTitle, row.QuestionTitleAr, row.QuestionType));
+                    sb.AppendLine(string.Format("{0},{1},{2},{3}", row.Id, row.QuestionTitle.UnicodeSpecialCharacters(), row.QuestionTitleAr.UnicodeSpecialCharacters(), row.QuestionType));
                 }
             }
             sb = sb.Replace(",=", ",");

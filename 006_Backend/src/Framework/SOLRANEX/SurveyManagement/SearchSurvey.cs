@@ -3,6 +3,7 @@ using Common.Message.SurveyMessages;
 using Framework.Core;
 using Framework.Definitions;
 using SOLRANEX.DBHelper;
+using SOLRANEX.Utilities;
 using System;
 using System.Linq;
 using System.Text;
@@ -70,7 +71,7 @@ namespace SOLRANEX.SurveyManagement
                     {
                         ds.AppendLine(string.Format("{0},{1},{2},{3}", child.Id,
                                 child.CreateDate,
-                                child.Title,
+                                child.Title.UnicodeSpecialCharacters(),
                                 child.Active
                                 ));
                     }

@@ -28,6 +28,7 @@ namespace Common.Message.TransactionMessages
         [DataMember]
         public decimal TotalAmount { get; set; }
 
+        [DataMember]
         public string BankName { get; set; }
         #endregion
     }

@@ -41,7 +41,10 @@ namespace Common.Message.BEEMessages
 
         public override String ToString()
         {
-            return JsonConvert.SerializeObject(this);
+            var json = Newtonsoft.Json.Linq.JObject.FromObject(this);
+            if (password != null)
+                json["password"] = "****";
+            return json.ToString(Formatting.None);
         }
 
         public class Data

@@ -8,6 +8,7 @@ namespace Common.Message.IntegrationMessages.MPGS
     public class MPGS3DSCheckSReq : ExternalRequestBase
     {
         public string apiOperation { get; set; }
+        [JsonProperty("3DSecure")]
         public ThreeDSecure ThreeDSecure { get; set; }
         public DSorder order { get; set; }
         public sourceOfFunds sourceOfFunds { get; set; }

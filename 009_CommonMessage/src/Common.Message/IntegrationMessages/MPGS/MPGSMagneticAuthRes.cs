@@ -32,14 +32,14 @@ namespace Common.Message.IntegrationMessages.MPGS
 
     public class OrderMagneticRes
     {
-        public int amount { get; set; }
+        public decimal amount { get; set; }
         public DateTime creationTime { get; set; }
         public string currency { get; set; }
         public string id { get; set; }
         public string status { get; set; }
-        public int totalAuthorizedAmount { get; set; }
-        public int totalCapturedAmount { get; set; }
-        public int totalRefundedAmount { get; set; }
+        public decimal totalAuthorizedAmount { get; set; }
+        public decimal totalCapturedAmount { get; set; }
+        public decimal totalRefundedAmount { get; set; }
     }
     public class PosTerminalMagneticRes
     {

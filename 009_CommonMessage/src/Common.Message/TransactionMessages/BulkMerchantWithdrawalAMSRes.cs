@@ -16,10 +16,14 @@ namespace Common.Message.TransactionMessages
     public class BulkMerchantWithdrawlRes
     {
 
+        [DataMember]
         public string MerchantRefId { get; set; }
+        [DataMember]
         public string MerchantName { get; set; }
+        [DataMember]
         public string WithdrawalAmount { get; set; }
 
+        [DataMember]
         public string Message { get; set; }
     }
 }

@@ -6,6 +6,7 @@ namespace Common.Message.TransactionMessages
     [DataContract]
     public class DebitCreditTransactionRes : TransformResponseBase
     {
+        [DataMember]
         public long TransactionId { set; get; }
     }
 }

@@ -38,7 +38,7 @@ namespace Common.Message.TerminalMessages
     }
 
     [DataContract]
-    public class VposTerminalConfigRes : TransformRequestBase
+    public class VposTerminalConfigRes : TransformResponseBase
     {
         [DataMember]
         public virtual int NodeId { get; set; }

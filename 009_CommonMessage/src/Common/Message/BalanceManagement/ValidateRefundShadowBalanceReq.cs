@@ -7,11 +7,14 @@ namespace Common.Message.BalanceManagement
     [DataContract]
     public class ValidateRefundShadowBalanceReq : RequestBase
     {
+        [DataMember]
         public string TxnAmount { get; set; }
+        [DataMember]
         public int MessageTypeID { get; set; }
         /// <summary>
         /// With Fee In Respect of Merchant 
         /// </summary>
+        [DataMember]
         public Transaction Transaction { get; set; }
     }
 }

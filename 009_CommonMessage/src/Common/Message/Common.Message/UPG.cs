@@ -1,5 +1,6 @@
 namespace Common.Message.IntegrationMessages.UPG {
     using Newtonsoft.Json;
+    using Newtonsoft.Json.Linq;
     using System;
 
     /// <summary>
@@ -78,7 +79,12 @@ namespace Common.Message.IntegrationMessages.UPG {
         public string OrderId { get; set; }
         public override string ToString()
         {
-            return JsonConvert.SerializeObject(this);
+            var json = JObject.FromObject(this);
+            foreach (var name in new[] { "PAN", "DateExpiration", "ExpiryDate", "CVV2", "UserPassword" })
+            {
+                json.GetValue(name, StringComparison.OrdinalIgnoreCase)?.Parent?.Remove();
+            }
+            return json.ToString(Formatting.None);
         }
 
         public bool? NotifyOrderPayment { get; set; }

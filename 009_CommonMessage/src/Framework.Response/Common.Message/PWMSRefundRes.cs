@@ -10,6 +10,7 @@ namespace Common.Message.Framework.core
         public string ExternalTxnId { get; set; }
         [DataMember]
         public SuccessEnum Success { get; set; }
+        [DataMember]
         public string ReceiverAccountName { get; set; }
         [DataMember]
         public string ReceiverAccountNumber { get; set; }

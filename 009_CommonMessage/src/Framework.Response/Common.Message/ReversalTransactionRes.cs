@@ -6,6 +6,7 @@ namespace Common.Message.Framework.core
     [DataContract]
     public class ReversalTransactionRes : ResponseBase
     {
+        [DataMember]
         public bool Success { get; set; }
     }
 }

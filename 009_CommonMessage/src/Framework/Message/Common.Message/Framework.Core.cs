@@ -7,6 +7,7 @@ namespace Common.Message.Framework.core
     [DataContract]
     public class CheckTransactionLimitRes : ResponseBase
     {
+        [DataMember]
         public TransactionLimitStatus? TransactionLimitStatusResult { get; set; }
     }
 

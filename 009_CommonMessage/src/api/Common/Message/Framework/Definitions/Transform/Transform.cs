@@ -72,6 +72,7 @@ namespace Common.Message.TerminalMessages
         public bool IsUpdated { get; set; }
     }
 
+    [DataContract]
     public class SearchUpdateTerminalStateRes : Framework.Definitions.Transform.TransformResponseBase
     {
         [DataMember]

@@ -310,7 +310,7 @@ namespace SOLRANEX.UserManagement
 					bool smsSent = false, emailSent = false;
 
 					if (userProfile.NotificationMethod == (int)UserNotificationType.SMS || userProfile.NotificationMethod == (int)UserNotificationType.Both
-						|| (userProfile.NotificationMethod == (int)UserNotificationType.Default && (OtpVerificationMethod.ToLower().Equals("sms") || OtpVerificationMethod.ToLower().Equals("both"))))
+						|| ((userProfile.NotificationMethod == null || userProfile.NotificationMethod == (int)UserNotificationType.Default) && (OtpVerificationMethod.ToLower().Equals("sms") || OtpVerificationMethod.ToLower().Equals("both"))))
 					{
 						string smsTemplate = string.Empty;
 						if (userProfile.BankId != null)
@@ -335,7 +335,7 @@ namespace SOLRANEX.UserManagement
 
 					}
 					if (userProfile.NotificationMethod == (int)UserNotificationType.Email || userProfile.NotificationMethod == (int)UserNotificationType.Both
-						|| (userProfile.NotificationMethod == (int)UserNotificationType.Default && (OtpVerificationMethod.ToLower().Equals("email") || OtpVerificationMethod.ToLower().Equals("both"))))
+						|| ((userProfile.NotificationMethod == null || userProfile.NotificationMethod == (int)UserNotificationType.Default) && (OtpVerificationMethod.ToLower().Equals("email") || OtpVerificationMethod.ToLower().Equals("both"))))
 					{
 						string emailTemplate = string.Empty;
 						string emailSubject = string.Empty;

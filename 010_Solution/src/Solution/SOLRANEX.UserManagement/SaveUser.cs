@@ -129,7 +129,7 @@ namespace SOLRANEX.UserManagement
                     {
                         foreach (int item in addList)
                         {
-                            ApprovalModuleAccessDBHelper.SaveApprovalModuleAccess(new ApprovalModuleAccess { PipelineOperation = item, UserId = requestParameter.User.UserId });
+                            ApprovalModuleAccessDBHelper.SaveApprovalModuleAccess(new ApprovalModuleAccess { PipelineOperation = item, UserId = responseParameter.UserId });
                         }
                     }
                 }

@@ -110,7 +110,7 @@ namespace SOLRANEX.UserManagement
                     {
                         foreach (var u in userExportVal)
                         {
-                            exportVal.AppendLine(string.Format("{0},{1},{2},{3},{4},{5},{6},{7}", u.User_Name, u.Full_Name, u.Email, u.Phone, u.User_Role, u.Online, u.Last_Activity_Date, u.Status));
+                            exportVal.AppendLine(string.Format("{0},{1},{2},{3},{4},{5},{6},{7}", u.User_Name.UnicodeSpecialCharacters(), u.Full_Name.UnicodeSpecialCharacters(), u.Email.UnicodeSpecialCharacters(), u.Phone.UnicodeSpecialCharacters(), u.User_Role.UnicodeSpecialCharacters(), u.Online, u.Last_Activity_Date, u.Status));
                         }
                     }
                 }
@@ -136,7 +136,7 @@ namespace SOLRANEX.UserManagement
                     {
                         foreach (var u in userExportVal)
                         {
-                            exportVal.AppendLine(string.Format("{0},{1},{2},{3},{4},{5},{6},{7}", u.User_Name, u.Full_Name, u.Email, u.Phone, u.User_Type, u.Last_Activity_Date, u.Status, u.CreatedByUserName));
+                            exportVal.AppendLine(string.Format("{0},{1},{2},{3},{4},{5},{6},{7}", u.User_Name.UnicodeSpecialCharacters(), u.Full_Name.UnicodeSpecialCharacters(), u.Email.UnicodeSpecialCharacters(), u.Phone.UnicodeSpecialCharacters(), u.User_Type.UnicodeSpecialCharacters(), u.Last_Activity_Date, u.Status, u.CreatedByUserName.UnicodeSpecialCharacters()));
                         }
                     }
                 }

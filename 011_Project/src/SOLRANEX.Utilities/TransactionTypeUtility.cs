@@ -796,7 +796,7 @@ namespace SOLRANEX.Utilities
         public static bool IsRefundTranaction(int transactionTypeId, int? processingCode)
         {
             bool isRefund = false;
-            if (!processingCode.HasValue)
+            if (!processingCode.HasValue && transactionTypeId != MessageTypeConstants.MT610)
                 return isRefund;
             if ((transactionTypeId == 200 &&
                 processingCode == 200000) ||

@@ -50,7 +50,9 @@ namespace HostModule
             {
                 var format = CommunicationMessageFormatDBHelper.GetCommunicationMessageFormat(Convert.ToInt32(requestParameter.Host.CommunicationMessageFormatId));
                 requestParameter.Host.CommuncationMessageTypeId = format.MessageTypeId;
-
+            }
+            if (requestParameter.Host != null)
+            {
                 responseParameter.HostId = HostsDBHelper.SaveHost(requestParameter.Host);
                 if (requestParameter.HostBINs != null)
                 {
@@ -71,6 +73,14 @@ namespace HostModule
                             foreach (var bankid in bankIdsList)
                             {
                                 TransactionRouteDBHelper.DeleteTransactionRoute(bankid, responseParameter.HostId);
+                            }
+                        }
+
+                        if (notExistingBinIds.Any())
+                        {
+                            foreach (var keptBin in hostBins.Where(x => !notExistingBinIds.Contains(x.Id)))
+                            {
+                                AddTransactionRoute(responseParameter, bankIdsList, keptBin.BIN);
                             }
                         }
 

@@ -179,14 +179,14 @@ namespace Framework.Manager
             }
         }
 
-        /// <summary>Books the next merchant id above the highest of the bank (or from where it has none) and every booked id.</summary>
+        /// <summary>Books the next merchant id above the highest of the bank (or from where it has none), skipping the ids booked after it.</summary>
         public decimal BookMerchantId(decimal maxInDatabase, decimal from)
         {
             lock (Lock)
             {
                 decimal next = Math.Max(maxInDatabase, from - decimal.One);
-                foreach (decimal id in bookedMerchantIds.Where(i => i >= from))
-                    next = Math.Max(next, id);
+                while (bookedMerchantIds.Contains(next + decimal.One))
+                    next += decimal.One;
                 next += decimal.One;
                 bookedMerchantIds.Add(next);
                 return next;

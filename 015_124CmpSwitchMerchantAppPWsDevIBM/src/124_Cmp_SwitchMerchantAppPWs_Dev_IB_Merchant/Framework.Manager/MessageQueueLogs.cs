@@ -23,7 +23,7 @@ namespace Framework.Manager
                     {
                         File.AppendAllText(message.FilePath, message.Data);
                     }
-                    catch (IOException)
+                    catch (System.Exception)
                     {
                     }
                 }

@@ -18,6 +18,7 @@ namespace Common.Constants
         public const string CodeTagQRHeight = "CodeTagQRHeight";
         public const string CodeTagQRWidth = "CodeTagQRWidth";
         public const string CutoverAFSEnvVar = "CutoverAFSEnvVar";
+        public const string CutoverNPGEnvVar = "CutoverNPGEnvVar";
         public const string CutoverNPSEnvVar = "CutoverNPSEnvVar";
         public const string DailyLimitEditMerchant = "DailyLimitEditMerchant";
         public const string DefaultCurrencyCode = "DefaultCurrencyCode";

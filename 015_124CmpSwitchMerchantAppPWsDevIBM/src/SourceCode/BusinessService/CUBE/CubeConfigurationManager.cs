@@ -124,7 +124,7 @@ namespace Framework.Manager.CUBE
             ConfParameter returnValue = null;
             if (AllConfParameters != null)
             {
-                returnValue = AllConfParameters.FirstOrDefault(s => s.IsSystem && s.ParamKey == ConfParameterConstants.CutoverNPSEnvVar && s.BankId == null);
+                returnValue = AllConfParameters.FirstOrDefault(s => s.IsSystem && s.ParamKey == ConfParameterConstants.CutoverNPGEnvVar && s.BankId == null);
             }
 
             return returnValue;

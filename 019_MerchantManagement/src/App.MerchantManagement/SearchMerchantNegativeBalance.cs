@@ -73,7 +73,7 @@ namespace SOLRANEX.MerchantManagement
                     foreach (var itemList in list)
                     {                     
                         i++;
-                        sb.AppendLine(string.Format("{0},{1},{2},{3}", itemList.MerchantId, itemList.MerchantName, itemList.AcquirerId, itemList.Balance));
+                        sb.AppendLine(string.Format("{0},{1},{2},{3}", itemList.MerchantId, itemList.MerchantName.UnicodeSpecialCharacters(), itemList.AcquirerId, itemList.Balance));
                     }
                 }
             }

@@ -40,6 +40,11 @@ namespace SOLRANEX.MerchantManagement
                     responseParameter.BankId = merchant.BankId.GetValueOrDefault();
                     if (!isDigitalQRCodeEnabled && merchant.IsmVisa)
                         throw new SOLRANEXBusinessException(MwServerConstants.InvalidDigiQrTerminal);
+                    if (upgAccountData == null)
+                    {
+                        responseParameter.Success = SuccessEnum.PartiallySucceeded;
+                        return;
+                    }
                     var qrData = new QRData(true)
                     {
                         MerchantCategoryCode = merchant.CategoryCodeId.GetValueOrDefault().ToString("D4"),

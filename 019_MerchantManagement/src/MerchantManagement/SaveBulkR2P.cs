@@ -103,6 +103,7 @@ namespace SOLRANEX.MerchantManagement
                     maxThreads = maxThreads > 20 ? 20 : maxThreads;
 
                     var q = new ConcurrentQueue<BulkR2PDetails>(lst);
+                    int inFlight = 0;
                     List<Task> tasks = new List<Task>();
                     for (int thCntr = 0; thCntr < maxThreads; thCntr++)
                     {
@@ -115,6 +116,7 @@ namespace SOLRANEX.MerchantManagement
                                 mut.WaitOne();
                                 BulkR2PDetails item;
                                 var success = q.TryDequeue(out item);
+                                if (success) inFlight++;
                                 mut.ReleaseMutex();
                                 if (success)
                                 {
@@ -138,7 +140,10 @@ namespace SOLRANEX.MerchantManagement
                                                     };
                                                     ComposeRequest(req, item);
                                                     SendR2P(req, item);
-                                                    if (q.Count == 0 && pendingMasterApp.Status != (int)BulkMerchantMasterStatus.Cancelled)
+                                                    mut.WaitOne();
+                                                    var isLast = --inFlight == 0 && q.IsEmpty;
+                                                    mut.ReleaseMutex();
+                                                    if (isLast && pendingMasterApp.Status != (int)BulkMerchantMasterStatus.Cancelled)
                                                     {
                                                         BulkR2PDetailsList = BulkR2PDetailsDBHelper.GetBulkR2PDetails(0, BulkR2PMaster.Id);
                                                         BulkR2PMaster.Status = BulkR2PDetailsList.Any(x => x.RecordStatus != (int)R2PMasterDetailStatus.Sent && x.RecordStatus != (int)R2PMasterDetailStatus.Invalid) ? (int)BulkMerchantMasterStatus.VerificationPartlySucceeded : (int)BulkMerchantMasterStatus.Sent;
@@ -188,6 +193,7 @@ namespace SOLRANEX.MerchantManagement
                 BulkR2PMaster.UpdateDate = DateTime.Now;
                 BulkR2PMasterDBHelper.SaveBulkR2PMaster(BulkR2PMaster);
                 LogManager.LogException(ex.Message, ex);
+                throw;
             }
 
         }

@@ -31,15 +31,22 @@ namespace SOLRANEX.MerchantManagement
                 if (maxThreads > 0 && totalCount > 1)
                 {
                     double threadGrps = Math.Round(totalCount / maxThreads + 0.4);
-                    responseParameter.ExepectedExecutionTime = DateTime.Today.AddSeconds(threadGrps * 4).ToString("mm 'Mins',ss 'Seconds'");
+                    responseParameter.ExepectedExecutionTime = FormatDuration(threadGrps * 4);
                 }
                 else
                 {
-                    responseParameter.ExepectedExecutionTime = DateTime.Today.AddSeconds(totalCount * 4).ToString("mm 'Mins',ss 'Seconds'");
+                    responseParameter.ExepectedExecutionTime = FormatDuration(totalCount * 4);
                 }
             }
             responseParameter.TotalCount = (int)totalCount;
 
+        }
+
+        private static string FormatDuration(double seconds)
+        {
+            TimeSpan span = TimeSpan.FromSeconds(seconds);
+            string minsSecs = DateTime.Today.Add(span).ToString("mm 'Mins',ss 'Seconds'");
+            return span.TotalHours >= 1 ? ((int)span.TotalHours) + " Hours," + minsSecs : minsSecs;
         }
     }
 }

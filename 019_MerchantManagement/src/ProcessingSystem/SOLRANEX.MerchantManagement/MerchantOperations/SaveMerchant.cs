@@ -278,7 +278,7 @@ namespace SOLRANEX.MerchantManagement
                     #region Merchant MDR Except.. Adding
                     if (requestParameter.MerchantMDRExceptional != null && requestParameter.MerchantMDRExceptional.Any())
                     {
-                        foreach (var mdrExceptional in requestParameter.MerchantMDRExceptional.Where(n => n.TerminalTypeId == terminalType))
+                        foreach (var mdrExceptional in requestParameter.MerchantMDRExceptional.Where(n => n.TerminalTypeId == terminalType && n.ChanelId == item.ChanelId))
                         {
                             mdrExceptional.MerchantMDRExpTemplateId = mdrExceptional.ChanelId == (long)ChannelTypes.POSChannel ? posMDRId
                                 : mdrExceptional.ChanelId == (long)ChannelTypes.MobileApplication ? mobMDRId

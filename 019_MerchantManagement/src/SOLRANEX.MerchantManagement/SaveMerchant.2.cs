@@ -61,8 +61,8 @@ namespace SOLRANEX.MerchantManagement
 
                 if (!string.IsNullOrWhiteSpace(requestParameter.Merchant.AcquirerId))
                 {
-                    currentmerchant = MerchantDBHelper.GetMerchantByAcquirerId(requestParameter.Merchant.AcquirerId, requestParameter.Merchant.BankId.Value);
-                    if (currentmerchant != null && currentmerchant.BankId == requestParameter.Merchant.BankId && currentmerchant.MerchantRefId != requestParameter.Merchant.MerchantRefId)
+                    var merchantByAcquirer = MerchantDBHelper.GetMerchantByAcquirerId(requestParameter.Merchant.AcquirerId, requestParameter.Merchant.BankId.Value);
+                    if (merchantByAcquirer != null && merchantByAcquirer.BankId == requestParameter.Merchant.BankId && merchantByAcquirer.MerchantRefId != requestParameter.Merchant.MerchantRefId)
                     {
                         throw new SOLRANEXBusinessException(Common.Constants.MwServerConstants.NotValidAquirerId);
                     }
@@ -85,8 +85,8 @@ namespace SOLRANEX.MerchantManagement
                     }
                 }
 
-                currentmerchant = MerchantDBHelper.GetMerchantByMerchantName(requestParameter.Merchant.MerchantName, requestParameter.Merchant.BankId.GetValueOrDefault());
-                if (currentmerchant != null && currentmerchant.MerchantRefId != requestParameter.Merchant.MerchantRefId)
+                var merchantByName = MerchantDBHelper.GetMerchantByMerchantName(requestParameter.Merchant.MerchantName, requestParameter.Merchant.BankId.GetValueOrDefault());
+                if (merchantByName != null && merchantByName.MerchantRefId != requestParameter.Merchant.MerchantRefId)
                 {
                     throw new SOLRANEXBusinessException(Common.Constants.MwServerConstants.NotValidMerchantName);
                 }
@@ -246,7 +246,7 @@ namespace SOLRANEX.MerchantManagement
                 }
                 if (requestParameter.MerchantTransactionLimit.MonthlyLimitAmount > 0)
                 {
-                    if (!merchantEntity.Any(x => x.MonthlyLimitAmount > requestParameter.MerchantTransactionLimit.MonthlyLimitAmount))
+                    if (merchantEntity.Any(x => x.MonthlyLimitAmount > requestParameter.MerchantTransactionLimit.MonthlyLimitAmount))
                     {
                         throw new SOLRANEXBusinessException(MwServerConstants.AggregatorMerchantLimitBiggerThenSubMerchant);
                     }

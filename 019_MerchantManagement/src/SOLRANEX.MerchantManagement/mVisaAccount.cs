@@ -59,7 +59,10 @@ namespace SOLRANEX.MerchantManagement
                     responseParameter.Success = SuccessEnum.Success;
                     return;
                 }
-                count = long.Parse(random.Next(0, int.MaxValue).ToString("D10"));
+                lock (random)
+                {
+                    count = long.Parse(random.Next(0, int.MaxValue).ToString("D10"));
+                }
                 merchantAccountId = count.ToString("D10");
                 mVisaAccountId = string.Format("{0}{1}", bin, merchantAccountId);
                 var mVisaAccountIdEncrypted = RC4DataEncryption.EncryptData(mVisaAccountId);

@@ -130,6 +130,7 @@ namespace SOLRANEX.MerchantManagement
                 serviceLogs.AppendLine("--- Start ValidateFileContent - BulkMerchantMasterId " + bulkR2PMasterId + "- Date " + DateTime.Now);
                 bool isPartialyValid = false;
                 int countValid = 0;
+                int processedCount = 0;
                 string threadCount = SysConfigurationManager.GetConfParameterValue(COL.ConfParameterConstants.ThreadCountBulkR2PValidation);
                 int tCount = 0;
                 if (!int.TryParse(threadCount, out tCount))
@@ -171,7 +172,7 @@ namespace SOLRANEX.MerchantManagement
 
                                     if (string.IsNullOrWhiteSpace(item.ValidationMessage) && item.RecordStatus == (int)MerchantManagementRecordStatus.Valid)
                                     {
-                                        countValid++;
+                                        Interlocked.Increment(ref countValid);
                                         isPartialyValid = true;//at least valid
                                         item.ValidationMessage = "Vaild";
                                     }
@@ -193,7 +194,7 @@ namespace SOLRANEX.MerchantManagement
                                     BulkR2PMasterDBHelper.SaveBulkR2PMaster(_bulkR2P);
                                     LogManager.LogException(ex, 0, null);
                                 }
-                                if (q.Count == 0)
+                                if (Interlocked.Increment(ref processedCount) == _R2PList.Count)
                                 {
                                     BulkR2PMaster _bulkR2P = BulkR2PMasterDBHelper.GetBulkR2PMaster(bulkR2PMasterId);
                                     if (_bulkR2P == null)
@@ -249,7 +250,7 @@ namespace SOLRANEX.MerchantManagement
                 {
                     if (!string.IsNullOrWhiteSpace(walletAccount.MobileNumber) && walletAccount.MobileNumber == item.ReceiverId)
                     {
-                        rowMessage.Append(MwServerConstants.SenderName = "Receiver Id not valid (Same account not allowed).");
+                        rowMessage.Append("Receiver Id not valid (Same account not allowed).");
                         isRowValid = false;
                     }
                 }
@@ -318,7 +319,8 @@ namespace SOLRANEX.MerchantManagement
                 isRowValid = false;
             }
 
-            if (string.IsNullOrWhiteSpace(item.TerminalLabel) || item.TerminalLabel.Split(' ').Length > 1 || item.TerminalLabel.Length > 18)
+            decimal terminalId = 0;
+            if (string.IsNullOrWhiteSpace(item.TerminalLabel) || item.TerminalLabel.Split(' ').Length > 1 || item.TerminalLabel.Length > 18 || !decimal.TryParse(item.TerminalLabel, out terminalId))
             {
                 rowMessage.Append("TerminalLabel not valid.");
                 isRowValid = false;
@@ -326,17 +328,23 @@ namespace SOLRANEX.MerchantManagement
             else
             {
                 TerminalR2P terminalObj = new TerminalR2P();
-                if (terminalList != null && terminalList.Any())
+                lock (terminalList)
                 {
-                    terminalObj = terminalList.FirstOrDefault(s => s.TerminalID == decimal.Parse(item.TerminalLabel));
+                    if (terminalList != null && terminalList.Any())
+                    {
+                        terminalObj = terminalList.FirstOrDefault(s => s.TerminalID == terminalId);
+                    }
                 }
 
                 if (terminalObj == null || !terminalObj.TerminalID.HasValue)
                 {
-                    terminalObj = TerminalDBHelper.GetTerminalR2PByTerminalId(decimal.Parse(item.TerminalLabel));
+                    terminalObj = TerminalDBHelper.GetTerminalR2PByTerminalId(terminalId);
                     if (terminalObj != null)
                     {
-                        terminalList.Add(terminalObj);
+                        lock (terminalList)
+                        {
+                            terminalList.Add(terminalObj);
+                        }
                     }
                 }
 

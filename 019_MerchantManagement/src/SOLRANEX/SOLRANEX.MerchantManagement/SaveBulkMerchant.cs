@@ -108,8 +108,12 @@ namespace SOLRANEX.MerchantManagement
                     BulkMerchantDetailsList = BulkMerchantDetailsList.Where(x => x.RecordStatus == 2).Reverse().ToList();
                 }
 
-                maxThreads = maxThreads > 1 ? 1 : maxThreads; //just 1  for now
+                maxThreads = 1; //just 1  for now
                 ConcurrentQueue<BulkMerchantDetails> q = new ConcurrentQueue<BulkMerchantDetails>(BulkMerchantDetailsList);
+                if (q.IsEmpty)
+                {
+                    CompleteBulkMerchantMaster();
+                }
                 List<Task> tasks = new List<Task>();
                 for (int i = 0; i < maxThreads; i++)
                 {
@@ -856,6 +860,31 @@ namespace SOLRANEX.MerchantManagement
             }
 
         }
+        private void CompleteBulkMerchantMaster()
+        {
+            var bulkMerchantDetails = BulkMerchantDetailsDBHelper.GetBulkMerchantDetails(0, BulkMerchantMaster.Id);
+            if (bulkMerchantDetails.Any() && bulkMerchantDetails.Count(x => x.RecordStatus == (int)BulkMerchantDetailsStatus.Error) == BulkMerchantMaster.MerchantCount)
+            {
+                BulkMerchantMaster.Status = (int)BulkMerchantMasterStatus.AllRecordsFailed;
+            }
+            else
+            {
+                var countRecords = bulkMerchantDetails.Count(x => x.RecordStatus == (int)BulkMerchantDetailsStatus.Saved);
+                BulkMerchantMaster.Status = countRecords == BulkMerchantMaster.MerchantCount
+                    ? (int)BulkMerchantMasterStatus.Saved
+                    : (int)BulkMerchantMasterStatus.SavedWithFailures;
+            }
+
+            BulkMerchantMaster.UpdateDate = DateTime.Now;
+            BulkMerchantMasterDBHelper.SaveBulkMerchantMaster(BulkMerchantMaster);
+
+            var cached = CacheManager.Instance.BulkMerchantMasterList.FirstOrDefault(x => x.Id == BulkMerchantMaster.Id);
+            if (cached != null)
+            {
+                CacheManager.Instance.BulkMerchantMasterList.Remove(cached);
+            }
+        }
+
         private static void FillMerchantNotificationMethod(SaveMerchantReq req, string notificationMethod)
         {
             req.MerchantNotificationMethod = Convert.ToInt32(notificationMethod);

@@ -99,6 +99,7 @@ namespace SOLRANEX.MerchantManagement
                 serviceLogs.AppendLine($"--- Start ValidateFileContent - BulkMerchantMasterId {bulkRefundMasterId}- Date {DateTime.Now}");
                 bool isPartialyValid = false;
                 int countValid = 0;
+                int countProcessed = 0;
                 string Configuration = SysConfigurationManager.GetConfParameterValue(ConfParameterConstants.ThreadCountBulkRefundValidation);
                 int threadCount = 0;
                 if (!Int32.TryParse(Configuration, out threadCount))
@@ -160,7 +161,7 @@ namespace SOLRANEX.MerchantManagement
                                     BulkRefundDetailsDBHelper.SaveBulkRefundDetails(bd);
                                     LogManager.LogException(ex, 0, null);
                                 }
-                                if (Qs.Count == 0)
+                                if (Interlocked.Increment(ref countProcessed) == _RefundList.Count)
                                 {
                                     BulkRefundMaster row = BulkRefundMasterDBHelper.GetBulkRefundMaster(bulkRefundMasterId);
                                     if (row == null)

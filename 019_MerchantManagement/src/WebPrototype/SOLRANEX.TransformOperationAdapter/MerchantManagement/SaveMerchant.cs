@@ -32,7 +32,7 @@ namespace SOLRANEX.MerchantManagement
                     {
                         _md.FilePath = Security.RC4DataEncryption.DecryptData(md.FilePath);
                     }
-                    catch (System.Exception) { }
+                    catch (System.Exception) { throw; }
                     
                     _md.MerchantRefID = merchantObj.MerchantRefID;
                     _md.IsDeleted = md.IsDeleted;

@@ -33,8 +33,8 @@ namespace SOLRANEX.DBHelper
         {
             DynamicParameters parameters = new DynamicParameters();
             parameters.Add("@ID", id);
-            parameters.Add("@NodeId", configId);
-            parameters.Add("@ConfigId", nodeId);
+            parameters.Add("@NodeId", nodeId);
+            parameters.Add("@ConfigId", configId);
             parameters.Add("@TemplateId", templateId);
             TerminalFile result = DataAccessDapper.SelectSingleObject<TerminalFile>(true, Procedures.solranex_TerminalFilesSelectByNode.ToString(), parameters);
 

@@ -134,6 +134,7 @@ namespace SOLRANEX.DBHelper
                         {
                             // Files
                             var filesIds = parameters.Where(p => p.ParameterId == item.RefrenceId).ToList();
+                            table = xmlDoc.CreateElement("TABLE");
                             table.SetAttribute("TID", item.ParamterId.ToString());
                             table.SetAttribute("NAME", "FILES");
                             table.SetAttribute("COL", "2");

@@ -143,7 +143,7 @@ namespace SOLRANEX.PrivoraBillManagement
             merchantRequest.Merchant.CategoryCodeId = requestParameter.CategoryCodeId;
             merchantRequest.Merchant.StateId = requestParameter.StateId;
             merchantRequest.Merchant.CountryId = CacheManager.Instance.StateList.FirstOrDefault(x => x.Id == requestParameter.StateId).CountryId;
-            merchantRequest.Merchant.Address1 = "Dubai";
+            merchantRequest.Merchant.Address1 = requestParameter.Address1;
             merchantRequest.Merchant.ContactPersonPhone = requestParameter.ContactPersonPhone;
             merchantRequest.Merchant.NotifySecretKey = string.Empty;
             merchantRequest.MerchantUserName = requestParameter.UserName;

@@ -102,7 +102,7 @@ namespace SOLRANEX.PrivoraBillManagement
             request.Merchant.CategoryCodeId = requestParameter.CategoryCodeId;
             request.Merchant.StateId = requestParameter.StateId;
             request.Merchant.CountryId = Framework.Manager.CacheManager.Instance.StateList.FirstOrDefault(x => x.Id == requestParameter.StateId).CountryId;
-            request.Merchant.Address1 = "Dubai";
+            request.Merchant.Address1 = requestParameter.Address1;
             request.Merchant.ContactPersonPhone = requestParameter.ContactPersonPhone;
             request.Merchant.NotifySecretKey = string.Empty;
             request.MerchantUserName = requestParameter.UserName;

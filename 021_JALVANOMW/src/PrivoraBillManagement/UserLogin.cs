@@ -311,6 +311,7 @@ namespace SOLRANEX.PrivoraBillManagement
                     if (!emailSent && !smsSent)
                     {
                         responseParameter.Profile = null;
+                        throw new SOLRANEXBusinessException(Common.Constants.UserModuleConstants.SentMessage);
                     }
                 }
                 else

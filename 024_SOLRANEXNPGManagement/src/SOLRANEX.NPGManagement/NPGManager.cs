@@ -24,10 +24,10 @@ namespace SOLRANEX.NPGManagement
         {
             try
             {               
-                if (_task == null)
+                if (_task == null || _task.IsCompleted)
                     _task = Task.Run(() =>
                     {
-                        TCPListnerThread();
+                        return TCPListnerThread();
                     });
             }
             catch (Exception ex)

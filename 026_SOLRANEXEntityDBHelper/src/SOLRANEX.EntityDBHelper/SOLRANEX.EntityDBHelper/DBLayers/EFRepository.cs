@@ -131,7 +131,7 @@ namespace SOLRANEX.EntityDBHelper
 
             if (filter != null)
             {
-                return await query.FirstOrDefaultAsync(filter).ConfigureAwait(false);
+                return await query.AsNoTracking().FirstOrDefaultAsync(filter).ConfigureAwait(false);
             }
 
             return await query.AsNoTracking().FirstOrDefaultAsync().ConfigureAwait(false);
@@ -150,7 +150,7 @@ namespace SOLRANEX.EntityDBHelper
 
             if (filter != null)
             {
-                return query.FirstOrDefault(filter);
+                return query.AsNoTracking().FirstOrDefault(filter);
             }
 
             return query.AsNoTracking().FirstOrDefault();

@@ -364,7 +364,7 @@ namespace SOLRANEX.mVisaManagement
                             OriginalTxnId = requestParameter.Transaction.OriginalTxnId == null ? string.Empty : requestParameter.Transaction.OriginalTxnId.Value.ToString()
                         };
 
-                        updateReportedCount = SendNotificationToMerchant.Notifiy(notifyMerchantReq, merchant.NotifyURL, merchantSecretKey, merchant.MerchantRefId, terminal.NodeId, false);
+                        updateReportedCount = SendNotificationToMerchant.Notifiy(notifyMerchantReq, merchantChannel.NotifyURL, merchantSecretKey, merchant.MerchantRefId, terminal.NodeId, false);
 
 
                     }
@@ -452,7 +452,7 @@ namespace SOLRANEX.mVisaManagement
                 throw ex;
             }
 
-            SendTransactionBankNotification(merchant, terminal, transaction?.Amount.GetValueOrDefault().ToString(), transaction.ExternalReceiptNo, BankNotificationManagementConstants.RefundP2M);
+            SendTransactionBankNotification(merchant, terminal, txResponse.AmountTrxn, txResponse.RetrievalRefNr, BankNotificationManagementConstants.RefundP2M);
         }
 
         private void CheckBalanceLimit(P2MRefundmVisaReq requestParameter)
@@ -542,11 +542,12 @@ namespace SOLRANEX.mVisaManagement
             if (terminalMerchantDetails != null)
                 transaction.MerchantBranchId = terminalMerchantDetails.MerchantBranchId;
 
+            transaction.AggregatorId = merchant.AggregatorId;
+            transaction.ExtraInformation = Convert.ToInt32(response.ActionCode) == 0 ? string.Empty : responseErrorMessage;
+
             transaction.ID = TransactionDBHelper.SaveTransaction(transaction);
             trxnId = transaction.ID;
 
-            transaction.AggregatorId = merchant.AggregatorId;
-            transaction.ExtraInformation = Convert.ToInt32(response.ActionCode) == 0 ? string.Empty : responseErrorMessage;
             currenTransaction = transaction;
 
             if (Convert.ToInt32(response.ActionCode) == 0)

@@ -225,6 +225,7 @@ namespace SOLRANEX.mVisaManagement
                 cubeRequest.ActionCode = MiGSConstants.SuccessActionCode;
                 ActionCodeForResponse = cubeRequest.ActionCode;
                 ShadowBalanceSuccess(responseFromExternalResponse, transaction);
+                UpdateOriginalTxnRefund();
                 TryRemoveAdviceFromQueue(responseFromExternalResponse.RetrievalRefNr);
                 IsoMessageReq responseToExternalResponse = (IsoMessageReq)msgAdapter.ConvertToExternalRequest(cubeRequest, MessageFormat.MVISABinary);
                 //Assgin response conext with mVisa message in order to return to the initiater routine to send it back to channel provider.
@@ -237,7 +238,6 @@ namespace SOLRANEX.mVisaManagement
                     {
                         RevertPaymentOrderStatus(responseFromExternalResponse.RetrievalRefNr);
                         NotificationHandling(responseFromExternalResponse, transaction.ID, MaskedCardNo, CardHolderName, SOLRANEX.Utilities.TransactionTypeLookup.P2MReversal);
-                        UpdateOriginalTxnRefund();
                     }
                     catch (Exception ex)
                     {
@@ -490,7 +490,7 @@ namespace SOLRANEX.mVisaManagement
                             Token = terminal.Token
                         };
 
-                        merchantReported = SendNotificationToMerchant.Notifiy(request, merchant.NotifyURL, notifySecretKey, merchant.MerchantRefId, terminal.NodeId);
+                        merchantReported = SendNotificationToMerchant.Notifiy(request, merchantChannel.NotifyURL, notifySecretKey, merchant.MerchantRefId, terminal.NodeId);
                     }
                     
                     if (!string.IsNullOrWhiteSpace(merchantChannel.AggNotifyURL))
@@ -529,7 +529,7 @@ namespace SOLRANEX.mVisaManagement
                             Token = terminal.Token
                         };
 
-                        aggReported = SendNotificationToMerchant.Notifiy(request, merchant.NotifyURL, notifySecretKey, merchant.MerchantRefId, terminal.NodeId);
+                        aggReported = SendNotificationToMerchant.Notifiy(request, merchantChannel.AggNotifyURL, notifySecretKey, merchant.MerchantRefId, terminal.NodeId);
                     }
 
                     var reported = merchantReported >= aggReported ? merchantReported : aggReported;

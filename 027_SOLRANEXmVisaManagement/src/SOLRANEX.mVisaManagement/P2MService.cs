@@ -248,13 +248,15 @@ namespace SOLRANEX.mVisaManagement
 
 		private void CheckTransactionAdvice(ExecuteTransactionRes responseFromExternalResponse, ExecuteTransactionReq executeTransactionRes, Transaction transaction)
 		{
+			bool adviceAdded = false;
 			try
 			{
 				var mVisaAdvice = mVisaAdviceDBHelper.GetmVisaAdviceByRRN(responseFromExternalResponse.RetrievalRefNr);
 
 				if (mVisaAdvice != null)
 				{
-					if (P2MReversalBase<P2MReversalmVisaReq, P2MReversalmVisaRes>.TryAddAdviceToQueue(responseFromExternalResponse.RetrievalRefNr))
+					adviceAdded = P2MReversalBase<P2MReversalmVisaReq, P2MReversalmVisaRes>.TryAddAdviceToQueue(responseFromExternalResponse.RetrievalRefNr);
+					if (adviceAdded)
 					{
 						var originalTransactions = TransactionDBHelper.GetTransactionByOriginalTxnId(txnId);
 
@@ -275,13 +277,14 @@ namespace SOLRANEX.mVisaManagement
 
 							UpdateOriginalTxnRefund(transaction);
 						}
+						P2MReversalBase<P2MReversalmVisaReq, P2MReversalmVisaRes>.TryRemoveAdviceFromQueue(responseFromExternalResponse.RetrievalRefNr);
 					}
-					P2MReversalBase<P2MReversalmVisaReq, P2MReversalmVisaRes>.TryRemoveAdviceFromQueue(responseFromExternalResponse.RetrievalRefNr);
 				}
 			}
 			catch (Exception ex)
 			{
-				P2MReversalBase<P2MReversalmVisaReq, P2MReversalmVisaRes>.TryRemoveAdviceFromQueue(responseFromExternalResponse.RetrievalRefNr);
+				if (adviceAdded)
+					P2MReversalBase<P2MReversalmVisaReq, P2MReversalmVisaRes>.TryRemoveAdviceFromQueue(responseFromExternalResponse.RetrievalRefNr);
 				LogManager.LogException(ex, CurrCommunicationLog);
 			}
 		}
@@ -771,7 +774,7 @@ namespace SOLRANEX.mVisaManagement
 							Token = terminal.Token
 						};
 
-						notifyRetryCounter = SendNotificationToMerchant.Notifiy(notifyPaymentReq, merchant.NotifyURL, merchantSecretKey, merchant.MerchantRefId, terminal.NodeId, false);
+						notifyRetryCounter = SendNotificationToMerchant.Notifiy(notifyPaymentReq, merchantChannel.NotifyURL, merchantSecretKey, merchant.MerchantRefId, terminal.NodeId, false);
 					}
 					//10 Aggregator
 					if (!string.IsNullOrWhiteSpace(merchantChannel.AggNotifyURL))

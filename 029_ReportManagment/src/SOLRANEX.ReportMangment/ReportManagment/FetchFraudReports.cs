@@ -365,7 +365,7 @@ namespace SOLRANEX.ReportMangment
                 CacheManager.Instance.Init();
             var type = CacheManager.Instance.TransactionTypesList.Where(x => x.TransactionTypeId == transaction.TransactionType).FirstOrDefault();
 
-            var txnActionCode = (type.DTFTxnActionCode != null) ? System.Convert.ToInt32(type.DTFTxnActionCode) : 0;
+            var txnActionCode = (type != null && type.DTFTxnActionCode != null) ? System.Convert.ToInt32(type.DTFTxnActionCode) : 0;
             sBuilder.Append(txnActionCode);
             sBuilder.Append(separator);
 

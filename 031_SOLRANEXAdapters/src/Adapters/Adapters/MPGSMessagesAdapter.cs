@@ -64,6 +64,8 @@ namespace SOLRANEX.Adapters
                     if (transaction.ICCardSystemRelatedData == null)
                         throw new SOLRANEXSystemException("ICCardSystemRelatedData Is empty");
 
+                    wrapper.LoadData(transaction.ICCardSystemRelatedData);
+
                     transaction.CardHolderName = wrapper.CardHolderName;
                     transaction.ApplicationID = wrapper.ApplicationID;
                     transaction.ApplicationName = wrapper.ApplicationName;

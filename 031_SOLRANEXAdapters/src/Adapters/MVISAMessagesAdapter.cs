@@ -83,7 +83,7 @@ namespace SOLRANEX.Adapters
             response102 = response.GetObjectValue(ISOFields.IsoBit11_SystemTraceAuditNumber);
             if (response102 != null)
             {
-                internalResponse.SystemTraceNr = response102.ToString().Substring(0, 6);
+                internalResponse.SystemTraceNr = response102.ToString().PadLeft(6, '0').Substring(0, 6);
             }
             response102 = response.GetObjectValue(ISOFields.IsoBit12_TimeLocalTransaction);
             if (response102 != null)

@@ -17,6 +17,16 @@ namespace SOLRANEX.Adapters
 {
     public class ADCBTouchPointsAdapter : HTTPMessagesAdapter
     {
+        private static readonly Random _reqIdRandom = new Random();
+        private static readonly object _reqIdLock = new object();
+
+        private static int NextReqIdNumber()
+        {
+            lock (_reqIdLock)
+            {
+                return _reqIdRandom.Next(0, 9999);
+            }
+        }
 
         public override bool CheckTerminalWithMerchant(ExecuteTransactionReq request)
         {
@@ -117,7 +127,7 @@ namespace SOLRANEX.Adapters
         public override ExternalRequestBase ConvertToExternalRequest(ExecuteTransactionReq internalRequest, MessageFormat format)
         {
             var otherData = AdditionalData != null ?  (SharedReq)AdditionalData : new SharedReq();
-            string reqId = TransactionTerminal.NodeId + DateTime.Now.ToString("yyMMddHHmmss") + new Random().Next(0, 9999).ToString("D4");
+            string reqId = TransactionTerminal.NodeId + DateTime.Now.ToString("yyMMddHHmmss") + NextReqIdNumber().ToString("D4");
             string cardHolderName = internalRequest.CardHolderName;
             (string encCardNumber, string encCardExpiryDate) = EncryptText(internalRequest.PAN, internalRequest.DateExpiration, StoreId);
 

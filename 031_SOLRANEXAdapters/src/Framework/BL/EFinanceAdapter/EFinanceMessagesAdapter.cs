@@ -566,6 +566,9 @@ namespace SOLRANEX.Adapters
             IsoMessage mult = new IsoMessage();
             HostsCommunicator comm = Host;
             comm.Connect();
+            string origB63 = transaction.B63;
+            try
+            {
             string[] BatchTransactions = transaction.B60.TrimEnd('|').Split('|');
             for (int i = 0; i < BatchTransactions.Length; i++)
             {
@@ -586,7 +589,7 @@ namespace SOLRANEX.Adapters
                 tran.B60 = transaData[0] + transaData[4].PadLeft(6, '0');
                 tran.B60 = tran.B60.PadRight(22, ' ');
                 tran.B62 = transaData[12].PadLeft(6, '0');
-                if (transaData.Length == 14) tran.B63 = "1610" + transaData[13];
+                tran.B63 = transaData.Length == 14 ? "1610" + transaData[13] : origB63;
 
                 IsoMessage Message = BatchUpload(tran, format);
                 var r = new IsoMessageReq
@@ -600,7 +603,11 @@ namespace SOLRANEX.Adapters
 
                 mult = im;
             }
+            }
+            finally
+            {
             comm.Disconnect();
+            }
             return mult;
         }
 

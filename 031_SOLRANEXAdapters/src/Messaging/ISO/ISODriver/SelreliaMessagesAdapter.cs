@@ -182,6 +182,7 @@ namespace SOLRANEX.Adapters
                         if (transaction.PINKey != null && transaction.PINKey != "")
                         {
                             string PIN_1 = EncryptPIN(transaction, emvData1).ToUpper();
+                            MessageFactory.Instance.SetMessageFieldValue(message, 52, PIN_1, false);
                         }
                     }
                     break;
@@ -730,7 +731,7 @@ namespace SOLRANEX.Adapters
             {
                 if (isoResponse.MessageFormat == MessageFormat.ISO87)
                 {
-                    internalResponse.DateTimeLocalTrxn = "160924";
+                    internalResponse.DateTimeLocalTrxn = DateTime.Now.ToString("yyMMdd");
                     internalResponse.DateTimeLocalTrxn += isoResponse.GetObjectValue(ISOFields.DateTimeLocalTransaction).ToString();
                 }
                 else

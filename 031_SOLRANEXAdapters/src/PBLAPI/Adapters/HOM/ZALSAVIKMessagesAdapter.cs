@@ -577,7 +577,10 @@ namespace SOLRANEX.Adapters
             IsoMessage result = new IsoMessage();
             HostsCommunicatorEngine.HostsCommunicator hostsCOmmunicator = Host;
             hostsCOmmunicator.Connect();
+            try
+            {
             var TransactionsArr = transaction.B60.TrimEnd('|').Split('|');
+            var originalB63 = transaction.B63;
             for (var i = 0; i < TransactionsArr.Length; i++)
             {
                 var _ExecuteTransactionReq = transaction;
@@ -597,6 +600,8 @@ namespace SOLRANEX.Adapters
                 _ExecuteTransactionReq.B62 = transactionArr[12].PadLeft(6, '0');
                 if (transactionArr.Length == 14)
                     _ExecuteTransactionReq.B63 = "1610" + transactionArr[13];
+                else
+                    _ExecuteTransactionReq.B63 = originalB63;
                 var message = BatchUpload(_ExecuteTransactionReq, format);
                 var isoMessageReq = new IsoMessageReq();
                 isoMessageReq.ISO = message.ToString();
@@ -606,7 +611,11 @@ namespace SOLRANEX.Adapters
                     return batchResult;
                 result = batchResult;
             }
-            hostsCOmmunicator.Disconnect();
+            }
+            finally
+            {
+                hostsCOmmunicator.Disconnect();
+            }
             return result;
         }
         private string EncryptPIN(ExecuteTransactionReq transaction, EMVInfoWrapper swipeEmvData)

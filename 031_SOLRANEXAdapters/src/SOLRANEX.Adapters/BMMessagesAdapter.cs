@@ -391,6 +391,8 @@ namespace SOLRANEX.Adapters
         {
             HostsCommunicator Host = this.Host;
             this.Host.Connect();
+            try
+            {
             var STAN = int.Parse(batchData.STAN);
             var dataRecord = batchData.DATA.TrimEnd('?').Split('?');
             for (int i = 0; i < dataRecord.Length; i++)
@@ -434,13 +436,17 @@ namespace SOLRANEX.Adapters
                 }
 
             }
-            Host.Disconnect();
 
             return new BatchResponseModel()
             {
                 ResponseCode = 0,
                 LastStan = STAN,
             };
+            }
+            finally
+            {
+                Host.Disconnect();
+            }
         }
 
         public override IsoMessage SendBatch(ExecuteTransactionReq transaction, Common.Constants.MessageFormat format)

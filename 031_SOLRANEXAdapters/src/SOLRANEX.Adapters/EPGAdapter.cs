@@ -14,11 +14,18 @@ using SOLRANEX.DBHelper;
 using SOLRANEX.Security;
 using SOLRANEX.Utilities;
 using SOLRANEX.TLVParser;
+using System.Threading;
 
 namespace SOLRANEX.Adapters
 {
 	public class EPGAdapter : HTTPMessagesAdapter
 	{
+		private static int retrievalRefCounter = new Random().Next(0, 1000);
+
+		private static int NextRetrievalRefSuffix()
+		{
+			return (int)((uint)Interlocked.Increment(ref retrievalRefCounter) % 1000);
+		}
 		public override bool CheckTerminalWithMerchant(ExecuteTransactionReq request)
 		{
             return true;
@@ -250,7 +257,7 @@ namespace SOLRANEX.Adapters
 			}
 
 			DateTime epgDateTime = DateTime.UtcNow;
-			internalRequest.RetrievalRefNr = epgDateTime.ToString("yyMMddHHss") + epgDateTime.DayOfYear.ToString("000") + new Random().Next(0, 999).ToString("D3");
+			internalRequest.RetrievalRefNr = epgDateTime.ToString("yyMMddHHss") + epgDateTime.DayOfYear.ToString("000") + NextRetrievalRefSuffix().ToString("D3");
 			string epgChannel = internalRequest.IsWebRequest ? "Web" : "POS";
 			string epgOrderName = "Pay";
 			string epgTransactionHint = "VCC:Y;";

@@ -30,7 +30,7 @@ namespace SOLRANEX.Adapters
 
             Merchant merchant = MerchantDBHelper.GetMerchantByMerchantId(Convert.ToDecimal(internalRequest.CardAcceptorIDcode), false);
             UPGAccountData upgAccountData = null;
-            if (merchant != null && SOLRANEX_App_GlobalResources.EnvironmentName == EnvironmentName.Production.ToString())
+            if (merchant != null)
             {
                 if (merchant.IsUPG && merchant.UPGAccountId.HasValue)
                 {
@@ -209,36 +209,36 @@ namespace SOLRANEX.Adapters
 
         public override void ConvertFromExternalResponse(ExecuteUPGTransactionRes externalResponse, UPGRes internalResponse)
         {
-            externalResponse.IsmVisaQR = internalResponse.IsmVisaQR;
-            externalResponse.ISOQR = internalResponse.ISOQR;
-            externalResponse.IsTahweelQR = internalResponse.IsTahweelQR;
-            externalResponse.MerchantReference = internalResponse.MerchantReference;
-            externalResponse.Message = internalResponse.Message;
-            externalResponse.MName = internalResponse.MName;
-            externalResponse.ReceiverCountryId = internalResponse.ReceiverCountryId;
-            externalResponse.ResCode = internalResponse.ResCode;
-            externalResponse.RoutingResult = internalResponse.RoutingResult;
-            externalResponse.Success = internalResponse.Success;
-            externalResponse.SystemReference = internalResponse.SystemReference;
-            externalResponse.TxnDate = internalResponse.TxnDate;
-            externalResponse.TxnId = internalResponse.TxnId;
-            externalResponse.Validity = internalResponse.Validity;
-            externalResponse.ActionCode = internalResponse.ActionCode;
-            externalResponse.AuthCode = internalResponse.AuthCode;
-            externalResponse.ExternalTxnId = internalResponse.ExternalTxnId;
-            externalResponse.IsEnableRefund = internalResponse.IsEnableRefund;
-            externalResponse.MerchantReference = internalResponse.MerchantReference;
-            externalResponse.Message = internalResponse.Message;
-            externalResponse.NetworkReference = internalResponse.NetworkReference;
-            externalResponse.ReceiptNumber = internalResponse.ReceiptNumber;
-            externalResponse.ReceiverAccountNumber = internalResponse.ReceiverAccountNumber;
-            externalResponse.ReceiverName = internalResponse.ReceiverName;
-            externalResponse.ReceiverScheme = internalResponse.ReceiverScheme;
-            externalResponse.RefNumber = internalResponse.RefNumber;
-            externalResponse.SystemReference = internalResponse.SystemReference;
+            internalResponse.IsmVisaQR = externalResponse.IsmVisaQR;
+            internalResponse.ISOQR = externalResponse.ISOQR;
+            internalResponse.IsTahweelQR = externalResponse.IsTahweelQR;
+            internalResponse.MerchantReference = externalResponse.MerchantReference;
+            internalResponse.Message = externalResponse.Message;
+            internalResponse.MName = externalResponse.MName;
+            internalResponse.ReceiverCountryId = externalResponse.ReceiverCountryId;
+            internalResponse.ResCode = externalResponse.ResCode;
+            internalResponse.RoutingResult = externalResponse.RoutingResult;
+            internalResponse.Success = externalResponse.Success;
+            internalResponse.SystemReference = externalResponse.SystemReference;
+            internalResponse.TxnDate = externalResponse.TxnDate;
+            internalResponse.TxnId = externalResponse.TxnId;
+            internalResponse.Validity = externalResponse.Validity;
+            internalResponse.ActionCode = externalResponse.ActionCode;
+            internalResponse.AuthCode = externalResponse.AuthCode;
+            internalResponse.ExternalTxnId = externalResponse.ExternalTxnId;
+            internalResponse.IsEnableRefund = externalResponse.IsEnableRefund;
+            internalResponse.MerchantReference = externalResponse.MerchantReference;
+            internalResponse.Message = externalResponse.Message;
+            internalResponse.NetworkReference = externalResponse.NetworkReference;
+            internalResponse.ReceiptNumber = externalResponse.ReceiptNumber;
+            internalResponse.ReceiverAccountNumber = externalResponse.ReceiverAccountNumber;
+            internalResponse.ReceiverName = externalResponse.ReceiverName;
+            internalResponse.ReceiverScheme = externalResponse.ReceiverScheme;
+            internalResponse.RefNumber = externalResponse.RefNumber;
+            internalResponse.SystemReference = externalResponse.SystemReference;
             externalResponse.SystemTxnId = internalResponse.SystemTxnId.ToString();
-            externalResponse.TxnDate = internalResponse.TxnDate;
-            externalResponse.ThreeDSTrxn = internalResponse.ThreeDSTrxn;
+            internalResponse.TxnDate = externalResponse.TxnDate;
+            internalResponse.ThreeDSTrxn = externalResponse.ThreeDSTrxn;
         }
 
 

@@ -507,7 +507,7 @@ namespace SOLRANEX.Adapters
             bool isPOSCustomer = (!string.IsNullOrWhiteSpace(internalRequest.POSEntryMode) && !internalRequest.IsWebRequest)
                 || TransactionTerminal.TerminalTypeId == (int)TerminalType.POS_AMAN
                 || TransactionTerminal.TerminalTypeId == (int)TerminalType.POS_AMAN_Proprietary_Library;
-            bool isKeyedEntry = isPOSCustomer && internalRequest.POSEntryMode.Substring(0, 2) == "01";
+            bool isKeyedEntry = isPOSCustomer && internalRequest.POSEntryMode?.PadLeft(3, '0').Substring(0, 2) == "01";
             if (isPOSCustomer)
             {
                 cyberSourceRequest.clientReferenceInformation.partner = new Partner() { thirdPartyCertificationNumber = ThirdPartyCertificationNumber };

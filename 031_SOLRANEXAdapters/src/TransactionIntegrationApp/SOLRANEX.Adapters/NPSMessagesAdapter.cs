@@ -189,7 +189,7 @@ namespace SOLRANEX.Adapters
 
                             if (!string.IsNullOrWhiteSpace(transaction.Track2Data))
                             {
-                                MessageFactory.Instance.SetMessageFieldValue(isoMessage, ISOFields.PrimaryAccountNr, transaction.Track2Data.Split('=')[0]);
+                                MessageFactory.Instance.SetMessageFieldValue(isoMessage, ISOFields.PrimaryAccountNr, transaction.Track2Data.Split('=')[0].TrimStart(';'));
                                 MessageFactory.Instance.SetMessageFieldValue(isoMessage, ISOFields.Track2Data, transaction.Track2Data);
                             }
 
@@ -523,7 +523,7 @@ namespace SOLRANEX.Adapters
             if (objRspActionCode != null)
             {
                 internalResponse.ActionCode = objRspActionCode.ToString();
-                var description = CacheManager.Instance.TransactionResponseList.FirstOrDefault(t => t.Code == int.Parse(internalResponse.ActionCode));
+                var description = CacheManager.Instance.TransactionResponseList.FirstOrDefault(t => int.TryParse(internalResponse.ActionCode, out int code) && t.Code == code);
                 if (description != null && internalResponse.ActionCode == MiGSConstants.SuccessActionCode)
                 {
                     internalResponse.Message = description.Description;

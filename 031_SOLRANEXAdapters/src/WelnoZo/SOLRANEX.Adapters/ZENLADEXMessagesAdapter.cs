@@ -660,7 +660,9 @@ namespace SOLRANEX.Adapters
             SOLRANEX.ISOEngine.IsoMessage isoMessage = new SOLRANEX.ISOEngine.IsoMessage();
             HostsCommunicator communicator = Host;
             communicator.Connect();
-
+            string originalB63 = transaction.B63;
+            try
+            {
             string[] transList = transaction.B60.TrimEnd('|').Split('|');
 
             for (int i = 0; i < transList.Length; i++)
@@ -683,7 +685,7 @@ namespace SOLRANEX.Adapters
                 BatchTransaction.B60 = BatchTransaction.B60.PadRight(22, ' ');
                 BatchTransaction.B62 = batchItemArray[12].PadLeft(6, '0');
 
-                if (batchItemArray.Length == 14) BatchTransaction.B63 = "1610" + batchItemArray[13];
+                BatchTransaction.B63 = batchItemArray.Length == 14 ? "1610" + batchItemArray[13] : originalB63;
                 IsoMessage part = BatchUpload(BatchTransaction, format);
 
                 IsoMessageReq request = new IsoMessageReq();
@@ -695,7 +697,11 @@ namespace SOLRANEX.Adapters
                 if (batchUploadresponse.GetField(39) == null || batchUploadresponse.GetField(39).Value.ToString() != "00") return batchUploadresponse;
                 else isoMessage = batchUploadresponse;
             }
+            }
+            finally
+            {
             communicator.Disconnect();
+            }
 
             return isoMessage;
         }

@@ -40,7 +40,7 @@ namespace SOLRANEX.CubeManagement
                 PAN = requestParameter.PAN,
                 ResponseUrl = requestParameter.ResponseUrl,
                 CurrencyCodeTrxn = Convert.ToString(requestParameter.CurrencyCodeTrxn),
-                DateTimeLocalTrxn = DateTime.Now.ToString("yyyyMMddhhmmss"),
+                DateTimeLocalTrxn = DateTime.Now.ToString("yyyyMMddHHmmss"),
                 Setup3DSToken = requestParameter.Setup3DSToken,
                 SystemTraceNr = requestParameter.STAN,
                 FingerPrintReference = requestParameter.FingerPrintReference,
@@ -390,7 +390,7 @@ namespace SOLRANEX.CubeManagement
                         config.Password = RC4DataEncryption.DecryptData(EPGAccount.Password);
                     }
                     config.UserName = EPGAccount.UserName;
-                    config.SSLCertContent = config.SSLCertContent;
+                    config.SSLCertContent = EPGAccount.SSLCertContent;
                     if (!string.IsNullOrWhiteSpace(EPGAccount.SSLCertPassword))
                     {
                         config.SSLCertPassword = RC4DataEncryption.DecryptData(EPGAccount.SSLCertPassword);

@@ -8,7 +8,7 @@ namespace SOLRANEX.HostsCommunicatorEngine
         public string Customer { get; set; }
         public string UserName { get; set; }
         public string Password { get; set; }
-        public string SSLCertContent { get; set; }
+        public byte[] SSLCertContent { get; set; }
         public string SSLCertPassword { get; set; }
         public bool IsWebRequest { get; set; }
         public EPGConstants.TrasnactionType EPGTransactionType { get; set; }

@@ -148,7 +148,7 @@ namespace SOLRANEX.CubeManagement.Invoice
 
                     responseParameter.BillerName = responseParameter.CategoryName = "A";
                 }
-                if (externalResponse.Payments.Any())
+                if (externalResponse.Payments != null && externalResponse.Payments.Any())
                     responseParameter.Payments = externalResponse.Payments
                         .Select(payment => new PayemntMethodData
                         {

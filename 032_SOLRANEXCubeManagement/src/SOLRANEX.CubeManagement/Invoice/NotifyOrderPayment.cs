@@ -124,13 +124,16 @@ namespace SOLRANEX.CubeManagement.Invoice
                 switch (requestParameter.PaymentMethod)
                 {
                     case InvoicePaymentMethod.Prepaid://Prepaid
+                        braroNiaTxnSource = InvoicePaymentMethod.Prepaid.ToString();
                         break;
                     case InvoicePaymentMethod.Braronia://braronia
                         braroNiaTxnSource = InvoicePaymentMethod.Braronia.ToString();
                         break;
                     case InvoicePaymentMethod.PaskyWithqrcode://PaskyWithqrcode
+                        braroNiaTxnSource = InvoicePaymentMethod.PaskyWithqrcode.ToString();
                         break;
                     case InvoicePaymentMethod.Clicktopay://Clicktopay
+                        braroNiaTxnSource = InvoicePaymentMethod.Clicktopay.ToString();
                         break;
                 }
                 if (string.IsNullOrWhiteSpace(braroNiaTxnSource))

@@ -106,7 +106,7 @@ namespace SOLRANEX.CubeManagement.PWMS
 
             imageBitArray.CopyTo(arr, 0);
             responseParameter.QRImage = Convert.ToBase64String(arr);
-            responseParameter.Width = Convert.ToString(sqrTmp);
+            responseParameter.Width = Convert.ToString(imageMatrix.GetLength(0));
             responseParameter.Success = true.ToString();
         }
     }

@@ -139,7 +139,7 @@ namespace SOLRANEX.CubeManagement.Invoice
                 var invoiceDataItem = fetchInvoiceRes.Invoices;
                 if (invoiceDataItem != null && invoiceDataItem.Any())
                 {
-                    int amount = (int)(invoiceDataItem[0].Amount * 100);
+                    long amount = (long)(invoiceDataItem[0].Amount * 100);
                     responseParameter.Amount = amount.ToString();
                     responseParameter.InvoiceNo = invoiceDataItem[0].InvoiceNo.ToString();
                 }

@@ -122,8 +122,7 @@ namespace SOLRANEX.CubeManagement.Invoice
                 //case of no pagination or incorrect pagination
                 if (requestParameter.DisplayLength <= 0)
                 {
-                    int number = requestParameter.DisplayLength;
-                    requestParameter.DisplayLength = number + 1;
+                    requestParameter.DisplayLength = 1;
                 }
 
                 //request

@@ -572,6 +572,7 @@ namespace SOLRANEX.HostsCommunicatorEngine
                             request.Content = content;
                         }
                         else if (momoPayConfigurations.TransactionType == MOMOPayTransactionType.BCAuthorize ||
+                                    momoPayConfigurations.TransactionType == MOMOPayTransactionType.BCAuthStatus ||
                                     momoPayConfigurations.TransactionType == MOMOPayTransactionType.ReqOauth2Token)
                         {
                             request.Method = HttpMethod.Post;

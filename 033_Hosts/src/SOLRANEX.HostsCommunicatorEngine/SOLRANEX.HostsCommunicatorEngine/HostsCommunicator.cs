@@ -80,7 +80,7 @@ namespace SOLRANEX.HostsCommunicatorEngine
             stream = client.GetStream();
             if (IsSSLEnabled)
             {
-                var ssl = new SslStream(stream, false, (sender, certificate, chain, errors) => true);
+                var ssl = new SslStream(stream, false);
                 ssl.AuthenticateAsClient(ServerIP);
                 stream = ssl;
             }

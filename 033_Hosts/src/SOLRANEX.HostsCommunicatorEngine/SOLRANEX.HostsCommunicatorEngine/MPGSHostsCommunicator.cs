@@ -191,7 +191,8 @@ namespace SOLRANEX.HostsCommunicatorEngine
 
                                 mpgsRes1.OrderId = mpgsConfigurations.OrderId;
                                 mpgsRes1.TransactionId = mpgsConfigurations.TranactionNo;
-                                mpgsRes1.authorizationResponse.responseCode = mpgsRes2.authorizationResponse.responseCode;
+                                if (mpgsRes2 != null && mpgsRes2.authorizationResponse != null)
+                                    mpgsRes1.authorizationResponse.responseCode = mpgsRes2.authorizationResponse.responseCode;
                                 return mpgsRes1;
                             }
                             else
@@ -228,7 +229,8 @@ namespace SOLRANEX.HostsCommunicatorEngine
 
                                 mpgsRes1.OrderId = mpgsConfigurations.OrderId;
                                 mpgsRes1.TransactionId = mpgsConfigurations.TranactionNo;
-                                mpgsRes1.authorizationResponse.responseCode = mpgsRes2.authorizationResponse.responseCode;
+                                if (mpgsRes2 != null && mpgsRes2.authorizationResponse != null)
+                                    mpgsRes1.authorizationResponse.responseCode = mpgsRes2.authorizationResponse.responseCode;
                                 return mpgsRes1;
                             }
                             else
@@ -263,7 +265,8 @@ namespace SOLRANEX.HostsCommunicatorEngine
                                 }
                                 mpgsRes1.OrderId = mpgsConfigurations.OrderId;
                                 mpgsRes1.TransactionId = mpgsConfigurations.TranactionNo;
-                                mpgsRes1.authorizationResponse.responseCode = mpgsRes2.authorizationResponse.responseCode;
+                                if (mpgsRes2 != null && mpgsRes2.authorizationResponse != null)
+                                    mpgsRes1.authorizationResponse.responseCode = mpgsRes2.authorizationResponse.responseCode;
                                 return mpgsRes1;
                             }
                             else

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Text;
 using Common.Constants;
@@ -230,8 +231,10 @@ namespace Framework.Core
             string subject = string.Format("Support ticket {0}: {1}", requestId, requestType);
             string body = string.Format(
                 "Ticket: {0}<br/>Type: {1}<br/>Merchant: {2} - {3}<br/>Terminal: {4}<br/>From: {5}{6}<br/>Status: {7}<br/><br/>{8}",
-                requestId, requestType, merchantId, merchantName, terminalId, merchantUser, isFromMerchantApp ? " (merchant app)" : string.Empty,
-                isHandled ? "handled" : "open", requestMessage);
+                WebUtility.HtmlEncode(requestId), WebUtility.HtmlEncode(requestType), WebUtility.HtmlEncode(merchantId),
+                WebUtility.HtmlEncode(merchantName), WebUtility.HtmlEncode(terminalId), WebUtility.HtmlEncode(merchantUser),
+                isFromMerchantApp ? " (merchant app)" : string.Empty,
+                isHandled ? "handled" : "open", WebUtility.HtmlEncode(requestMessage));
 
             var recipients = new List<string>();
             BankConfiguration bankConfiguration = CacheManager.Instance.GetBankConfiguration(bankId);

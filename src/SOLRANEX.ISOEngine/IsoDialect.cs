@@ -181,7 +181,7 @@ namespace SOLRANEX.ISOEngine
             if (!variable)
             {
                 int size = Form == IsoForm.Ascii || definition.Type == IsoType.ALPHA || definition.Type == IsoType.BINARY ? definition.Length : (definition.Length + 1) / 2;
-                if (Form == IsoForm.Hex)
+                if (Form == IsoForm.Hex && definition.Type != IsoType.BINARY)
                     size = (definition.Length + 1) / 2;
                 if (data.Length != size)
                     Array.Resize(ref data, size);
@@ -207,6 +207,8 @@ namespace SOLRANEX.ISOEngine
             }
 
             bool binary = definition.Type == IsoType.BINARY || definition.Type == IsoType.LLBIN || definition.Type == IsoType.LLLBIN;
+            if (Form == IsoForm.Hex && definition.Type == IsoType.BINARY)
+                length *= 2;
             if (Form == IsoForm.Hex || (Form == IsoForm.Bcd && (definition.Type == IsoType.NUMERIC || (variable && definition.Digits))))
             {
                 string digits = ToHex(Take(data, ref pos, (length + 1) / 2));

@@ -71,15 +71,16 @@ namespace SOLRANEX.TerminalManagement
                 BulkTerminalDetailsDBHelper.SaveBulkTerminalDetails(detail);
             }
 
-            master.Status = (int)(saved == 0 ? BulkMerchantMasterStatus.AllRecordsFailed
-                : failed == 0 && saved == details.Count ? BulkMerchantMasterStatus.Saved : BulkMerchantMasterStatus.SavedWithFailures);
+            int savedTotal = details.Count(d => d.RecordStatus == (int)BulkMerchantDetailsStatus.Saved);
+            master.Status = (int)(savedTotal == 0 ? BulkMerchantMasterStatus.AllRecordsFailed
+                : failed == 0 && savedTotal == details.Count ? BulkMerchantMasterStatus.Saved : BulkMerchantMasterStatus.SavedWithFailures);
             master.UpdateDate = DateTime.Now;
             BulkTerminalMasterDBHelper.SaveBulkTerminalMaster(master);
 
             var bulkActions = BulkActionsDBHelper.GetBulkActions(null, null, master.Id, null);
             if (bulkActions != null)
             {
-                bulkActions.StatusId = (int)(saved == 0 ? BulkActionsStatus.Failed
+                bulkActions.StatusId = (int)(savedTotal == 0 ? BulkActionsStatus.Failed
                     : master.Status == (int)BulkMerchantMasterStatus.Saved ? BulkActionsStatus.Success : BulkActionsStatus.SuccessWithRollBacks);
                 bulkActions.UpdatedDate = DateTime.Now;
                 BulkActionsDBHelper.SaveBulkActions(bulkActions);

@@ -249,7 +249,7 @@ namespace SOLRANEX.PrivoraBillManagement
                     };
                     if (userProfile.NotificationMethod == (int)UserNotificationType.SMS ||
                        userProfile.NotificationMethod == (int)UserNotificationType.Both ||
-                       (userProfile.NotificationMethod == null
+                       (userProfile.NotificationMethod.GetValueOrDefault() == (int)UserNotificationType.Default
                        && (OtpVerificationMethod.ToLower().Equals("sms") || OtpVerificationMethod.ToLower().Equals("both"))))
                     {
                         var OTPMessageTemplate = string.Empty;
@@ -276,7 +276,7 @@ namespace SOLRANEX.PrivoraBillManagement
 
                     if (userProfile.NotificationMethod == (int)UserNotificationType.Email ||
                         userProfile.NotificationMethod == (int)UserNotificationType.Both ||
-                        (userProfile.NotificationMethod == null
+                        (userProfile.NotificationMethod.GetValueOrDefault() == (int)UserNotificationType.Default
                         && (OtpVerificationMethod.ToLower().Equals("email") || OtpVerificationMethod.ToLower().Equals("both"))))
                     {
                         var OTPMessageTemplate = string.Empty;

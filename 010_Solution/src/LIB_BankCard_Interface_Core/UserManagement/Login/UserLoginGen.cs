@@ -364,6 +364,7 @@ namespace SOLRANEX.UserManagement
 					if (!emailSent && !smsSent)
 					{
 						responseParameter.Profile = null;
+						throw new SOLRANEXBusinessException(UserModuleConstants.SentMessage);
 					}
 				}
 				else

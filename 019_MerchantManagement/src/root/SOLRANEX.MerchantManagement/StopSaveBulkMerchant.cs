@@ -54,6 +54,7 @@ namespace SOLRANEX.MerchantManagement
                 responseParameter.Errors = new System.Collections.Generic.List<string>();
                 responseParameter.Errors.Add("This file execution already stopped before");
                 responseParameter.Success = SuccessEnum.Failure;
+                return;
             }
             else
             {

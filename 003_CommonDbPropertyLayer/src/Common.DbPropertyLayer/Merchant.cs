@@ -13,7 +13,7 @@ namespace Common.DbPropertyLayer
         [RegularExpression(@"^([a-zA-Z0-9 \.\&\:\'\-\@\\_\\]+)$", ErrorMessage = "Special characters are not allowed.")]
 
         public virtual string MerchantName { get; set; }
-        [RegularExpression(@"^[\0-9\u0600-\u065F\u066A-\u06EF\u06FA-\u06FF]+[\u0600-\u065F\u066A-\u06EF\u06FA-\u06FF-_\. ]*$", ErrorMessage = "Invalid Characters")]
+        [RegularExpression(@"^[0-9\u0600-\u065F\u066A-\u06EF\u06FA-\u06FF]+[\u0600-\u065F\u066A-\u06EF\u06FA-\u06FF-_\. ]*$", ErrorMessage = "Invalid Characters")]
         public virtual string MerchantNameAr { get; set; }
         public virtual bool IsTerminalsActive { get; set; }
         [RegularExpression(@"^([a-zA-Z0-9 \.\&\:\'\-\@\\_\\\u0621-\u064A\u0660-\u0669]+)$", ErrorMessage = "Special characters are not allowed.")]

@@ -69,7 +69,7 @@ namespace SOLRANEX.ApprovalPipelineManagement
             var records = responseParameter.ApprovalBatchDetail.Select(b => new
             {
                 b.TxnId,
-                Merchant = b.MerchantId + " " + b.MerchantName,
+                Merchant = (b.MerchantId + " " + b.MerchantName).UnicodeSpecialCharacters(),
                 Terminal = b.TerminalId,
                 NetAmount = "\"" + string.Format("{0:" + numberFormat + "}", AmountConverter.ConvertFromPiaster(b.NetAmount, decimalFraction)) + "\"",
                 MDRCalcValue = "\"" + string.Format("{0:" + numberFormat + "}", AmountConverter.ConvertFromPiaster(b.MDRCalcValue, decimalFraction)) + "\"",

@@ -8,6 +8,7 @@ using Framework.Core;
 using Framework.Definitions;
 
 using SOLRANEX.DBHelper;
+using SOLRANEX.Utilities;
 using SOLRANEX.MerchantManagement;
 using Common.DbPropertyLayer;
 using System.Linq;
@@ -74,7 +75,7 @@ namespace SOLRANEX.ApprovalPipelineManagement
                     : (b.RecordStatus == (int)BulkApprovalDetailsStatus.Saving ? "Saving"
                     : (b.RecordStatus == (int)BulkApprovalDetailsStatus.Error ? "Error"
                     : ((BulkApprovalDetailsStatus)(b.RecordStatus)).ToString()))),
-                Message = (!string.IsNullOrWhiteSpace(b.InsertionMessage) ? b.InsertionMessage : string.Empty).ToString()
+                Message = (!string.IsNullOrWhiteSpace(b.InsertionMessage) ? b.InsertionMessage : string.Empty).UnicodeSpecialCharacters()
 
             });
 

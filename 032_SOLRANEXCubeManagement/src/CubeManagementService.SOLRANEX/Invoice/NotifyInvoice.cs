@@ -178,7 +178,7 @@ namespace SOLRANEX.CubeManagement.Invoice
                 if (requestParameter.PaymentMethod == InvoicePaymentMethod.Cash)
                 {
                     string receiptId = Guid.NewGuid().ToString("N");
-                    int amount = (int)(requestParameter.Amount * 100);
+                    long amount = (long)(requestParameter.Amount * 100);
 
                     this.transactionLogId = StoreCashTransaction(amount, requestMerchant, requestTerminal,
                                                                 receiptId, requestParameter.MobileNo, invRes.ExtraInformation, invRes.InvoiceNumber, requestParameter.SystemTraceNr, null, null, null, TransactionTypeLookup.BraroNia_ReceiptNotification, null, 818);

@@ -338,7 +338,7 @@ namespace SOLRANEX.Adapters
                 internalResponse.ActionCode = Convert.ToString(response.GetObjectValue(ISOFields.Field39));
                 try
                 {
-                    var prop = CacheManager.Instance.TransactionResponseList.FirstOrDefault(t => t.Code == int.Parse(internalResponse.ActionCode));
+                    var prop = CacheManager.Instance.TransactionResponseList.FirstOrDefault(t => int.TryParse(internalResponse.ActionCode, out int code) && t.Code == code);
                     internalResponse.Message = (prop == null ? "" : prop.Description);
                 }
                 catch (Exception ex)

@@ -27,7 +27,7 @@ namespace SOLRANEX.Adapters
                         internalResponse.ActionCode = response.ProcessorResponseCode;
                         if(!string.IsNullOrWhiteSpace( response.ProcessorResponseCode))
                         {
-                            var txnRepsponse = CacheManager.Instance.TransactionResponseList.FirstOrDefault(t => t.Code == int.Parse( response.ProcessorResponseCode));
+                            var txnRepsponse = CacheManager.Instance.TransactionResponseList.FirstOrDefault(t => int.TryParse(response.ProcessorResponseCode, out int code) && t.Code == code);
                             if (txnRepsponse != null)
                                 internalResponse.Message = txnRepsponse.Code == 0 ? txnRepsponse.Description : "Response code " + txnRepsponse.Description;
                         }

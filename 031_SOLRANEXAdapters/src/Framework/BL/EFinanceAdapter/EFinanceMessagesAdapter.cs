@@ -675,7 +675,7 @@ namespace SOLRANEX.Adapters
                 internalResponse.ActionCode = response.GetObjectValue(ISOFields.ActionCode).ToString();
                 try
                 {
-                    TransactionResponseCode transactionResponseCode = CacheManager.Instance.TransactionResponseList.FirstOrDefault(t => t.Code == int.Parse(internalResponse.ActionCode));
+                    TransactionResponseCode transactionResponseCode = CacheManager.Instance.TransactionResponseList.FirstOrDefault(t => int.TryParse(internalResponse.ActionCode, out int code) && t.Code == code);
                     internalResponse.Message = (transactionResponseCode == null) ? "" : transactionResponseCode.Description;
                 }
                 catch(Exception ex)

@@ -711,7 +711,7 @@ namespace SOLRANEX.Adapters
 
                 try
                 {
-                    var resCode = CacheManager.Instance.TransactionResponseList.FirstOrDefault(t => t.Code == int.Parse(internalResponse.ActionCode));
+                    var resCode = CacheManager.Instance.TransactionResponseList.FirstOrDefault(t => int.TryParse(internalResponse.ActionCode, out int code) && t.Code == code);
 
                     internalResponse.Message = resCode == null ? "" : resCode.Description;
                 }

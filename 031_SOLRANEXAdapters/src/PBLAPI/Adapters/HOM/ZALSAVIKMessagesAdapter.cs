@@ -694,7 +694,7 @@ namespace SOLRANEX.Adapters
 
                 try
                 {
-                    var res = Framework.Manager.CacheManager.Instance.TransactionResponseList.FirstOrDefault(t => t.Code == int.Parse(internalResponse.ActionCode));
+                    var res = Framework.Manager.CacheManager.Instance.TransactionResponseList.FirstOrDefault(t => int.TryParse(internalResponse.ActionCode, out int code) && t.Code == code);
                     internalResponse.Message = res == null ? "" : res.Description;
                 }
                 catch (Exception exx)

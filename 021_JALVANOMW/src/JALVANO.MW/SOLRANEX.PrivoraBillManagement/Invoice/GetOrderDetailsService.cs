@@ -59,6 +59,8 @@ namespace SOLRANEX.PrivoraBillManagement.Invoice
                 throw new SOLRANEXSystemException(MwServerConstants.ServerConnectionError);
             if (!invoiceResponse.Success)
                 throw new SOLRANEXBusinessException(invoiceResponse.Message);
+            if (System.Convert.ToDecimal(invoiceResponse.MerchantId) != requestParameter.MerchantId)
+                throw new SOLRANEXBusinessException(InvoiceCloudCommunicatorErrorsConstants.InvalidFetchOrderDetailsPoid);
 
             var currencyEN = CacheManager.Instance.CurrencyList.Find(x => x.Id == invoiceResponse.Currency)
                                                                .Describtion;

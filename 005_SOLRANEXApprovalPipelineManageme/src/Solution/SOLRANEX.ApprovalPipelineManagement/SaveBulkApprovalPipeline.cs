@@ -95,7 +95,7 @@ namespace SOLRANEX.ApprovalPipelineManagement
                     }
                 }
 
-                maxThreads = maxThreads > 1 ? 1 : maxThreads;
+                maxThreads = 1;
 
                 var queue = new ConcurrentQueue<BulkApprovalDetails>(BulkApprovalDetailsList);
                 List<Task> runningThreads = new List<Task>();

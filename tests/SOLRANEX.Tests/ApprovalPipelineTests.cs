@@ -191,6 +191,12 @@ namespace SOLRANEX.Tests
             Assert.Equal((int)PipelineStatus.Approved, pipeline.Status);
             Assert.Equal(1, pipeline.CheckerId);
             Assert.Contains(userName, pipeline.OldDataUpdateSerialized);
+
+            var again = Check(service, AsAdministrator(new FetchApprovalPipelineReq()), id, PipelineStatus.Approved);
+
+            Assert.Equal(SuccessEnum.BusinessError, again.Success);
+            Assert.Equal((int)PipelineStatus.Approved, PipelineStatusOf(id));
+            Assert.Equal(1, UsersNamed(userName));
         }
 
         [Fact]

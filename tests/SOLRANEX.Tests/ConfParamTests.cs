@@ -75,6 +75,7 @@ namespace SOLRANEX.Tests
 
             Assert.NotEqual("secret-value", Scalar<string>("SELECT ParamValue FROM ConfParameters WHERE Id = @id", new { id }));
             Assert.Equal(MaskData.DefaultMask, Fetch(id).ParamValue);
+            Assert.Equal(MaskData.DefaultMask, service.Fetch(WithSession(new FetchConfParamReq { ParamKey = key })).ConfParam.ParamValue);
             Assert.Equal(MaskData.DefaultMask, service.FetchAll(WithSession(new FetchAllConfParamReq())).ConfParameters.Single(p => p.Id == id).ParamValue);
             Assert.Equal("secret-value", SysConfigurationManager.GetConfParameterValue(key));
         }

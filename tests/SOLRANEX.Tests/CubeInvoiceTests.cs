@@ -153,6 +153,8 @@ namespace SOLRANEX.Tests
 
             Assert.Equal("1", found.TotalCount);
             Assert.StartsWith("Invoice ", Assert.Single(found.TransactionSearchList).Title);
+            var unpaged = service.SearchInvoiceTransactions(new SearchInvoiceTransactionsReq { CardAcceptorIDcode = MerchantId, CardAcceptorTerminalID = TerminalId, DateTimeLocalTrxn = Stamp(), DisplayLength = -1 });
+            Assert.Equal("1", unpaged.TotalCount);
         }
 
         [Fact]
@@ -230,6 +232,8 @@ namespace SOLRANEX.Tests
 
             Assert.True(paid.ReferenceNumber != null, paid.MWMessage);
             Assert.Equal(3300m, Scalar<decimal>("SELECT Amount FROM Transactions WHERE TerminalNodeId = @NodeId AND OrderId = @order", new { biller.NodeId, order = order.ToString() }));
+            var prepaid = service.NotifyOrderPayment(new NotifyOrderPaymentReq { CardAcceptorIDcode = MerchantId, CardAcceptorTerminalID = TerminalId, DateTimeLocalTrxn = Stamp(), OrderId = NewOrder(12m), PaymentMethod = InvoicePaymentMethod.Prepaid, AmountTrxn = 1200 });
+            Assert.True(prepaid.ReferenceNumber != null, prepaid.MWMessage);
         }
 
         [Fact]

@@ -101,6 +101,7 @@ namespace SOLRANEX.Tests
                 Assert.StartsWith("000201010212", qr.ISOQR);
                 Assert.Contains("540515.00", qr.ISOQR);
                 Assert.NotEmpty(Convert.FromBase64String(qr.QRImage));
+                Assert.Equal("64", qr.Width);
                 Assert.Equal("False", unpaid.IsPaid);
                 Assert.Equal("True", paid.IsPaid);
             }

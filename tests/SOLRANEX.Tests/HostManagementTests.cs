@@ -104,6 +104,26 @@ namespace SOLRANEX.Tests
         }
 
         [Fact]
+        public void SaveOfAHostAsFetchedKeepsItsChangeAndTheRoutesOfTheBinsItKeeps()
+        {
+            long bankId = NewBank();
+            int keptBin = NewBin(), droppedBin = NewBin();
+            var host = NewHost();
+            int id = SaveNew(host);
+            AssignToBank(id, bankId);
+            Save(Edited(host, id), keptBin, droppedBin);
+            var fetched = service.Fetch(WithSession(new FetchHostReq { HostRefId = id }));
+            fetched.Host.HostName = Unique("renamed");
+
+            var response = service.Save(WithSession(new SaveHostReq { Host = fetched.Host, HostBINs = fetched.HostBINsList.Where(b => b.BIN == keptBin).ToList() }));
+
+            Assert.Equal(SuccessEnum.Success, response.Success);
+            Assert.Equal(fetched.Host.HostName, service.Fetch(WithSession(new FetchHostReq { HostRefId = id })).Host.HostName);
+            Assert.Equal(new List<int> { keptBin }, BinsOf(id));
+            Assert.Equal(keptBin + "|" + id, Scalar<string>("SELECT GROUP_CONCAT(CONCAT(Bin, '|', HostRefId)) FROM TransactionRoutes WHERE BankId = @bankId", new { bankId }));
+        }
+
+        [Fact]
         public void SaveRefusesBinsThatAnotherHostHasButNotTheHostsOwn()
         {
             int bin = NewBin();

@@ -291,8 +291,8 @@ namespace SOLRANEX.Tests
             };
             var upload = AsMerchantApprover(new ValidateBulkR2PReq
             {
-                R2P = Rows(row("01022223333", terminalId.ToString("0")), row("01022224444", "99999999")),
-                FileName = "r2p.csv", FilePath = "/tmp/r2p.csv", MerchantRefId = merchantRefId, R2PCount = 2
+                R2P = Rows(row("01022223333", terminalId.ToString("0")), row("01022224444", "99999999"), row("01022225555", "T1")),
+                FileName = "r2p.csv", FilePath = "/tmp/r2p.csv", MerchantRefId = merchantRefId, R2PCount = 3
             });
 
             long masterId = service.ValidateBulkR2P(upload).TicketId;
@@ -302,9 +302,10 @@ namespace SOLRANEX.Tests
             WaitFor(() => SOLRANEX.DBHelper.BulkR2PMasterDBHelper.GetBulkR2PMaster(masterId).Status == (int)BulkMerchantMasterStatus.Sent, "the requests to pay");
 
             var details = service.SearchBulkR2PDetails(new SearchBulkR2PDetailsReq { BulkR2PMasterId = masterId, CurrentUserId = upload.CurrentUserId, SessionId = upload.SessionId });
-            Assert.Equal(2, details.TotalCount);
+            Assert.Equal(3, details.TotalCount);
             Assert.Equal((int)R2PMasterDetailStatus.Sent, details.BulkR2PDetails.Single(d => d.ReceiverId == "01022223333").RecordStatus);
             Assert.Equal((int)R2PMasterDetailStatus.Invalid, details.BulkR2PDetails.Single(d => d.ReceiverId == "01022224444").RecordStatus);
+            Assert.Equal("TerminalLabel not valid.", details.BulkR2PDetails.Single(d => d.ReceiverId == "01022225555").ValidationMessage);
             Assert.Contains("\"To\":\"01022223333\"", File.ReadAllText(pwmsJournal));
             Assert.Equal(SuccessEnum.SystemException, service.StopSaveBulkR2P(new StopSaveBulkR2PReq { BulkR2PMasterId = masterId, CurrentUserId = upload.CurrentUserId, SessionId = upload.SessionId }).Success);
         }

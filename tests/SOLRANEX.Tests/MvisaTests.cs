@@ -214,6 +214,7 @@ namespace SOLRANEX.Tests
             Assert.Equal(9850m - 3940m, Balance(merchant.MerchantRefId));
             Assert.Equal(SuccessEnum.BusinessError, beyond.Success);
             Assert.Contains(TransactionDBHelper.GetTransactionByOriginalTxnId(payment.ID), t => t.ResponseCode == 13);
+            Assert.Equal(beyond.Errors.Single(), TransactionDBHelper.GetTransactionByOriginalTxnId(payment.ID).Single(t => t.ResponseCode == 13).ExtraInformation);
         }
 
         [Fact]
@@ -244,6 +245,7 @@ namespace SOLRANEX.Tests
             Assert.Equal(1, File.ReadAllLines(journal).Count(l => l.Contains("\"3\":\"280000\"") && l.Contains("\"Direction\":\"in\"") && l.Contains(card)));
             Assert.Equal(MwServerConstants.InvalidTransactionRefundAmount, Scalar<string>("SELECT Message FROM BulkRefundDetails WHERE BulkRefundMasterId = @masterId AND RowNum = 2", new { masterId }));
             Assert.Empty(TransactionDBHelper.GetTransactionByOriginalTxnId(beyond.ID));
+            Assert.Equal(SuccessEnum.Failure, service.StopSaveBulkRefund(new StopSaveBulkRefundReq { BulkRefundMasterId = masterId, CurrentUserId = upload.CurrentUserId, SessionId = upload.SessionId }).Success);
         }
 
         [Fact]

@@ -154,6 +154,14 @@ namespace SOLRANEX.Tests
         }
 
         [Fact]
+        public void AUserWhoseNotificationMethodIsTheDefaultGetsTheCodeByTheConfiguredSms()
+        {
+            var user = LogIn(NewAppUser((int)Common.Constants.UserNotificationType.Default), false);
+
+            Assert.Equal(user.Merchant.MerchantRefId, user.Session.MerchantRefID);
+        }
+
+        [Fact]
         public void AWrongCodeIsRefused()
         {
             var user = NewAppUser(BySms);

@@ -135,6 +135,23 @@ namespace SOLRANEX.Tests
         }
 
         [Fact]
+        public void SaveQuestionWithAnIdKeepsTheChangedTextOfAListedAnswer()
+        {
+            long id = SaveQuestion(SurveyQuestionType.QuestionList, "Yes", "No");
+            var answers = AnswersOf(id);
+            answers[1].QuestionAnswer = "Never";
+
+            var response = service.SaveQuestionsForSurvey(WithSession(new SaveQuestionsForSurveyReq
+            {
+                QuestionForSurvey = new QuestionForSurvey { Id = id, QuestionTitle = "Again?", QuestionType = (int)SurveyQuestionType.QuestionList },
+                QuestionsAnswerForSurvey = answers
+            }));
+
+            Assert.Equal(SuccessEnum.Success, response.Success);
+            Assert.Equal(new[] { "Yes", "Never" }, AnswersOf(id).Select(a => a.QuestionAnswer).ToArray());
+        }
+
+        [Fact]
         public void FetchAllQuestionsReturnsEveryQuestion()
         {
             long id = SaveQuestion(SurveyQuestionType.QuestionText);

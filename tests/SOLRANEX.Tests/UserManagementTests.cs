@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -152,6 +153,7 @@ namespace SOLRANEX.Tests
 
             Assert.Equal(SuccessEnum.Success, updated.Success);
             Assert.Equal("Renamed|BankViewerUser", Scalar<string>("SELECT CONCAT(FullName, '|', UserType) FROM UserProfiles WHERE UserId = @userId", new { userId }));
+            Assert.Equal(userId, Login(user.UserName, user.Password, user.Phone).Profile.UserId);
         }
 
         [Fact]
@@ -169,6 +171,21 @@ namespace SOLRANEX.Tests
             Assert.False(saved.IsSubmittedForApproval);
             Assert.Equal(saved.UserId, found.Users.Single().UserId);
             Assert.Equal(1, found.TotalCount);
+        }
+
+        [Fact]
+        public void SaveUserOfAnApproverGivesTheNewUserItsApprovalModules()
+        {
+            string name = "approver" + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+            var saved = service.SaveUser(AsAdmin(new SaveUserReq
+            {
+                User = new UserProfile { UserName = name, FullName = "Saved Approver", BankId = 1, UserType = "Approver", Status = 1 },
+                ApprovalModuleAccessList = new List<int> { (int)PipelineOperations.Merchant, (int)PipelineOperations.User }
+            }));
+
+            Assert.Equal(SuccessEnum.Success, saved.Success);
+            Assert.Equal(2, Scalar<int>("SELECT COUNT(*) FROM ApprovalModuleAccesses WHERE UserId = @id", new { id = saved.UserId }));
         }
 
         [Fact]

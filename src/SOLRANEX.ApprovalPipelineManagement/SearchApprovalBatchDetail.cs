@@ -6,7 +6,7 @@ namespace SOLRANEX.ApprovalPipelineManagement
     public class SearchApprovalBatchDetail : SearchApprovalBatchDetail<SearchApprovalBatchDetailReq, SearchApprovalBatchDetailRes>
     { }
 
-#if false // stub body; the full SearchApprovalBatchDetail<T,R> is Management/ApprovalPipelineManagement/ApprovalBatchDetail.cs
+#if false // stub body; the full SearchApprovalBatchDetail<T,R> is ApprovalBatchDetail.cs
     public class SearchApprovalBatchDetail<T,R> : Framework.Core.TransformOperationBase<T,R>
        where T : SearchApprovalBatchDetailReq, new()
        where R : SearchApprovalBatchDetailRes, new()

@@ -21,7 +21,7 @@ namespace SOLRANEX.CubeManagement.Invoice
     {
     }
 
-#if IPG_WS_INVOICE_BALANCE // the IPG WS edition of the body (a response with TotalBalanceInvoice and WalletDetails); the build takes the body in source/CubeManagement/Operations/Invoice
+#if IPG_WS_INVOICE_BALANCE // the IPG WS edition of the body (a response with TotalBalanceInvoice and WalletDetails); the build takes the body in GetMerchantInvoiceBalance.cs
     public class GetMerchantInvoiceBalance<T, R> : CubeOperationBase<T, R>
         where T : GetMerchantInvoiceBalanceReq, new()
         where R : GetMerchantInvoiceBalanceRes, new()

@@ -1118,7 +1118,7 @@ CREATE TABLE IF NOT EXISTS BulkApprovalDetails (
     KEY IX_BulkApprovalDetails_Master (BulkApprovalMasterId)
 );
 
--- Approval pipeline and bulk worker (005, 013): bulk approvals, the queue of bulk actions the bulk worker runs, approval
+-- Approval pipeline and bulk worker: bulk approvals, the queue of bulk actions the bulk worker runs, approval
 -- batches of transactions, and bulk terminal files; the hours within which the worker runs queued bulks (all day, so
 -- that a bulk queued now runs), the daily limit of merchant edits and the threads of a bulk approval.
 CREATE TABLE IF NOT EXISTS BulkApprovalMasters (
@@ -1521,7 +1521,7 @@ FROM (SELECT 'NPGListnerEnabled' AS ParamKey, 'true' AS ParamValue, 'Keep the se
       UNION ALL SELECT 'UseNPGLogin', 'true', 'The NPG switch wants a sign-on before a session counts as logged in') v
 WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey AND c.BankId IS NULL);
 
--- The model of Cube2_2Entities (026, Entity Framework, database first), through which the unit of work writes
+-- The model of Cube2_2Entities (Entity Framework, database first), through which the unit of work writes
 -- merchants, terminals and their accounts: the columns its entities hold that the tables above lack, the columns
 -- it holds nullable (Nullable<T>) where the tables above hold them NOT NULL, and the tables of its other entity sets.
 ALTER TABLE Merchants
@@ -1719,7 +1719,7 @@ CREATE TABLE IF NOT EXISTS UPGAccountDatas (
     PRIMARY KEY (Id)
 );
 
--- Merchant management (019): bulk merchant, request-to-pay, refund and order files, merchant activation audits,
+-- Merchant management: bulk merchant, request-to-pay, refund and order files, merchant activation audits,
 -- terminal batches of merchants, and the MDR templates and exceptional MDRs of the banks
 CREATE TABLE IF NOT EXISTS BulkMerchantMasters (
     Id BIGINT NOT NULL AUTO_INCREMENT,
@@ -1976,7 +1976,7 @@ CREATE TABLE IF NOT EXISTS BankMDRExceptionals (
     InstallmentMonths INT NULL,
     PRIMARY KEY (Id)
 );
--- Merchant app (021): a bank's on-us BINs and its file transfer settings (FetchBank), and the documents of pay-link
+-- Merchant app: a bank's on-us BINs and its file transfer settings (FetchBank), and the documents of pay-link
 -- orders (SavePayLinkOrderDocument; the orders themselves are kept by the Invoice Cloud platform).
 CREATE TABLE IF NOT EXISTS BankOnusBins (
     Id BIGINT NOT NULL AUTO_INCREMENT,
@@ -2050,7 +2050,7 @@ VALUES (1, 1, 2, 0, 0, 1, 0, 0, 0, '1');
 INSERT IGNORE INTO BankMDRExceptionals (Id, MDRTemplateId, AmountFrom, AmountTo, MDRValue, MDRFlat, MinMDRLimits, MaxMDRLimits, IsDeleted)
 VALUES (1, 1, 0, 1000000, 1.5, 0, 0, 0, 0);
 
--- Terminal (Cube) jobs (032): configuration profiles of terminals, QR orders; seed rows of the hosts the card
+-- Terminal (Cube) jobs: configuration profiles of terminals, QR orders; seed rows of the hosts the card
 -- transactions and the 3-D Secure payments reach (an ISO 8583 card host, an MPGS gateway, the BEE biller host) with
 -- their BINs and the first bank's routes, and the addresses and logins of the AlleRio and BEE hosts.
 CREATE TABLE IF NOT EXISTS ConfigurationProfiles (
@@ -2110,7 +2110,7 @@ FROM (SELECT 'AlleRioURL' AS ParamKey, 'http://127.0.0.1:8097/allerio/' AS Param
       UNION ALL SELECT 'BEEPassword', 'bee-s3cr3t', 'Password of the middleware at the BEE biller host') v
 WHERE NOT EXISTS (SELECT 1 FROM ConfParameters c WHERE c.ParamKey = v.ParamKey AND c.BankId IS NULL);
 
--- mVisa P2M payments (027): the payments the mVisa switch sends (the switch's data of each, its orders and its advices),
+-- mVisa P2M payments: the payments the mVisa switch sends (the switch's data of each, its orders and its advices),
 -- the tokens of the payers' cards, the details of refunds; the mVisa switch (host 'mVisa', message format mVisa,
 -- message type Binary: two bytes of length before each message) and the server that keeps its connection; the
 -- PayInterface payment page and the tokenization host; the transaction types of reversals.

@@ -42,7 +42,7 @@ namespace Common.Message.UPG { }
 namespace Common.Message.ARGAD { }
 namespace Common.Message.ApplePayMessages { }
 namespace SOLRANEX.TransactionProcess.InternalPipelines.Contracts.Adapters { }
-// Merchant management (019)
+// Merchant management
 namespace MeezaDigitalIntegrationAdapter.Misc { }
 namespace QRParser { }
 namespace Common.DbPropertyLayer.Excel { }
@@ -63,14 +63,14 @@ namespace SOLRANEX.EntityDBHelper.Extentions { }
 namespace SOLRANEX.EntityDBHelper.APIWithRabbitMQ { }
 namespace SOLRANEX.Utilities.Extentions { }
 namespace SOLRANEX.HostsCommunicatorEngine.Merchant { }
-// Terminal (Cube) operations (032)
+// Terminal (Cube) operations
 namespace Framework.Manager.OtherServices { }
 namespace Framework.Manager.Communicators { }
 namespace SOLRANEX.Adapters.Entities { }
 namespace SOLRANEX.Adapters.Logging.CommonLog { }
 namespace Common.Message.ClientMessages { }
 namespace Common.Message.IntegrationMessages.BillPayment { }
-// Approval pipeline (005)
+// Approval pipeline
 namespace Framework.Core.TaskManagement.Task { }
 namespace Common.Message.TerminalManagementMessages { }
 namespace SOLRANEX.ApprovalPipelineManagement.BL { }
@@ -81,7 +81,7 @@ namespace Framework.Manager.Data { }
 namespace Framework.Tracer { }
 namespace Common.Message.JSONObj.Request { }
 namespace Common.Message.JSONObj.Response { }
-// Merchant app (021)
+// Merchant app
 namespace Framework.Cache { }
 namespace Common.Definitions { }
 namespace Framework.Definitions.Invoice { }
@@ -91,7 +91,7 @@ namespace Common.Message.IntegrationMessages.Tahweel { }
 namespace Common.Exceptions.PrivoraBillExceptions { }
 namespace Common.Message.RechargeServiceRequest { }
 namespace Common.Message.RechargeServiceResponse { }
-// mVisa P2M payments (027)
+// mVisa P2M payments
 namespace Common.Message.MessengerInterfaceMessages { }
 namespace Common.Message.MessengerInterfaceMessages.mVisaMessages { }
 namespace Common.Operation.IntegrationOperations { }

@@ -20,7 +20,7 @@ BEGIN
 END$$
 DELIMITER ;
 
--- Merchant management (019)
+-- Merchant management
 DROP PROCEDURE IF EXISTS solranex_AMSBalanceInsert;
 DELIMITER $$
 CREATE PROCEDURE solranex_AMSBalanceInsert(IN Balance BIGINT, IN LastUpdateDate DATETIME(3), IN MerchantRefID INT, IN MaxBalanceLimit DECIMAL(20,4))

@@ -11,7 +11,7 @@ BEGIN
 END$$
 DELIMITER ;
 
--- Merchant management (019)
+-- Merchant management
 DROP PROCEDURE IF EXISTS solranex_BankHostsSelectMaster;
 DELIMITER $$
 CREATE PROCEDURE solranex_BankHostsSelectMaster(IN CommunicationMessageFormtId INT, IN BankId BIGINT)

@@ -49,7 +49,7 @@ BEGIN
 END$$
 DELIMITER ;
 
--- Merchant management (019)
+-- Merchant management
 DROP PROCEDURE IF EXISTS solranex_CyberSourceAccountSelectByMerchantRefId;
 DELIMITER $$
 CREATE PROCEDURE solranex_CyberSourceAccountSelectByMerchantRefId(IN MerchantRefId BIGINT, IN BankId BIGINT)

@@ -32,7 +32,7 @@ BEGIN
 END$$
 DELIMITER ;
 
--- Merchant management (019)
+-- Merchant management
 DROP PROCEDURE IF EXISTS solranex_MPGSAccountSelectByMerchantRefId;
 DELIMITER $$
 CREATE PROCEDURE solranex_MPGSAccountSelectByMerchantRefId(IN MerchantRefId BIGINT, IN BankId BIGINT)
@@ -43,7 +43,7 @@ BEGIN
 END$$
 DELIMITER ;
 
--- Terminal (Cube) jobs (032): the merchant's account at a host (the one of its bank's host, where HostRefId is given).
+-- Terminal (Cube) jobs: the merchant's account at a host (the one of its bank's host, where HostRefId is given).
 DROP PROCEDURE IF EXISTS solranex_MPGSAccountSelectByMerchantRefId_Trxn;
 DELIMITER $$
 CREATE PROCEDURE solranex_MPGSAccountSelectByMerchantRefId_Trxn(IN MerchantRefId BIGINT, IN BankId BIGINT, IN HostRefId BIGINT)

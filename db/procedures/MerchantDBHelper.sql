@@ -186,7 +186,7 @@ BEGIN
 END$$
 DELIMITER ;
 
--- Merchant management (019)
+-- Merchant management
 DROP PROCEDURE IF EXISTS solranex_MerchantSelectMaxMerchantId;
 DELIMITER $$
 CREATE PROCEDURE solranex_MerchantSelectMaxMerchantId(IN BankId BIGINT, IN MerchantIdFrom DECIMAL(20,0), IN MerchantIdTo DECIMAL(20,0))

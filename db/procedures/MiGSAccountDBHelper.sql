@@ -36,7 +36,7 @@ BEGIN
 END$$
 DELIMITER ;
 
--- Merchant management (019)
+-- Merchant management
 DROP PROCEDURE IF EXISTS solranex_MiGSAccountSelectByMerchantRefId;
 DELIMITER $$
 CREATE PROCEDURE solranex_MiGSAccountSelectByMerchantRefId(IN MerchantRefId BIGINT, IN BankId BIGINT)

@@ -33,7 +33,7 @@ BEGIN
 END$$
 DELIMITER ;
 
--- mVisa P2M payments (027): the QR order a payment paid, the QR order of an mVisa order.
+-- mVisa P2M payments: the QR order a payment paid, the QR order of an mVisa order.
 DROP PROCEDURE IF EXISTS solranex_QROrderSelectByTransactionId;
 DROP PROCEDURE IF EXISTS solranex_QROrderSelectBymVisaOrderId;
 DELIMITER $$

@@ -1,4 +1,4 @@
--- RefundTransactionDetailsDBHelper: why and by whom a refund was made (027).
+-- RefundTransactionDetailsDBHelper: why and by whom a refund was made.
 DROP PROCEDURE IF EXISTS solranex_RefundTransactionDetailsInsert;
 DROP PROCEDURE IF EXISTS solranex_RefundTransactionDetailsUpdate;
 DELIMITER $$

@@ -57,7 +57,7 @@ BEGIN
 END$$
 DELIMITER ;
 
--- Merchant management (019)
+-- Merchant management
 DROP PROCEDURE IF EXISTS solranex_GetMerchantBalance;
 DELIMITER $$
 CREATE PROCEDURE solranex_GetMerchantBalance(IN MerchantRefId INT)

@@ -17,7 +17,7 @@ BEGIN
 END$$
 DELIMITER ;
 
--- Terminal (Cube) jobs (032)
+-- Terminal (Cube) jobs
 DROP PROCEDURE IF EXISTS solranex_TerminalMerchantBatchInsert;
 DROP PROCEDURE IF EXISTS solranex_TerminalMerchantBatchUpdate;
 DELIMITER $$

@@ -189,7 +189,7 @@ BEGIN
 END$$
 DELIMITER ;
 
--- Merchant management (019)
+-- Merchant management
 DROP PROCEDURE IF EXISTS solranex_TransactionSelect;
 DELIMITER $$
 CREATE PROCEDURE solranex_TransactionSelect(IN ID BIGINT)
@@ -198,7 +198,7 @@ BEGIN
 END$$
 DELIMITER ;
 
--- Terminal (Cube) jobs (032): a transaction saved again (its signature, its type), the terminal's searches.
+-- Terminal (Cube) jobs: a transaction saved again (its signature, its type), the terminal's searches.
 DROP PROCEDURE IF EXISTS solranex_TransactionUpdate;
 DROP PROCEDURE IF EXISTS solranex_TransactionSelectByRRN;
 DROP PROCEDURE IF EXISTS solranex_TransactionSelectByExternalReceiptNumberAndTerminal;
@@ -340,7 +340,7 @@ BEGIN
 END$$
 DELIMITER ;
 
--- mVisa P2M payments (027): the transactions made on another (its reversals, refunds), whether a transaction was
+-- mVisa P2M payments: the transactions made on another (its reversals, refunds), whether a transaction was
 -- reported to its merchant.
 DROP PROCEDURE IF EXISTS solranex_TransactionSelectByOriginalTxnId;
 DROP PROCEDURE IF EXISTS solranex_UpdateTransactionReportedState;

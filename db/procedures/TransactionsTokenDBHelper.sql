@@ -1,4 +1,4 @@
--- TransactionsTokenDBHelper: the token of the card of a payment (027).
+-- TransactionsTokenDBHelper: the token of the card of a payment.
 DROP PROCEDURE IF EXISTS solranex_TransactionsTokenInsert;
 DELIMITER $$
 CREATE PROCEDURE solranex_TransactionsTokenInsert(IN OriginalTrxnId BIGINT, IN Token TEXT, IN CreateDate DATETIME(3))

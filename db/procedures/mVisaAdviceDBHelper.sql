@@ -1,4 +1,4 @@
--- mVisaAdviceDBHelper: the advices and reversals the mVisa switch sent (027), by retrieval reference number.
+-- mVisaAdviceDBHelper: the advices and reversals the mVisa switch sent, by retrieval reference number.
 DROP PROCEDURE IF EXISTS solranex_mVisaAdviceSelectByRRN;
 DROP PROCEDURE IF EXISTS solranex_mVisaAdviceInsert;
 DELIMITER $$

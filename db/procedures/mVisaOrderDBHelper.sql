@@ -1,4 +1,4 @@
--- mVisaOrderDBHelper: the mVisa orders of QR orders (027), paid by an mVisa payment.
+-- mVisaOrderDBHelper: the mVisa orders of QR orders, paid by an mVisa payment.
 DROP PROCEDURE IF EXISTS solranex_mVisaOrderSelect;
 DROP PROCEDURE IF EXISTS solranex_mVisaOrderSelectBymVisaTransactionId;
 DROP PROCEDURE IF EXISTS solranex_mVisaOrderInsert;

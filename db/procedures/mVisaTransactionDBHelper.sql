@@ -1,4 +1,4 @@
--- mVisaTransactionDBHelper: the mVisa switch's data of a P2M payment (027), by its transaction or its retrieval reference number.
+-- mVisaTransactionDBHelper: the mVisa switch's data of a P2M payment, by its transaction or its retrieval reference number.
 DROP PROCEDURE IF EXISTS solranex_mVisaTransactionSelectByTransactionId;
 DROP PROCEDURE IF EXISTS solranex_mVisaTransactionSelectByReferenceNumber;
 DROP PROCEDURE IF EXISTS solranex_mVisaTransactionInsert;

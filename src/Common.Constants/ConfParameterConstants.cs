@@ -97,14 +97,14 @@ namespace Common.Constants
         // Card path: AlleRio notifications
         public const string AlleRioURL = "AlleRioURL";
 
-        // Merchant management (019)
+        // Merchant management
         public const string BraroniaTokenizationUrl = "BraroniaTokenizationUrl";
         public const string InvoiceCloudUrl = "InvoiceCloudUrl";
 
-        // Terminal (Cube) jobs (032)
+        // Terminal (Cube) jobs
         public const string UrlShortenerUrl = "UrlShortenerUrl";
 
-        // mVisa P2M payments (027): the PayInterface payment page and the tokenization host, the banks' time zones
+        // mVisa P2M payments: the PayInterface payment page and the tokenization host, the banks' time zones
         public const string PayInterfaceUrl = "PayInterfaceUrl";
         public const string TokenizationUrl = "TokenizationUrl";
         public const string TimeZoneId = "TimeZoneId";

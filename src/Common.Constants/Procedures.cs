@@ -733,7 +733,7 @@ namespace Common.Constants
         public const string solranex_mVisaAdviceInsert = "solranex_mVisaAdviceInsert";
         public const string solranex_mVisaAdviceSelectByRRN = "solranex_mVisaAdviceSelectByRRN";
         public const string solranex_webpages_MembershipSelect = "solranex_webpages_MembershipSelect";
-        // Merchant management (019)
+        // Merchant management
         public const string solranex_MerchantSelectMaxMerchantId = "solranex_MerchantSelectMaxMerchantId";
     }
 }

@@ -15,7 +15,7 @@ namespace SOLRANEX.HostsCommunicatorEngine
         StartMerchantTransfer,
         UnregisterMobile,
         UpdateMerchant,
-        // merchant management (019)
+        // merchant management
         SendRequestToPay,
         UnRegisterMerchant
     }

@@ -268,7 +268,7 @@ namespace SOLRANEX.ISOEngine
         _062_POINT_OF_SERVICE_DATA = 62,
         _063_TRANSACTION_LIFE_CYCLE_ID = 63,
         _064_MAC = 64,
-        // NPG switch (024) and mVisa switch (027)
+        // NPG switch and mVisa switch
         DE7TransmissionDateTime = 7,
         DE37RetrievalReferenceNumber = 37,
         DE39ResponseCode = 39,

@@ -51,10 +51,10 @@ namespace SOLRANEX.Utilities
         AutomaticWithdrawal = 999,
         ManualWithdrawal = 1000,
         SaleMOTO = 1001,
-        // The invoice jobs' payments (032)
+        // The invoice jobs' payments
         BillsPayment = 1002,
         BraroNia_ReceiptNotification = 1003,
-        // The mVisa P2M jobs (027): a payment, its reversal (by the switch or an advice), a refund, under their names
+        // The mVisa P2M jobs: a payment, its reversal (by the switch or an advice), a refund, under their names
         TwoPartyPayment = mVisaP2M,
         TwoPartyReversal = mVisaP2MReversal,
         P2MReversal = mVisaP2MReversal,

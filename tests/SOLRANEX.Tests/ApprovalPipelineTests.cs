@@ -26,7 +26,7 @@ using static SOLRANEX.Tests.TestDatabase;
 namespace SOLRANEX.Tests
 {
     /// <summary>
-    /// The checker's side of the approval pipeline (part 005) through ApprovalPipelineService, the bulk worker (013)
+    /// The checker's side of the approval pipeline through ApprovalPipelineService, the bulk worker
     /// that the host starts, and the operations the pipeline replays.
     /// </summary>
     public class ApprovalPipelineTests

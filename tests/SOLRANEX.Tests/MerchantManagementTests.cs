@@ -15,7 +15,7 @@ using static SOLRANEX.Tests.TestDatabase;
 
 namespace SOLRANEX.Tests
 {
-    /// <summary>The merchant jobs of part 019 through MerchantManagementService, against the PWMS and Braronia stand-ins.</summary>
+    /// <summary>The merchant jobs through MerchantManagementService, against the PWMS and Braronia stand-ins.</summary>
     public class MerchantManagementTests : IDisposable
     {
         private const long BankId = 1;

@@ -20,7 +20,7 @@ using PortalSaveMerchantReq = Common.Message.MerchantMessages.SaveMerchantReq;
 
 namespace SOLRANEX.Tests
 {
-    /// <summary>The merchant app (part 021) through its five services, against the Invoice Cloud, SMS and mail stand-ins.</summary>
+    /// <summary>The merchant app through its five services, against the Invoice Cloud, SMS and mail stand-ins.</summary>
     public class PrivoraBillTests : IDisposable
     {
         private const int BySms = 1, ByEmail = 2;

@@ -85,8 +85,8 @@ namespace SOLRANEX.ApprovalPipelineManagement
             {
                 if (BulkApprovalDetailsList != null)
                 {
-                    CountSaved = BulkApprovalDetailsList.Where(x => x.RecordStatus == 3).Count();
-                    BulkApprovalDetailsList = BulkApprovalDetailsList.Where(x => x.RecordStatus == 5).ToList().AsEnumerable().Reverse().ToList();
+                    CountSaved = BulkApprovalDetailsList.Where(x => x.RecordStatus == (int)BulkApprovalDetailsStatus.Saved).Count();
+                    BulkApprovalDetailsList = BulkApprovalDetailsList.Where(x => x.RecordStatus == (int)BulkApprovalDetailsStatus.Saving).ToList().AsEnumerable().Reverse().ToList();
                     if (BulkApprovalDetailsList.Count() > 0)
                     {
                         BulkApprovalMaster.Status = 4;
@@ -118,7 +118,7 @@ namespace SOLRANEX.ApprovalPipelineManagement
                                     if (cachedBulkApprovalMaster != null && cachedBulkApprovalMaster.Status == 4)
                                     {
                                         item.UpdateDate = DateTime.Now;
-                                        item.RecordStatus = 5;
+                                        item.RecordStatus = (int)BulkApprovalDetailsStatus.Saving;
                                         BulkApprovalDetailsDBHelper.SaveBulkApprovalDetails(item);
                                         SaveApprovalPipeline saveApproval = new SaveApprovalPipeline()
                                         {
@@ -143,7 +143,7 @@ namespace SOLRANEX.ApprovalPipelineManagement
                                             int bulkActionsStatus;
                                             var BulkApprovalDetailsListCount = BulkApprovalDetailsDBHelper.GetBulkApprovalDetails(0, BulkApprovalMaster.Id);
 
-                                            if (BulkApprovalDetailsListCount.Any() && BulkApprovalDetailsListCount.Count(x => x.RecordStatus == 4) == BulkApprovalMaster.ApprovalsCount)
+                                            if (BulkApprovalDetailsListCount.Any() && BulkApprovalDetailsListCount.Count(x => x.RecordStatus == (int)BulkApprovalDetailsStatus.Error) == BulkApprovalMaster.ApprovalsCount)
                                             {
                                                 BulkApprovalMaster.Status = (int)BulkApprovalMasterStatus.AllRecordsFailed;
                                                 bulkActionsStatus = (int)BulkActionsStatus.Failed;
@@ -177,7 +177,7 @@ namespace SOLRANEX.ApprovalPipelineManagement
                                 }
                                 catch (Exception ex)
                                 {
-                                    BulkApprovalMaster.Status = 7;
+                                    BulkApprovalMaster.Status = (int)BulkApprovalMasterStatus.Error;
                                     BulkApprovalMaster.UpdateDate = DateTime.Now;
                                     BulkApprovalMasterDBHelper.SaveBulkApprovalMaster(BulkApprovalMaster);
                                     if (CacheManager.Instance.BulkApprovalMasterList.Any(x => x.Id == BulkApprovalMaster.Id))

@@ -40,7 +40,7 @@ namespace SOLRANEX.MerchantManagement
                 throw new Common.Exceptions.SOLRANEXSystemException("User unAuthorized to save this bulk Refund file");
             }
 
-            if(BulkRefundMaster != null && BulkRefundMaster.Status != (int)Common.Constants.BulkMerchantMasterStatus.Saved && BulkRefundMaster.Status != 7)
+            if(BulkRefundMaster != null && BulkRefundMaster.Status != (int)Common.Constants.BulkMerchantMasterStatus.Saved && BulkRefundMaster.Status != (int)Common.Constants.BulkMerchantMasterStatus.SavedWithFailures)
             {
                 if(BulkRefundMaster.Status.HasValue)
                             throw new Common.Exceptions.SOLRANEXSystemException("This file is not enabled to stop execution, Current status " + ((Common.Constants.BulkMerchantMasterStatus)BulkRefundMaster.Status.Value).ToString());

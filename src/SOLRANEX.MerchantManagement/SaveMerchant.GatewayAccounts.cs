@@ -28,11 +28,7 @@ namespace SOLRANEX.MerchantManagement
                     Common.DbPropertyLayer.MerchantDocuments _md = new Common.DbPropertyLayer.MerchantDocuments();
                     _md.DocumentId = md.DocumentId;
                     _md.FileName = md.FileName;
-                    try
-                    {
-                        _md.FilePath = Security.RC4DataEncryption.DecryptData(md.FilePath);
-                    }
-                    catch (System.Exception) { throw; }
+                    _md.FilePath = Security.RC4DataEncryption.DecryptData(md.FilePath);
                     
                     _md.MerchantRefID = merchantObj.MerchantRefID;
                     _md.IsDeleted = md.IsDeleted;

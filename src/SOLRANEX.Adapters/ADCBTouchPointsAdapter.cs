@@ -18,11 +18,10 @@ namespace SOLRANEX.Adapters
     public class ADCBTouchPointsAdapter : HTTPMessagesAdapter
     {
         private static readonly Random _reqIdRandom = new Random();
-        private static readonly object _reqIdLock = new object();
 
         private static int NextReqIdNumber()
         {
-            lock (_reqIdLock)
+            lock (_reqIdRandom)
             {
                 return _reqIdRandom.Next(0, 9999);
             }

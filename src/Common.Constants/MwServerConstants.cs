@@ -111,7 +111,7 @@ namespace Common.Constants
         public const string TerminalNotExistsError = "The terminal does not exist.";
         public const string TerminalNotFound = "Terminal not found.";
         public const string TerminalNotMerchant = "The terminal does not belong to the merchant.";
-        public const string TerminalSecretKey = "4F8A2C1D9E7B6A5F3C2D1E0F9A8B7C6D";
+        public static string TerminalSecretKey { get { return System.Configuration.ConfigurationManager.AppSettings["TerminalSecretKey"]; } }
         public const string TID = "TID";
         public const string TokenizationSecretKey = "B7E151628AED2A6ABF7158809CF4F3C7";
         public const string TransactionAlreadyConfirmed = "The transaction is already confirmed.";

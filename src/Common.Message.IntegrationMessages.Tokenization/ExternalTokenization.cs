@@ -71,7 +71,7 @@ namespace Common.Message.IntegrationMessages.Tokenization {
         public string CardHolderName { get; set; }
         
         [DataMember]
-        public int CVV { get; set; }
+        public string CVV { get; set; }
 
         [DataMember]
         public string ExpDate { get; set; }

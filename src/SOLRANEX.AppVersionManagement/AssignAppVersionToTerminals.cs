@@ -35,6 +35,10 @@ namespace SOLRANEX.AppVersionManagement
             {
                 responseParameter.Success = Framework.Definitions.SuccessEnum.SUCCESS;
             }
+            else
+            {
+                responseParameter.Success = Framework.Definitions.SuccessEnum.Failure;
+            }
         }
     }
 }

@@ -63,8 +63,8 @@ namespace SOLRANEX.GroupCategoryCodeManagement
 
             if (grpCodeAccInfo != null)
                 grpCodesAcc.Id = grpCodeAccInfo.Id;
-
-            grpCodesAcc.Id = requestParameter.Id;
+            else
+                grpCodesAcc.Id = requestParameter.Id;
             grpCodesAcc.PayLinkEnabled = requestParameter.PayLinkEnabled;
             grpCodesAcc.EnForce3DS = requestParameter.EnForce3DS;
             grpCodesAcc.IsTokenized = requestParameter.IsTokenized;

@@ -133,6 +133,20 @@ namespace SOLRANEX.Tests
         }
 
         [Fact]
+        public void SaveGroupAccountsAgainWithoutTheIdUpdatesTheGroupsRecord()
+        {
+            long bankId = NewBank();
+            long groupId = SaveGroup(bankId);
+
+            var first = service.SaveGroupAccounts(WithSession(new SaveGroupAccountsReq { BankId = bankId, GroupId = groupId, NotifyURL = "http://127.0.0.1/first" }));
+            var second = service.SaveGroupAccounts(WithSession(new SaveGroupAccountsReq { BankId = bankId, GroupId = groupId, NotifyURL = "http://127.0.0.1/second" }));
+
+            Assert.Equal(SuccessEnum.Success, second.Success);
+            Assert.Equal(first.Id, second.Id);
+            Assert.Equal(1, Scalar<int>("SELECT COUNT(*) FROM GroupCategoryCodeAccounts WHERE GroupId = @groupId", new { groupId }));
+        }
+
+        [Fact]
         public void SaveGroupCodesThenFetchGroupCodesSplitsTheGroupsCodesFromTheFreeOnes()
         {
             long bankId = NewBank();

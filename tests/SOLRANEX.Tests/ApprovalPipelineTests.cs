@@ -284,12 +284,12 @@ namespace SOLRANEX.Tests
             Assert.Equal(SuccessEnum.Success, bulk.Success);
             Assert.Equal((int)ApprovalStatus.Claimed, PipelineStatusOf(firstId));
             Assert.Equal(1, Scalar<int>("SELECT COUNT(*) FROM BulkActions WHERE BulkApprovalMasterId = @id AND StatusId = 1 AND OnSpot = 0", new { id = bulk.BulkApprovalMasterId }));
-            WaitFor(() => Scalar<int>("SELECT Status FROM BulkApprovalMasters WHERE Id = @id", new { id = bulk.BulkApprovalMasterId }) == (int)BulkApprovalMasterStatus.Saved,
+            WaitFor(() => Scalar<int>("SELECT StatusId FROM BulkActions WHERE BulkApprovalMasterId = @id", new { id = bulk.BulkApprovalMasterId }) == (int)BulkActionsStatus.Success,
                 "the bulk worker's approval", 100);
             Assert.Equal(1, UsersNamed(first));
             Assert.Equal(1, UsersNamed(second));
             Assert.Equal((int)PipelineStatus.Approved, PipelineStatusOf(secondId));
-            Assert.Equal((int)BulkActionsStatus.Success, Scalar<int>("SELECT StatusId FROM BulkActions WHERE BulkApprovalMasterId = @id", new { id = bulk.BulkApprovalMasterId }));
+            Assert.Equal((int)BulkApprovalMasterStatus.Saved, Scalar<int>("SELECT Status FROM BulkApprovalMasters WHERE Id = @id", new { id = bulk.BulkApprovalMasterId }));
         }
 
         [Fact]
@@ -430,13 +430,13 @@ namespace SOLRANEX.Tests
             }, 1));
 
             Assert.Equal(SuccessEnum.Success, queued.Success);
-            WaitFor(() => Scalar<int?>("SELECT Status FROM BulkTerminalMasters WHERE Id = @id", new { id = queued.TicketId }) == (int)BulkMerchantMasterStatus.SavedWithFailures,
+            WaitFor(() => Scalar<int?>("SELECT StatusId FROM BulkActions WHERE BulkTerminalMasterId = @id", new { id = queued.TicketId }) == (int)BulkActionsStatus.SuccessWithRollBacks,
                 "the bulk worker's save of the file", 100);
+            Assert.Equal((int)BulkMerchantMasterStatus.SavedWithFailures, Scalar<int>("SELECT Status FROM BulkTerminalMasters WHERE Id = @id", new { id = queued.TicketId }));
             var saved = Scalar<int>("SELECT COUNT(*) FROM Terminals t JOIN TerminalMerchants tm ON tm.NodeId = t.NodeId WHERE tm.MerchantRefId = @id AND t.BulkTerminalMasterId = @master " +
                 "AND t.Name IN (@good1, @good2) AND t.Status = @active AND t.ConfigurationProfile_Id = 1", new { id = merchant.MerchantRefId, master = queued.TicketId, good1, good2, active = (int)TerminalStatus.Active });
             Assert.Equal(2, saved);
             Assert.Equal("Template Name is not valid.", Scalar<string>("SELECT ValidationMessage FROM BulkTerminalDetails WHERE BulkTerminalMasterId = @id AND RowNum = 2", new { id = queued.TicketId }));
-            Assert.Equal((int)BulkActionsStatus.SuccessWithRollBacks, Scalar<int>("SELECT StatusId FROM BulkActions WHERE BulkTerminalMasterId = @id", new { id = queued.TicketId }));
 
             int posNodeId = Scalar<int>("SELECT NodeId FROM Terminals WHERE Name = @good1", new { good1 });
             var pos = (merchant.MerchantId, merchant.MerchantRefId, posNodeId, Scalar<decimal>("SELECT TerminalId FROM Terminals WHERE NodeId = @posNodeId", new { posNodeId }));

@@ -406,7 +406,7 @@ namespace SOLRANEX.Adapters
                     _3ds1 = new MPGS3DSecure1
                     {
                         veResEnrolled = request.vpc_3DSenrolled,
-                        paResStatus = request.vpc_3DSenrolled
+                        paResStatus = request.vpc_3DSstatus
                     }
                 };
             }
@@ -446,7 +446,7 @@ namespace SOLRANEX.Adapters
                                 year = request.DateExpiration.Substring(0, 2),
                             },
                             number = request.PAN,
-                            sequenceNumber = Convert.ToString(request.cvv2)
+                            securityCode = request.cvv2
                         }
                     },
                     type = "CARD"

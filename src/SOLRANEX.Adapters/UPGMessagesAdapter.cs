@@ -94,7 +94,7 @@ namespace SOLRANEX.Adapters
             internalResponse.ReceiptNumber = externalResponse.ReceiptNumber;
             internalResponse.RefNumber = externalResponse.RefNumber;
             internalResponse.RoutingResult = externalResponse.RoutingResult;
-            internalResponse.ThreeDSecureId = externalResponse.ThreeDSUrl;
+            internalResponse.ThreeDSecureId = externalResponse.ThreeDSTxnId;
             internalResponse.ChallengeRequired = externalResponse.ChallengeRequired;
             internalResponse.ThreeDSUrl = externalResponse.ThreeDSUrl;
             internalResponse.CardinalChallengeComplete = externalResponse.CardinalChallengeComplete;
@@ -236,7 +236,7 @@ namespace SOLRANEX.Adapters
             internalResponse.ReceiverScheme = externalResponse.ReceiverScheme;
             internalResponse.RefNumber = externalResponse.RefNumber;
             internalResponse.SystemReference = externalResponse.SystemReference;
-            externalResponse.SystemTxnId = internalResponse.SystemTxnId.ToString();
+            internalResponse.SystemTxnId = externalResponse.SystemTxnId;
             internalResponse.TxnDate = externalResponse.TxnDate;
             internalResponse.ThreeDSTrxn = externalResponse.ThreeDSTrxn;
         }

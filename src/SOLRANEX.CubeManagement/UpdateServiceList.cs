@@ -285,6 +285,11 @@ namespace SOLRANEX.CubeManagement
                     responseParameter.status = beeResponse.status;
                     responseParameter.statusText = beeResponse.statusText;
                 }
+                else
+                {
+                    responseParameter.status = beeResponse.status;
+                    responseParameter.statusText = beeResponse.statusText;
+                }
 
                 InternalResponse = JsonConvert.SerializeObject(responseParameter);
 

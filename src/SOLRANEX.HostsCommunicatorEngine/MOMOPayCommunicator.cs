@@ -189,6 +189,11 @@ namespace SOLRANEX.HostsCommunicatorEngine
                 APIKey = APIUserPassword;
             }
 
+            else if (momoAdditionalConfigurations.TransactionType == MOMOPayTransactionType.BCAuthStatus)
+            {
+                absoluteUrl += MOMOPayConstants.oauth2Token;
+            }
+
             else if (momoAdditionalConfigurations.TransactionType == MOMOPayTransactionType.Oauth2V1Userinfo)
             {
                 absoluteUrl += MOMOPayConstants.oauth2V1Userinfo;

@@ -184,6 +184,44 @@ namespace SOLRANEX.Tests
         }
 
         [Fact]
+        public void MpgsWebAuthorizationCarriesTheCardsSecurityCodeAndA3DSPaymentItsAuthenticationStatus()
+        {
+            var adapter = (HTTPMessagesAdapter)MessagesAdapter.CreateAdapter(MessageType.HTTPExternal, MessageFormat.MPGS);
+            adapter.IsWebRequest = true;
+            adapter.MerchantChannel = new FetchMerchantChannelRes { IsAuthCaptureMPGS = true };
+            var sale = new ExecuteTransactionReq
+            {
+                MessageTypeID = "0100", ProcessingCode = "000000", AmountTrxn = "1250", CurrencyCodeTrxn = "818", PAN = "5123450000000008", DateExpiration = "2512", cvv2 = "123",
+                vpc_VerToken = "AAABBJg0VhI0VniQEjRWAAAAAAA=", vpc_3DSXID = "xid-1", vpc_3DSECI = "05", vpc_3DSenrolled = "Y", vpc_3DSstatus = "A"
+            };
+
+            var card = Newtonsoft.Json.Linq.JObject.FromObject(adapter.ConvertToExternalRequest(sale, MessageFormat.MPGS))["sourceOfFunds"]["provided"]["card"];
+            Assert.Equal("123", (string)card["securityCode"]);
+            Assert.Null((string)card["sequenceNumber"]);
+
+            adapter.MerchantChannel = new FetchMerchantChannelRes { IsAuthCaptureMPGS = false, Enforce3DSecure = true };
+            var pay = Newtonsoft.Json.Linq.JObject.FromObject(adapter.ConvertToExternalRequest(sale, MessageFormat.MPGS));
+            Assert.Equal("Y", (string)pay["authentication"]["3ds1"]["veResEnrolled"]);
+            Assert.Equal("A", (string)pay["authentication"]["3ds1"]["paResStatus"]);
+        }
+
+        [Fact]
+        public void UpgAnswersAreCopiedOntoTheSwitchsResponsesWithTheir3DSecureIdAndSystemTransactionId()
+        {
+            var adapter = new UPGMessagesAdapter();
+            var card = new ExecuteTransactionRes();
+            adapter.ConvertFromExternalResponse(new ExecuteUPGCardTransactionRes { ThreeDSUrl = "https://acs.example/3ds", ThreeDSTxnId = "3ds-4711" }, card);
+            Assert.Equal("3ds-4711", card.ThreeDSecureId);
+            Assert.Equal("https://acs.example/3ds", card.ThreeDSUrl);
+
+            var answer = new ExecuteUPGTransactionRes { SystemTxnId = "998" };
+            var upg = new Common.Message.IntegrationMessages.UPG.UPGRes();
+            adapter.ConvertFromExternalResponse(answer, upg);
+            Assert.Equal("998", upg.SystemTxnId);
+            Assert.Equal("998", answer.SystemTxnId);
+        }
+
+        [Fact]
         public void HostsSavedByThePortalComeWithTheCommunicatorOfTheirFormatAFreshOneEachCall()
         {
             var service = new HostService();

@@ -351,5 +351,22 @@ namespace SOLRANEX.Tests
                 Assert.Equal(3, SOLRANEX.HostsCommunicatorEngine.BEEHostsCommunicator.ServiceList.serviceList.service.Count);
             }
         }
+
+        [Fact]
+        public void UpdateServicesListAnswersTheBeeHostsRefusalWithItsStatusAndText()
+        {
+            var pos = NewMerchantWithPos();
+            using (BeeServer.Start(password: "another-password"))
+            {
+                var refused = service.UpdateServicesList(new BEEServicesListReq
+                {
+                    CardAcceptorIDcode = pos.MerchantId.ToString("0"), CardAcceptorTerminalID = pos.TerminalId.ToString("0"), DateTimeLocalTrxn = Stamp(),
+                    MessageTypeID = "0100", ProcessingCode = "390000", data = new BEEServicesListReq.Data { serviceVersion = "0" }
+                });
+
+                Assert.Equal("1", refused.status);
+                Assert.Equal("Invalid login", refused.statusText);
+            }
+        }
     }
 }
